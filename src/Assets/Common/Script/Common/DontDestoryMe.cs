@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestoryMe : MonoBehaviour {
+
+	void Awake(){
+		DontDestroyOnLoad(gameObject);
+		Application.targetFrameRate = 30;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HeartbeatTimeTask : BaseTimeTask {
+  protected override void processEvent(int eventFireCount) {
+    ChatroomData.getInstance().SendHeartbeatReq();
+  }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class OwnedPlantPage : MonoBehaviour {
+
+    public List<Transform> celltransforms;
+}

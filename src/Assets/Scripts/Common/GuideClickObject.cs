@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GuideClickObject : MonoBehaviour {
+    public int stepId;
+}

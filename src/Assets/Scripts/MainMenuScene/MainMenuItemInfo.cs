@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainMenuItemInfo : MonoBehaviour {
+
+
+	public string m_itemInfo;
+
+}

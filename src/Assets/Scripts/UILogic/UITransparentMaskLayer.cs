@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UITransparentMaskLayer : MonoBehaviour {
+    void Start() {
+        LayerManager.getInstance().addOnSpeicalCommonLayer(gameObject, true);
+    }
+
+    void OnDestroy() {
+        LayerManager.removeOnSpeicalCommonLayer(gameObject);
+    }
+}

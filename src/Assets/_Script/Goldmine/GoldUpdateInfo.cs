@@ -1,0 +1,7 @@
+public class GoldUpdateInfo
+{
+	public int resultCode;
+	public int level;
+	public int needMoney;
+	public int addMoney;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MatchEventItem : MonoBehaviour
+{
+	public UILabel m_text;
+}

@@ -1,0 +1,7 @@
+using TaltaNex.Network;
+
+[JR_MessageAttribute(messageCode = 123001, encrypt = true, autoRetry = true, waitResponse = true)]
+public class GetPlayerChatInfoReq : RequestHead
+{
+    
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ScrollMsgLayerGlobeConfig {
+    public static GameObject m_ScrollMsgLayer;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SettlePlantInfo
+{
+	public int plantId;
+	public int plantIconId;
+	public string plantName;
+	public int plantLevel;
+	public int plantFamily;
+	public int plantExp;
+}

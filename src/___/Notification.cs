@@ -1,0 +1,5 @@
+public class Notification
+{
+	public int cnt;
+	public string content;
+}
