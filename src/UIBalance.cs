@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.Module;
 
 public class UIBalance : MonoBehaviour 
 {

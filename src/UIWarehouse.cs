@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using TaltaNex.Network;
 using btmsg;
-using JR_QGame;
-using TaltaNex.UISystem;
 
 public class UIWarehouse : MonoBehaviour
 {
@@ -1205,7 +1203,7 @@ public class UIWarehouse : MonoBehaviour
                         if (omsg.guideId != 0)
                         {
                             GuideManager.getInstance().SetGuideId(omsg.guideId);
-                            GuideManager.GuideState result = GuideManager.getInstance().StartGuiding(null);
+                            GuideManager.GuideState result = GuideManager.getInstance().StartGuiding();
                             if (result == GuideManager.GuideState.BeginGuiding)
                             {
 
@@ -1213,7 +1211,7 @@ public class UIWarehouse : MonoBehaviour
                                 m_camera = NGUITools.FindInParents<UnityEngine.Camera>(gameObject);
                                 camList.Add(di.getCamera());
                                 camList.Add(m_camera);
-                                GuideManager.getInstance().ShowGuild(camList);
+                                GuideManager.getInstance().ShowGuild(camList, 0);
                             }
                         }
                     }

@@ -49,7 +49,7 @@ public class BattleAction : MonoBehaviour
             yield return StartCoroutine(loader.createGameObject());
             skillObject = loader.getGameObject();
             skillObject.transform.position = affectNpcList[0].gameObject.transform.position;
-            if (attackeNpc.getSide() == BattleConfig.LeftPlayer)
+            if (attackeNpc.getSide() == BattleConfig.BattleSide.LeftSide)
             {
                 skillObject.transform.Rotate(new Vector3(0, 1, 0), 90);
             }
@@ -188,7 +188,7 @@ public class BattleAction : MonoBehaviour
             attackeNpc.getAnimationManager().playAnimation(BattleConfig.CharacterAnimation.Idel);
             Vector3 skillPos = calSkillPos(skillTarget, attackeNpc, affectNpcList);
             m_skillObject.transform.position = skillPos;
-            if (attackeNpc.getSide() == BattleConfig.LeftPlayer)
+            if (attackeNpc.getSide() == BattleConfig.BattleSide.LeftSide)
             {
                 m_skillObject.transform.Rotate(new Vector3(0, 1, 0), 90);
             }
@@ -356,7 +356,7 @@ public class BattleAction : MonoBehaviour
             else if (skill.affectExpandRange == 2)
             {
                 skillPos = targetNpcList[0].gameObject.transform.position;
-                if (targetNpcList[0].getSide() == BattleConfig.LeftPlayer)
+                if (targetNpcList[0].getSide() == BattleConfig.BattleSide.LeftSide)
                 {
                     skillPos.x = -3;
                 }
@@ -368,7 +368,7 @@ public class BattleAction : MonoBehaviour
             else if (skill.affectExpandRange == 6)
             {
                 skillPos = BattleConfig.CenterPos;
-                if (targetNpcList[0].getSide() == BattleConfig.LeftPlayer)
+                if (targetNpcList[0].getSide() == BattleConfig.BattleSide.LeftSide)
                 {
                     skillPos.x = -5.5f;
                 }
@@ -385,7 +385,7 @@ public class BattleAction : MonoBehaviour
         else
         {
             skillPos = BattleConfig.CenterPos;
-            if (attackNpc.getSide() == BattleConfig.LeftPlayer)
+            if (attackNpc.getSide() == BattleConfig.BattleSide.LeftSide)
             {
                 skillPos.x = -5.5f;
             }

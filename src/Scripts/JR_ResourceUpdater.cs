@@ -9,8 +9,6 @@ using TaltaNex.Util;
 using TaltaNex.Network;
 using TaltaNex.Network.Messages;
 using TaltaNex.Beans;
-using TaltaNex.Core;
-using TaltaNex.Debugger;
 using TaltaNex.NativeCode;
 
 namespace TaltaNex.Resource

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TaltaNex.Network;
-using JRLocal;
 using System.Collections.Generic;
 
 public class NoviceAwardLayer : BackDeal

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JRLocal;
 using System.Collections.Generic;
 using TaltaNex.Network;
 

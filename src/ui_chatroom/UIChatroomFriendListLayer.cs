@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ConstInfoList;
 
 public class UIChatroomFriendListLayer : BackDeal{
 	public UIGrid m_FriendListParent;

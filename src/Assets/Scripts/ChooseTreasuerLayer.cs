@@ -87,7 +87,7 @@ public class ChooseTreasuerLayer : MonoBehaviour {
 		msg.token = UserData.GetInstance().GetPlayerInfoToken();
 		msg.cornucopiaId = id;
 		
-		NetWorkManager.getInstance().sendRequest(TaltaNex.Network.JR_NetContants.MessageId.BUY_CORNUCOPIA_REQ, msg, response_BuyCornucopiaResp);
+		NetWorkManager.getInstance().sendRequest(20, msg, response_BuyCornucopiaResp);
 	}
 	
 	private void response_BuyCornucopiaResp(TaltaNex.Network.JR_NetContants.MessageError errorType,TaltaNex.Network.JR_Message msg)

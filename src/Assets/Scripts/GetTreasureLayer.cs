@@ -166,7 +166,7 @@ public class GetTreasureLayer : MonoBehaviour {
 		msg.token = UserData.GetInstance().GetPlayerInfoToken();
 		msg.cornucopiaId = ActivityData.getInstance().getTreasure().purchasedCornucopia;
 		msg.awardDay = (byte)m_getAwardDayNo;
-		NetWorkManager.getInstance().sendRequest(TaltaNex.Network.JR_NetContants.MessageId.BUY_CORNUCOPIA_REQ, msg, response_AwardCornucopiaPrizeResp);
+		NetWorkManager.getInstance().sendRequest(20, msg, response_AwardCornucopiaPrizeResp);
 	}
 	
 	private void response_AwardCornucopiaPrizeResp(TaltaNex.Network.JR_NetContants.MessageError errorType,TaltaNex.Network.JR_Message msg)

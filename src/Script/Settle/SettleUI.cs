@@ -39,7 +39,7 @@ public class SettleUI : MonoBehaviour {
 		{
 			GuideManager.getInstance().ShowGuild(m_cameraList, 0);
 		}
-		else if(state == GuideManager.GuideState.Nextstep)
+		else if(state == GuideManager.GuideState.Guiding)
 		{
 			GuideManager.getInstance().AddStep(camera);
 		}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TaltaNex.Network;
-using Consts;
 using UnityEngine;
 
 public class QuickChallenge : MonoBehaviour {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using IndianOceanConstValue;
 using TaltaNex.Network;
-using Consts;
 using UnityEngine;
 
 public class StageMap : BackDeal {

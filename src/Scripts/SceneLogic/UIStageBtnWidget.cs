@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Consts;
 using UnityEngine;
 
 public class UIStageBtnWidget : MonoBehaviour {

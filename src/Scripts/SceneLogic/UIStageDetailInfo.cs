@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Consts;
 using UnityEngine;
 
 public class UIStageDetailInfo : MonoBehaviour {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TaltaNex.Network;
-using Zenlevio.Fenrirel.Proto;
 
 public class ManagePlantMix : MonoBehaviour {
 

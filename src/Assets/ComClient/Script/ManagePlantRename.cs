@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zenlevio.Fenrirel.Proto;
 using TaltaNex.Network;
 
 public class ManagePlantRename : MonoBehaviour {

@@ -38,6 +38,20 @@ namespace TaltaNex.Network
 		public enum MessageError
 		{
 			Success = 0,
+			NONE = Success,
+			None = Success,
+			NoError = Success,
+			NoERROR = Success,
+			NO_ERROR = Success,
+			NO_ERROR_MESSAGE = Success,
+			SUCCESS = Success,
+			SC_Success = Success,
+			OK = Success,
+			NET_OK = Success,
+			NMEC_Ok = Success,
+			ResponseOK = Success,
+			RESPONSE = Success,
+			EN_MESSAGE_ERROR_NONE = Success,
 			Sendfail,
 			ReceiveTimeout
 		};

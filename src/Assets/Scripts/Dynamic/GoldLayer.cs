@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TaltaNex.ChildSystem.SoundSystem;
 using TaltaNex.Network;
 
 public class UIGoldLayer : BackDeal
@@ -365,7 +364,7 @@ public class UIGoldLayer : BackDeal
                         {
                             for(int i = 0; i < Mathf.Min(5,resp.golds.Count); i++ )
                             {
-                                GoldOre item = resp.golds[i];
+                                GoldOreInfo item = resp.golds[i];
 								m_goldItems[i].m_info = item;
                                 m_goldItems[i].ShowUI(false);
                             }

@@ -32,7 +32,7 @@ public class CommonFunc : MonoBehaviour {
     private void FriendOnLine(string friendName)
     {
         Debug.Log("FriendOnLine" + friendName);
-        ChatroomData.getInstance().Talk(friendName + "上线了。", -1, ChatroomData.CHANNEL_TYPE_WORLD, "", "");
+        ChatroomData.getInstance().Talk(friendName + "上线了。", -1, (byte)ChatroomData.CHANNEL_TYPE_WORLD, "", "");
     }
 
 	//---------------------------------------------------------------------------------

@@ -69,7 +69,7 @@ namespace TaltaNex.Network
 			{
                 if (m_ConnectionThread != null && m_ConnectionThread.IsAlive)
 				{
-                    m_ConnectionThread.Abort();
+                    m_ConnectionThread.Join(); // Abort is not supported on .NET: the loop ends on m_IsConnect == false
 					m_ConnectionThread = null;
 				}
 			}

@@ -1,8 +1,5 @@
 using UnityEngine;
-using TaltaNex.Time;
 using TaltaNex.Network;
-using TaltaNex.Network.Http.Request;
-using TaltaNex.Network.Http.Response;
 using TaltaNex.Network.Protocal;
 
 public class MainMenuSceneManager : MonoBehaviour
@@ -228,7 +225,7 @@ public class MainMenuSceneManager : MonoBehaviour
 		{
 			GuideManager.getInstance().ShowGuild(guideCamera,1);
 		}
-		else if (st == GuideManager.GuideState.UnGuiding)
+		else if (st == GuideManager.GuideState.Guiding)
 		{
 			GuideManager.getInstance().AddStep(guideCamera);
 		}
@@ -271,7 +268,7 @@ public class MainMenuSceneManager : MonoBehaviour
         req.id = UserData.GetInstance().GetPlayerInfoId();
         req.token = UserData.GetInstance().GetPlayerInfoToken();
         Debug.Log("playerInfoid = " + req.id);
-        NetWorkManager.getInstance().sendRequest((int)NetPacketConst.GetDailyWorldBossReq,
+        NetWorkManager.getInstance().sendRequest(21,
         req, onNetworkResponse);
     }
 
@@ -371,7 +368,7 @@ public class MainMenuSceneManager : MonoBehaviour
         GetFriendReq getFriendReq = new GetFriendReq();
         getFriendReq.id = UserData.GetInstance().GetPlayerInfoId();
         getFriendReq.token = UserData.GetInstance().GetPlayerInfoToken();
-        NetWorkManager.getInstance().sendRequest((int)NetPacketConst.getFriendReq,
+        NetWorkManager.getInstance().sendRequest(11,
             getFriendReq, response_GetFriendResp);
     }
 
@@ -421,7 +418,7 @@ public class MainMenuSceneManager : MonoBehaviour
 	    timingOperateReq.id = UserData.GetInstance().GetPlayerInfoId();
 	    timingOperateReq.token = UserData.GetInstance().GetPlayerInfoToken();
 	    timingOperateReq.slient = true;
-	    NetWorkManager.getInstance().sendRequest((int)NetPacketConst.timingOperateReq,
+	    NetWorkManager.getInstance().sendRequest(20,
 	        timingOperateReq, response_TimingOperateResp);
 	}
 
@@ -457,7 +454,7 @@ public class MainMenuSceneManager : MonoBehaviour
 		GoodsTradeInfoReq goodsTradeInfoReq = new GoodsTradeInfoReq();
 		goodsTradeInfoReq.id = UserData.GetInstance().GetPlayerInfoId();
 	    goodsTradeInfoReq.token = UserData.GetInstance().GetPlayerInfoToken();
-	    NetWorkManager.getInstance().sendRequest((int)NetPacketConst.getFriendReq,
+	    NetWorkManager.getInstance().sendRequest(11,
 	        goodsTradeInfoReq, response_GoodsTradeInfoResp);
 	}
 	

@@ -187,8 +187,8 @@ public class ManagePlantDetailInfo : MonoBehaviour {
                 selectListManager.
                     initPlantSkillList(
                         currentSelectSkillIdx == 0 ?
-                            ManageSelectList.selectListType.ActiveType :
-                            ManageSelectList.selectListType.PassiveType,
+                            ManageSelectList.selectListType.ActiveSkill :
+                            ManageSelectList.selectListType.PassiveSkill,
                         StudySkillData.getInstance().GetStudyedSkillList(),
                         currentSkillInfo,
                         currentPlantInfo.plantDetail.family,
@@ -200,8 +200,8 @@ public class ManagePlantDetailInfo : MonoBehaviour {
             selectListManager.
                 initPlantSkillList(
                     currentSelectSkillIdx == 0 ?
-                        ManageSelectList.selectListType.ActiveType :
-                        ManageSelectList.selectListType.PassiveType,
+                        ManageSelectList.selectListType.ActiveSkill :
+                        ManageSelectList.selectListType.PassiveSkill,
                     StudySkillData.getInstance().GetStudyedSkillList(),
                     currentSkillInfo,
                     currentPlantInfo.plantDetail.family,

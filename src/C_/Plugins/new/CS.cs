@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using Com;
 using System.Collections.Generic;
 using TaltaNex.Beans;
 using TaltaNex.Network;

@@ -101,7 +101,7 @@ public class ActivityLayer : BackDeal
 
 	private void GetActivitiesInfoList()
 	{
-		TaltaNex.Resource.PlayerInfo playerInfo = UserData.GetInstance().GetPlayerInfo();
+		PlayerInfo playerInfo = UserData.GetInstance().GetPlayerInfo();
 
 		GetActivitiesInfoReq req = new GetActivitiesInfoReq();
 		req.id = playerInfo.playerInfoId;

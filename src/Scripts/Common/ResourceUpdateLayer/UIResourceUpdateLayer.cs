@@ -67,7 +67,7 @@ public class UIResourceUpdateLayer : MonoBehaviour {
 	}
 	public void UpdateCallback(JR_ResourceUpdater.UpdateEvent eventcode)
 	{
-		if (eventcode == JR_ResourceUpdater.UpdateEvent.COMPLETE)
+		if (eventcode == JR_ResourceUpdater.UpdateEvent.UPDATE_SUCCESS)
 		{
 			this.m_updatingRes = false;
 			

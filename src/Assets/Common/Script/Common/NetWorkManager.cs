@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Beans;
+using TaltaNex.Beans;
 using TaltaNex.Network;
 using UnityEngine;
 

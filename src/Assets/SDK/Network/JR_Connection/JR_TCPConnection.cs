@@ -63,7 +63,7 @@ namespace TaltaNex.Network
 	
 			if (m_ConnectionThread != null) {
 				if (m_ConnectionThread.IsAlive) {			
-					m_ConnectionThread.Abort ();
+					m_ConnectionThread.Join (); // Abort is not supported on .NET: the loop ends on m_IsConnect == false
 					m_ConnectionThread = null;
 				}
 			}

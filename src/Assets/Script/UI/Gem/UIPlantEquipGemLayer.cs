@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.nucleus.logging.api;
 using TaltaNex.Network;
-using TaltaNex.Network.Data.Services.Requests.roleservice;
-using TaltaNex.Network.Data.Services.Responses.roleservice;
 
 public class UIPlantEquipGemLayer : MonoBehaviour {
 	public UIPlantEquipGemBasicPlantInfo m_UIPlantEquipGemBasicPlantInfo;

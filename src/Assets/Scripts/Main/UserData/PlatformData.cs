@@ -1,9 +1,6 @@
 using UnityEngine;
 
 using TaltaNex.Beans;
-using TaltaNex.Listener;
-using TaltaNex.Enum;
-using TaltaNex.Context;
 
 class PlatformData
 {

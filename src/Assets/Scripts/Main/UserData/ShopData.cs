@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using TaltaNex.Beans;
-using TaltaNex.Enum;
 
 public class ShopData
 {

@@ -84,7 +84,7 @@ public class ChargeScene : BackDeal {
 			req.appleVerifyList.Add(sb);
 		}
 		req.transactionId = rechargeResult.transactionId;
-		NetWorkManager.getInstance().sendRequest<AppVerifyReq>((int)ServerServiceType.PlatformPay, req, onNetworkResponse);
+		NetWorkManager.getInstance().sendRequest((int)ServerServiceType.PlatformPay, req, onNetworkResponse);
 		Waiting.ShowWaiting();
 	}
 
@@ -158,7 +158,7 @@ public class ChargeScene : BackDeal {
 		req.id = UserData.GetInstance().GetPlayerInfoId();
 		req.token = UserData.GetInstance().GetPlayerInfoToken();
 		req.channelId = PlatformData.getInstance().getTerminalInfo().channelId;
-		NetWorkManager.getInstance().sendRequest<GetChannelChargeListReq>((int)ServerServiceType.MProfile, req, onNetworkResponse);
+		NetWorkManager.getInstance().sendRequest((int)ServerServiceType.MProfile, req, onNetworkResponse);
 	}
 	
 	private void initChargeGrid(List<ChannelChargeInfo> info)
@@ -206,7 +206,7 @@ public class ChargeScene : BackDeal {
 		req.moneyType = (byte)PlatformData.getInstance().getMoneyType();
 		req.requestAmount = this.currentChargePrice;
 		
-		NetWorkManager.getInstance().sendRequest<GetRechargeOrderIdReq>((int)ServerServiceType.MProfile, req, onNetworkResponse);
+		NetWorkManager.getInstance().sendRequest((int)ServerServiceType.MProfile, req, onNetworkResponse);
 	}
 	
 	private void SendPayReq(JR_NativeRechargeParm parm)
@@ -231,7 +231,7 @@ public class ChargeScene : BackDeal {
 		req.payInfo.payDesc = parm.payDesc;
 		req.payInfo.zoneId = parm.zoneId;
 		
-		NetWorkManager.getInstance().sendRequest<PayReq>((int)ServerServiceType.PlatformPay, req, onNetworkResponse);
+		NetWorkManager.getInstance().sendRequest((int)ServerServiceType.PlatformPay, req, onNetworkResponse);
 		Waiting.ShowWaiting();
 	}
 	
@@ -242,7 +242,7 @@ public class ChargeScene : BackDeal {
 			switch(msg.head.code)
 			{
 				//order_purchase
-			case (int)MsgWrapper.MESSAGE_WRAPPER_TYPE.MESSAGE_WRAPPER_TYPE_PROFILE + MsgWrapper.SERVICE_TYPE.SERVICE_PLATFORM_PAY* MsgWrapper.SERVICE_ACCOUNT_BASE + MsgWrapper.MESSAGE_KEY.MESSAGE_RESPONSE:
+			case MessageCodeConfig.PayResp_Code:
 				{
 					PayResp resp = (PayResp)msg.message;
 					if (resp.errorCode == 0)
@@ -267,7 +267,7 @@ public class ChargeScene : BackDeal {
 					}
 				}
 					break;
-				case (int)MsgWrapper.MESSAGE_WRAPPER_TYPE.MESSAGE_WRAPPER_TYPE_PROFILE + MsgWrapper.SERVICE_TYPE.SERVICE_PLATFORM_PAY* MsgWrapper.SERVICE_ACCOUNT_BASE + MsgWrapper.MESSAGE_KEY.MESSAGE_AppVerify:
+				case MessageCodeConfig.AppVerifyResp_Code:
 				{
 					Waiting.HideWaiting();
 					AppVerifyResp resp = (AppVerifyResp)msg.message;
@@ -279,7 +279,7 @@ public class ChargeScene : BackDeal {
 					}
 				}
 					break;
-			case (int)MsgWrapper.MESSAGE_WRAPPER_TYPE.MESSAGE_WRAPPER_TYPE_PROFILE + MsgWrapper.SERVICE_TYPE.PROFILE_SERVICE_IAP * MsgWrapper.SERVICE_ACCOUNT_BASE + MsgWrapper.MESSAGE_KEY.MESSAGE_RESPONSE:
+			case MessageCodeConfig.GetChargeListResp_Code:
 			{
 				Waiting.HideWaiting();
 				GetChargeListResp resp = (GetChargeListResp)msg.message;
@@ -294,7 +294,7 @@ public class ChargeScene : BackDeal {
 				}
 			}
 				break;
-			case (int)MsgWrapper.MESSAGE_WRAPPER_TYPE.MESSAGE_WRAPPER_TYPE_PROFILE + MsgWrapper.SERVICE_TYPE.PROFILE_SERVICE_IAP * MsgWrapper.SERVICE_ACCOUNT_BASE + MsgWrapper.MESSAGE_KEY.MESSAGE_GET_CHANNEL_CHARGELIST:
+			case MessageCodeConfig.GetChannelChargeListResp_Code:
 			{
 				Waiting.HideWaiting();
 				GetChannelChargeListResp resp = (GetChannelChargeListResp)msg.message;
@@ -309,7 +309,7 @@ public class ChargeScene : BackDeal {
 				}
 			}
 				break;
-			case (int)MsgWrapper.MESSAGE_WRAPPER_TYPE.MESSAGE_WRAPPER_TYPE_PROFILE + MsgWrapper.SERVICE_TYPE.PROFILE_SERVICE_IAP * MsgWrapper.SERVICE_ACCOUNT_BASE + MsgWrapper.MESSAGE_KEY.MESSAGE_REQUEST_CHARGE_ORDER_ID:
+			case MessageCodeConfig.GetRechargeOrderIdResp_Code:
 			{
 				GetRechargeOrderIdResp resp = (GetRechargeOrderIdResp)msg.message;
 				if (resp.errorCode == 0)

@@ -90,11 +90,11 @@ public class ManageArrayAndProperty : MonoBehaviour
     }
 
 
-	void ReflashPartnersStatus (ManageArrayAndProperty.SelectTab tab)
+	void ReflashPartnersStatus (SelectTab tab)
 	{
 
 		List<GameObject> cells = new List<GameObject>();
-		if(tab == ManageArrayAndProperty.SelectTab.PLANTARRAY)
+		if(tab == SelectTab.PLANTARRAY)
 		{
 			cells = m_managePlantArrayEx.plantArrayList;
 		}else

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine;
 
 //角色弹层.
 public class PlayerHead : BackDeal

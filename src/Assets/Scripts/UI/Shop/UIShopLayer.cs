@@ -58,7 +58,7 @@ public class UIShopLayer : MonoBehaviour
 
     void UpdateShopData(SHOP_TYPE type, bool showWaiting)
     {
-        TaltaNex.Network.GetProductReq req = new GetProductReq();
+        GetProductReq req = new GetProductReq();
 
         req.id = UserData.GetInstance().GetPlayerInfo().playerInfoId;
         req.token = UserData.GetInstance().GetPlayerInfoToken();
@@ -372,7 +372,7 @@ public class UIShopLayer : MonoBehaviour
     private void DealPurchaseActivityProductResp(System.Object message)
     {
         Waiting.HideWaiting();
-        TaltaNex.Network.PurchaseActivityProductResp respMsg = (PurchaseActivityProductResp)message;
+        PurchaseActivityProductResp respMsg = (PurchaseActivityProductResp)message;
         MenuGroup menu = m_itemParent.GetComponent<MenuGroup>();
         if (m_ActivityShopItem == null)
         {
@@ -411,7 +411,7 @@ public class UIShopLayer : MonoBehaviour
     private void DealGetActivityProductListResp(System.Object message)
     {
         Waiting.HideWaiting();
-        TaltaNex.Network.GetActivityProductListResp respMsg = (GetActivityProductListResp)message;
+        GetActivityProductListResp respMsg = (GetActivityProductListResp)message;
         if (respMsg.errorCode == 0)
         {
             for (int i = 0; i < m_productActivityList.Count; i++)
@@ -440,7 +440,7 @@ public class UIShopLayer : MonoBehaviour
                     {
                         if(m_isInFirstUpdating)
                             Waiting.HideWaiting();
-                        TaltaNex.Network.GetProductResp respMsg = (GetProductResp)msg.message;
+                        GetProductResp respMsg = (GetProductResp)msg.message;
                         if (respMsg.errorCode != (byte)Globe.ERROR_TYPE.ERROR_TYPE_OK)
                         {
                             Toast.showToast(respMsg.errorMessage, ToastConfig.ToastShowLength.longLen);
@@ -474,7 +474,7 @@ public class UIShopLayer : MonoBehaviour
                 case 221117:
                     {
                         Waiting.HideWaiting();
-                        TaltaNex.Network.PurchaseProductResp respMsg = (PurchaseProductResp)msg.message;
+                        PurchaseProductResp respMsg = (PurchaseProductResp)msg.message;
                         if (respMsg.errorCode != (byte)Globe.ERROR_TYPE.ERROR_TYPE_OK)
                         {
                             GuideManager.getInstance().EndGuid();

@@ -186,6 +186,8 @@ public class MessageCodeConfig
     public const int GetRechargeOrderIdResp_Code = 221606;
     public const int PayReq_Code = 188401;
     public const int PayResp_Code = 288401;
+    public const int AppVerifyReq_Code = 188402;
+    public const int AppVerifyResp_Code = 288402;
     public const int AliPayReq_Code = 188403;
     public const int AliPayResp_Code = 288403;
     public const int GetPlayerChatInfoReq_Code = 123001;

@@ -22,7 +22,7 @@ public class ExchangeRoseDetail : BackDeal
         m_friend = obj.GetComponent<Friend>();
         m_friend.refreshNewGoodsTradeTip(false);
         FriendRequestTipNotifyManager.getInstance().ShowGoodsTradeInfo = true;
-        FriendRequestTipNotifyManager.getInstance().addNewGoodsTradeInfoNotify(new NewGoodsTradeInfoNotify(addNewTradeInfo));
+        FriendRequestTipNotifyManager.getInstance().addNewGoodsTradeInfoNotify(new FriendRequestTipNotifyManager.NewGoodsTradeInfoNotify(addNewTradeInfo));
 
         clearList();
         playerGender = gender;
@@ -90,7 +90,7 @@ public class ExchangeRoseDetail : BackDeal
     {
         m_friend.refreshNewGoodsTradeTip(FriendData.getInstance().goodsTradeIsNotNone());
         FriendRequestTipNotifyManager.getInstance().ShowGoodsTradeInfo = false;
-        FriendRequestTipNotifyManager.getInstance().removeNewGoodsTradeInfoNotify(new NewGoodsTradeInfoNotify(addNewTradeInfo));
+        FriendRequestTipNotifyManager.getInstance().removeNewGoodsTradeInfoNotify(new FriendRequestTipNotifyManager.NewGoodsTradeInfoNotify(addNewTradeInfo));
         BackDealManager.getInstance().Del(this);
         clearList();
         gameObject.SetActive(false);

@@ -186,7 +186,7 @@ public class ManageOwnedPlant : MonoBehaviour
 		if (firstPlantInfo != null) {
 			changePlantCellBg (null , position , true);
 		}
-		if (m_manageArrayAndProperty.selectTab == SelectTab.ARRAY) {
+		if (m_manageArrayAndProperty.selectTab == SelectTab.PLANTARRAY) {
 		    m_manageArrayAndProperty.desplayPlantInfo (firstPlantInfo);
 		}
 	}
@@ -349,7 +349,7 @@ public class ManageOwnedPlant : MonoBehaviour
 		}
 		
 		Transform parentTransform = null;
-		if (m_manageArrayAndProperty.selectTab == SelectTab.ARRAY) {
+		if (m_manageArrayAndProperty.selectTab == SelectTab.PLANTARRAY) {
 			parentTransform = arrayParentTransform;
 		} else {
 			parentTransform = propertyParentTransform;
@@ -376,7 +376,7 @@ public class ManageOwnedPlant : MonoBehaviour
 	
 	private void copyPlantCellInfo (ManagePlantCell fromManager , ManagePlantCell toManager)
 	{
-		if (m_manageArrayAndProperty.selectTab == SelectTab.ARRAY) {
+		if (m_manageArrayAndProperty.selectTab == SelectTab.PLANTARRAY) {
 			toManager.SetArrayInfo (fromManager.GetArrayInfo ());
 			toManager.SetArrayPosition (0);
 		}else{

@@ -54,7 +54,7 @@ public class ManagePlantArrayEx : MonoBehaviour
 	private void MoveResult (UIMove.MoveState moveState , UIMove.MovePosition direction , Transform MoveTo ,  GameObject plantCellMoving  , Transform MoveFrom)
 	{
 		if (moveState == UIMove.MoveState.Moving) {
-			if (direction == UIMove.MovePosition.ORIGIN) {
+			if (direction == UIMove.MovePosition.DST) {
 				m_manageArrayAndProperty.plant_prepare_resume(plantCellMoving , false);
 			} else if (direction == UIMove.MovePosition.SRC ) {
 				m_manageArrayAndProperty.plant_prepare_resume(plantCellMoving , true);

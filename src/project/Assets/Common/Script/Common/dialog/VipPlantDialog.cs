@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Beans;
+using TaltaNex.Beans;
 using TaltaNex.Resource;
 
 public class VipPlantDialog : BackDeal

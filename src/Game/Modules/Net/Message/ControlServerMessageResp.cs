@@ -1,0 +1,4 @@
+public enum ControlServerMessageResp
+{
+    GetZoneServerResp = MessageCodeConfig.GetZoneServerResp_Code,
+}

@@ -1,0 +1,7 @@
+namespace TaltaNex.Network.Protocal
+{
+    public enum NetPacketConst
+    {
+        GetDailyWorldBossResp = MessageCodeConfig.GetDailyWorldBossResp_Code,
+    }
+}

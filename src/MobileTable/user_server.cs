@@ -1,0 +1,6 @@
+public class user_server
+{
+	public string third_part_id;
+
+	public int zone_id;
+}

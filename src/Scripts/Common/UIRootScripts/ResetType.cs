@@ -1,0 +1,7 @@
+// 背景按屏幕拉伸的方向
+public enum ResetType
+{
+    Horizontal,
+    Vertical,
+    HorizontalAndVertical,
+}

@@ -1,0 +1,353 @@
+// Stand-in for the Unity 4 engine API: the player loop (frames, life cycle, coroutines, Invoke, destroy, scene load).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class EngineLoop
+	{
+		static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		static readonly List<Coroutine> routines = new List<Coroutine>();
+		static readonly List<(MonoBehaviour owner, string method, double at, float repeat)> invokes = new List<(MonoBehaviour, string, double, float)>();
+		static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+		static string pendingLevel;
+		static AsyncOperation pendingOp;
+		static bool inFrame;
+
+		// ---- frames ----
+		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
+
+		public static void RunFrame()
+		{
+			inFrame = true;
+			Time.Advance();
+			MonoBehaviour[] list = behaviours.ToArray();
+			foreach (MonoBehaviour mb in list)
+				if (Runs(mb) && !mb.started) { mb.started = true; mb.Call("Start", null, false); }
+			foreach (string step in new[] { "FixedUpdate", "Update" })
+				foreach (MonoBehaviour mb in list)
+					if (Runs(mb) && mb.started) mb.Call(step, null, false);
+			RunRoutines();
+			RunInvokes();
+			foreach (MonoBehaviour mb in list)
+				if (Runs(mb) && mb.started) mb.Call("LateUpdate", null, false);
+			foreach (var d in destroys.ToArray())
+				if (Due(d.at)) { destroys.Remove(d); DestroyNow(d.obj); }
+			inFrame = false;
+			if (pendingLevel != null) LoadPending();
+		}
+
+		// time sums float steps, so allow for rounding
+		static bool Due(double at) { return at <= Time.timeAsDouble + 1e-5; }
+
+		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.isEnabled && mb.awoken && mb.go.Live; }
+
+		// Drops every object (no callbacks; old references == null), clears Debug.Errors and resets time;
+		// the scene map, Resources search dirs and PlayerPrefs stay.
+		public static void Reset()
+		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
+			Debug.Errors.Clear();
+			objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
+			pendingLevel = null; pendingOp = null; inFrame = false;
+			Time.ResetClock();
+			Random.seed = 1;
+			Resources.ClearCache();
+			Input.Reset();
+			Application.loadedLevelName = "";
+		}
+
+		// ---- objects ----
+		internal static void Register(GameObject go) { objects.Add(go); }
+
+		internal static IEnumerable<GameObject> AllObjects()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && !go.transform.root.gameObject.isPrefab) yield return go;
+		}
+
+		internal static GameObject NewBlank(string name, Transform parent)
+		{
+			GameObject go = new GameObject(name) { blank = true };
+			go.transform.SetParentRaw(parent);
+			return go;
+		}
+
+		static bool allLoaded;
+
+		internal static Type FindType(string name)
+		{
+			if (types.TryGetValue(name, out Type found)) return found;
+			if (!allLoaded)
+			{
+				// the game's assembly may not be loaded yet: load the program's own assemblies once
+				allLoaded = true;
+				foreach (string dll in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+					try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception) { }
+			}
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(name, false);
+				if (t == null)
+					try { t = Array.Find(a.GetTypes(), x => x.Name == name && typeof(Component).IsAssignableFrom(x)); }
+					catch (ReflectionTypeLoadException) { }
+				if (t != null) return types[name] = t;
+			}
+			return null;
+		}
+
+		// A component was added: fill its wired fields, then Awake/OnEnable if its object is live.
+		internal static void Added(Component c)
+		{
+			if (!(c is MonoBehaviour mb)) return;
+			behaviours.Add(mb);
+			if (mb.go.Live) Wake(mb);
+		}
+
+		static void Wake(MonoBehaviour mb)
+		{
+			if (!mb.awoken) { mb.awoken = true; mb.Call("Awake", null, false); }
+			if (mb.isEnabled && !mb.destroyed && mb.go.Live) mb.Call("OnEnable", null, false);
+		}
+
+		// The object became active or inactive in the hierarchy.
+		internal static void ActiveChanged(GameObject go, bool nowActive)
+		{
+			if (go.destroyed || go.transform.root.gameObject.isPrefab) return;
+			foreach (Component c in go.components.ToArray())
+			{
+				if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
+				if (nowActive) Wake(mb);
+				else
+				{
+					if (mb.awoken && mb.isEnabled) mb.Call("OnDisable", null, false);
+					StopRoutines(mb, null);
+				}
+			}
+			foreach (Transform child in go.transform)
+				if (child.gameObject.selfActive) ActiveChanged(child.gameObject, nowActive);
+		}
+
+		internal static void StartHierarchy(GameObject go) { if (go.activeInHierarchy) ActiveChanged(go, true); }
+
+		// What the editor wired: public or [SerializeField] fields of engine object types that are null get the
+		// map's script of that type on the root object, else a blank placeholder. Project scripts in placeholders
+		// get their fields filled too while levels > 1 (plug-in components never do).
+		internal static void FillFields(MonoBehaviour mb, int levels)
+		{
+			if (levels <= 0 || mb.GetType().Assembly == typeof(EngineLoop).Assembly) return;
+			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					bool wired = f.IsDefined(typeof(SerializeField), true)
+						|| (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsDefined(typeof(HideInInspector), true));
+					if (!wired || f.GetValue(mb) != null) continue;
+					Type ft = f.FieldType;
+					object value = null;
+					if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+					else if (ft == typeof(GameObject)) value = NewBlank(f.Name, mb.transform);
+					else if (ft == typeof(Transform)) value = NewBlank(f.Name, mb.transform).transform;
+					else if (ft.IsAbstract) continue;
+					else if (typeof(Component).IsAssignableFrom(ft))
+					{
+						value = mb.transform.root.gameObject.components.Find(c => ft.IsInstanceOfType(c));
+						if (value == null)
+						{
+							value = NewBlank(f.Name, mb.transform).AddComponent(ft);
+							if (value is MonoBehaviour inner) FillFields(inner, levels - 1);
+						}
+					}
+					else if (typeof(Object).IsAssignableFrom(ft))
+						try { value = Activator.CreateInstance(ft, true); } catch (MissingMethodException) { }
+					if (value != null) f.SetValue(mb, value);
+				}
+		}
+
+		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
+		internal static GameObject CreateFromMap(string name, string[] classNames, bool prefab)
+		{
+			GameObject go = new GameObject(name.Substring(name.LastIndexOf('/') + 1)) { blank = true, isPrefab = prefab };
+			go.selfActive = false;
+			foreach (string cls in classNames)
+			{
+				Type t = FindType(cls);
+				if (t == null) Debug.LogWarning("scene map: no script class " + cls);
+				else go.AddComponent(t);
+			}
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour mb) FillFields(mb, 2);
+			if (prefab) go.selfActive = true;
+			return go;
+		}
+
+		// ---- scenes ----
+		internal static AsyncOperation LoadLevel(string name)
+		{
+			pendingLevel = name;
+			pendingOp = new AsyncOperation();
+			AsyncOperation op = pendingOp;
+			if (!inFrame) LoadPending();
+			return op;
+		}
+
+		static void LoadPending()
+		{
+			string name = pendingLevel;
+			AsyncOperation op = pendingOp;
+			pendingLevel = null;
+			LoadScene(name);
+			op.isDone = true;
+		}
+
+		// Loads a scene at once: destroys what is not kept on load, then makes the scene's root objects.
+		public static void LoadScene(string name)
+		{
+			foreach (GameObject go in AllObjects())
+				if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+			Application.loadedLevelName = name;
+			List<GameObject> roots = new List<GameObject>();
+			SceneMap.EnsureLoaded();
+			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
+				if (e.Key == name || e.Key.StartsWith(name + "/"))
+					roots.Add(CreateFromMap(e.Key, e.Value, false));
+			if (roots.Count == 0) Debug.LogWarning("scene map: no scene " + name);
+			foreach (GameObject go in roots) go.SetActive(true);
+		}
+
+		// ---- destroy ----
+		internal static void ScheduleDestroy(Object obj, double at) { destroys.Add((obj, at)); }
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj.destroyed) return;
+			if (obj is GameObject go)
+			{
+				foreach (Transform child in go.transform) DestroyNow(child.gameObject);
+				bool live = go.Live;
+				foreach (Component c in go.components.ToArray()) DestroyComponent(c, live);
+				go.transform.SetParentRaw(null);
+				go.destroyed = true;
+				objects.Remove(go);
+			}
+			else if (obj is Component c)
+			{
+				if (c is Transform) DestroyNow(c.gameObject);
+				else { DestroyComponent(c, c.go.Live); c.go.components.Remove(c); }
+			}
+			else obj.destroyed = true;
+		}
+
+		static void DestroyComponent(Component c, bool live)
+		{
+			if (c.destroyed) return;
+			if (c is MonoBehaviour mb)
+			{
+				if (live && mb.awoken && mb.isEnabled) mb.Call("OnDisable", null, false);
+				if (mb.awoken) mb.Call("OnDestroy", null, false);
+				behaviours.Remove(mb);
+			}
+			c.destroyed = true;
+		}
+
+		// ---- coroutines ----
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
+		{
+			if (routine == null) return null;
+			Coroutine c = new Coroutine { owner = owner, routine = routine, name = name };
+			routines.Add(c);
+			Step(c);
+			return c;
+		}
+
+		internal static void StopRoutines(MonoBehaviour owner, string name)
+		{
+			foreach (Coroutine c in routines)
+				if (c.owner == (object)owner && (name == null || c.name == name)) c.done = true;
+		}
+
+		static void Step(Coroutine c)
+		{
+			c.lastFrame = Time.frameCount;
+			c.waitFor = null;
+			c.resumeAt = 0;
+			try
+			{
+				if (!c.routine.MoveNext()) { Finish(c); return; }
+			}
+			catch (Exception ex) { Debug.LogException(ex); Finish(c); return; }
+			object y = c.routine.Current;
+			if (y is WaitForSeconds w) c.resumeAt = Time.timeAsDouble + w.seconds;
+			else if (y is IEnumerator nested)
+			{
+				Coroutine inner = StartRoutine(c.owner, nested, null);
+				if (inner.done) Step(c); else c.waitFor = inner;
+			}
+			else if (y is Coroutine || y is WWW || y is AsyncOperation) c.waitFor = y;
+		}
+
+		// a coroutine waiting for this one goes on in the same frame
+		static void Finish(Coroutine c)
+		{
+			c.done = true;
+			foreach (Coroutine w in routines.ToArray())
+				if (w.waitFor == c && !w.done) Step(w);
+		}
+
+		static bool Ready(Coroutine c)
+		{
+			if (c.lastFrame == Time.frameCount) return false;
+			if (c.waitFor is Coroutine other) return other.done;
+			if (c.waitFor is WWW www) return www.isDone;
+			if (c.waitFor is AsyncOperation op) return op.isDone;
+			return Due(c.resumeAt);
+		}
+
+		static void RunRoutines()
+		{
+			foreach (Coroutine c in routines.ToArray())
+			{
+				if (c.owner.destroyed || !c.owner.go.activeInHierarchy) c.done = true;
+				if (!c.done && Ready(c)) Step(c);
+			}
+			routines.RemoveAll(c => c.done);
+		}
+
+		// ---- Invoke ----
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+		{
+			invokes.Add((owner, method, Time.timeAsDouble + time, repeat));
+		}
+
+		internal static void CancelInvokes(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
+		}
+
+		internal static bool IsInvoking(MonoBehaviour owner, string method)
+		{
+			return invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
+		}
+
+		static void RunInvokes()
+		{
+			foreach (var i in invokes.ToArray())
+			{
+				if (!invokes.Contains(i)) continue;
+				if (i.owner.destroyed) { invokes.Remove(i); continue; }
+				if (!Due(i.at)) continue;
+				invokes.Remove(i);
+				if (i.repeat > 0) invokes.Add((i.owner, i.method, i.at + i.repeat, i.repeat));
+				i.owner.Call(i.method, null, false);
+			}
+		}
+	}
+}

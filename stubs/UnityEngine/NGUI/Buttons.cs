@@ -1,0 +1,101 @@
+// Stand-in for NGUI 2 input controls (UIButton*, UIEventListener, UIInput, UICheckbox, UISlider, UIPopupList), written from the game's calls.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	bool mEnabled = true;
+
+	// as in NGUI, a disabled button's collider is off, so taps don't reach it
+	public bool isEnabled
+	{
+		get { return mEnabled; }
+		set { mEnabled = value; Collider c = collider; if (c != null) c.enabled = value; }
+	}
+}
+
+public class UIButtonMessage : MonoBehaviour
+{
+	public enum Trigger { OnClick, OnPress, OnRelease }
+
+	public GameObject target;
+	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
+
+	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
+	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
+
+	// sends functionName to the target (or this object), with this button's object as argument
+	void Send()
+	{
+		if (!enabled || string.IsNullOrEmpty(functionName) || !UIEventListener.Reachable(gameObject)) return;
+		GameObject t = target != null ? target : gameObject;
+		t.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class UIButtonSound : MonoBehaviour { }
+
+public class UIButtonScale : MonoBehaviour { }
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public VectorDelegate onDrag;
+
+	// a tap reaches an object unless its collider is off
+	internal static bool Reachable(GameObject go)
+	{
+		Collider c = go.GetComponent<Collider>();
+		return c == null || c.enabled;
+	}
+
+	void OnClick() { if (onClick != null && Reachable(gameObject)) onClick(gameObject); }
+	void OnPress(bool isPressed) { if (onPress != null && Reachable(gameObject)) onPress(gameObject, isPressed); }
+	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}
+
+public class UIInput : MonoBehaviour
+{
+	public delegate void SubmitDelegate(string inputString);
+
+	public string text = "";
+	public SubmitDelegate onSubmit;
+
+	// what the Enter key did: hands the text to onSubmit
+	public void Submit() { if (onSubmit != null) onSubmit(text); }
+}
+
+public class UICheckbox : MonoBehaviour
+{
+	public bool isChecked;
+
+	void OnClick() { if (enabled) isChecked = !isChecked; }
+}
+
+public class UISlider : MonoBehaviour
+{
+	public Transform foreground;
+	public Vector2 fullSize;
+	public int numberOfSteps;
+	float mValue = 1f;
+
+	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
+
+public class UIPopupList : MonoBehaviour
+{
+	public List<string> items = new List<string>();
+}
