@@ -74,7 +74,7 @@ public class StandInServers : IDisposable
 		}
 	}
 
-	public List<T> Received<T>()
+	public List<T> RequestsOf<T>()
 	{
 		List<T> list = new List<T>();
 		lock (m_Lock)
