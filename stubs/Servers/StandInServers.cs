@@ -31,12 +31,12 @@ public class StandInServers : IDisposable
 	readonly List<Socket> m_TcpClients = new List<Socket>();
 	readonly object m_Lock = new object();
 	volatile bool m_Stopped;
+	bool m_Registered;
 
 	public StandInServers(string dataDir)
 	{
 		DataDir = dataDir;
 		Assembly game = typeof(JR_Message).Assembly;
-		JR_MessageCodec.getInstance().addAssembly(game);
 		foreach (Type t in game.GetTypes())
 		{
 			object[] attrs = t.GetCustomAttributes(typeof(JR_MessageAttribute), false);
@@ -47,17 +47,28 @@ public class StandInServers : IDisposable
 		}
 	}
 
-	/// user center 7010, server list 8011, resource server 6667, plus the ports given
-	public StandInServers StartDefault(params int[] morePorts)
+	/// user center 7010, server list 8011, resource server 6667, and the ports the served
+	/// server list names on 127.0.0.1: game modules 9020 and 9021 (HTTP), chat 9011 (TCP)
+	public StandInServers StartDefault()
 	{
-		StartHttp(7010);
-		StartHttp(8011);
-		StartHttp(6667);
-		foreach (int port in morePorts)
+		foreach (int port in new int[] { 7010, 8011, 6667, 9020, 9021 })
 		{
 			StartHttp(port);
 		}
+		StartTcp(9011);
 		return this;
+	}
+
+	/// forgets what was received and queued, and answers from another data folder
+	public void Reset(string dataDir)
+	{
+		lock (m_Lock)
+		{
+			DataDir = dataDir;
+			Requests.Clear();
+			m_Queued.Clear();
+			m_FileAnswerIndex.Clear();
+		}
 	}
 
 	/// queue one answer for the response class (used before the data files)
@@ -263,6 +274,13 @@ public class StandInServers : IDisposable
 		JRCom_MessageHead head;
 		JR_MessageCodec.getInstance().deserializeHead(data, 0, out head);
 		object request;
+		if (!m_Registered)
+		{
+			// the game registers its messages at start (InitGameLib); a test that skips it gets them here
+			m_Registered = true;
+			try { JR_MessageCodec.getInstance().deserializeBody(new byte[8], 0, 8, head.code, out request); }
+			catch (Exception e) { if (e.Message.Contains("not defined")) JR_MessageCodec.getInstance().addAssembly(typeof(JR_Message).Assembly); }
+		}
 		JR_MessageCodec.getInstance().deserializeBody(data, JR_NetContants.JR_PROTOCOL_HEAD_LENGTH,
 			head.length - JR_NetContants.JR_PROTOCOL_HEAD_LENGTH, head.code, out request);
 		lock (m_Lock)

@@ -7,6 +7,7 @@ public class MessageCodecTests
 {
 	static JR_MessageCodec Codec()
 	{
+		new GameRun().Dispose();
 		JR_MessageCodec codec = JR_MessageCodec.getInstance();
 		codec.addAssembly(typeof(ResetFightProArrayReq).Assembly);
 		return codec;

@@ -1,0 +1,89 @@
+// The host: does Unity's part. Starts the stand-in servers on host/data, loads LoginScene, runs
+// frames, and reads one command a line from standard input:
+//   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button)
+//   type <object> <text>               types text into the UIInput on that object
+//   frames <n>                         runs n frames
+//   labels                             prints the active labels of the screen
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string root = GameDataFiles.FindRoot();
+		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
+		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
+		using (StandInServers servers = new StandInServers(dataDir).StartDefault())
+		{
+			EngineLoop.LoadScene("LoginScene");
+			Frames(50);
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 0 || words[0].StartsWith("#")) continue;
+				try
+				{
+					Run(words);
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine("! " + e.Message);
+				}
+			}
+		}
+		return 0;
+	}
+
+	static void Run(string[] words)
+	{
+		switch (words[0])
+		{
+		case "tap":
+			GameObject target = Named(words[1]);
+			string[] call = words[2].Split(' ', 2);
+			if (call.Length > 1) target.SendMessage(call[0], call[1]);
+			else target.SendMessage(call[0]);
+			Frames(10);
+			break;
+		case "type":
+			Named(words[1]).GetComponent<UIInput>().text = words.Length > 2 ? words[2] : string.Empty;
+			break;
+		case "frames":
+			Frames(int.Parse(words[1]));
+			break;
+		case "labels":
+			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+			{
+				if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
+				{
+					Console.WriteLine(label.name + ": " + label.text);
+				}
+			}
+			break;
+		default:
+			Console.WriteLine("! commands: tap, type, frames, labels");
+			break;
+		}
+	}
+
+	static GameObject Named(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) throw new ArgumentException("no active object " + name);
+		return go;
+	}
+
+	/// runs frames, giving the network threads a moment of real time in each
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			EngineLoop.RunFrame();
+			Thread.Sleep(5);
+		}
+	}
+}

@@ -1,0 +1,1 @@
+-- player database template (Resources/Raw/player): what PersistenceUserData keeps on the device.

@@ -1,0 +1,161 @@
+// Test helper: plays the game from its start on the stand-in servers, as the host does.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class GameRun : IDisposable
+{
+	static StandInServers s_Servers;
+	static readonly string s_Root = GameDataFiles.FindRoot();
+	public readonly string DataDir;
+
+	public StandInServers Server { get { return s_Servers; } }
+
+	/// a fresh game: static state as at start, a new working folder, the servers answering from DataDir
+	public GameRun()
+	{
+		EngineLoop.Reset();
+		PlayerPrefs.DeleteAll();
+		Debug.Quiet = Environment.GetEnvironmentVariable("GAME_LOG") == null;
+		DataDir = Directory.CreateTempSubdirectory("plantwar-data").FullName;
+		Directory.SetCurrentDirectory(GameDataFiles.Prepare(s_Root));
+		ResetStatics();
+		if (s_Servers == null)
+		{
+			s_Servers = new StandInServers(DataDir).StartDefault();
+		}
+		s_Servers.Reset(DataDir);
+	}
+
+	static List<(FieldInfo field, object value)> s_Statics;
+
+	/// every static field of the game's classes back to its value at start (a new process, as on the phone)
+	static void ResetStatics()
+	{
+		if (s_Statics == null)
+		{
+			s_Statics = new List<(FieldInfo, object)>();
+			foreach (Type t in typeof(LoginSceneManager).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsLiteral) s_Statics.Add((f, Copy(f.GetValue(null))));
+				}
+			}
+		}
+		foreach ((FieldInfo f, object value) in s_Statics)
+		{
+			object now = f.GetValue(null);
+			if (now is System.Collections.IList list && value is System.Collections.IList first && !(now is Array))
+			{
+				list.Clear();
+				foreach (object item in first) list.Add(item);
+			}
+			else if (now is System.Collections.IDictionary map && value is System.Collections.IDictionary firstMap)
+			{
+				map.Clear();
+				foreach (System.Collections.DictionaryEntry e in firstMap) map.Add(e.Key, e.Value);
+			}
+			else if (!f.IsInitOnly)
+			{
+				f.SetValue(null, Copy(value));
+			}
+		}
+	}
+
+	static object Copy(object value)
+	{
+		if (value is System.Collections.IList list && !(value is Array))
+		{
+			System.Collections.IList copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+			foreach (object item in list) copy.Add(item);
+			return copy;
+		}
+		if (value is System.Collections.IDictionary map)
+		{
+			System.Collections.IDictionary copy = (System.Collections.IDictionary)Activator.CreateInstance(value.GetType());
+			foreach (System.Collections.DictionaryEntry e in map) copy.Add(e.Key, e.Value);
+			return copy;
+		}
+		return value;
+	}
+
+	/// writes the server's answer for one response class (see stubs/Servers)
+	public void Data(string respClass, string json)
+	{
+		File.WriteAllText(Path.Combine(DataDir, respClass + ".json"), json);
+	}
+
+	public void Answer(object response) { s_Servers.Answer(response); }
+
+	public List<T> Sent<T>() { return s_Servers.RequestsOf<T>(); }
+
+	public void Start(string scene = "LoginScene")
+	{
+		EngineLoop.LoadScene(scene);
+		Frames(1);
+	}
+
+	/// runs frames, with a moment of real time for the network threads, until the condition holds
+	public bool RunUntil(Func<bool> condition, int maxFrames = 1500)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (condition()) return true;
+			EngineLoop.RunFrame();
+			Thread.Sleep(2);
+		}
+		return condition();
+	}
+
+	public void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			EngineLoop.RunFrame();
+			Thread.Sleep(2);
+		}
+	}
+
+	/// the first live component of the type, or null
+	public T Find<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
+	}
+
+	/// a tap: SendMessage to the object the component sits on
+	public void Tap(Component on, string method, object arg = null)
+	{
+		if (arg == null) on.gameObject.SendMessage(method);
+		else on.gameObject.SendMessage(method, arg);
+	}
+
+	/// the text of the active labels of the screen
+	public List<string> Labels()
+	{
+		List<string> texts = new List<string>();
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+		{
+			if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) texts.Add(label.text);
+		}
+		return texts;
+	}
+
+	public bool Shows(string text)
+	{
+		return Labels().Exists(l => l.Contains(text));
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+	}
+}
