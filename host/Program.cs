@@ -1,6 +1,6 @@
 // The host: does Unity's part. Starts the stand-in servers on host/data, loads LoginScene, runs
 // frames, and reads one command a line from standard input:
-//   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button)
+//   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run
 //   type <object> <text>               types text into the UIInput on that object
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
@@ -35,6 +35,8 @@ public static class Program
 				}
 			}
 		}
+		// the game's connection threads are foreground threads, as on the phone: end them with the program
+		Environment.Exit(0);
 		return 0;
 	}
 
@@ -45,7 +47,10 @@ public static class Program
 		case "tap":
 			GameObject target = Named(words[1]);
 			string[] call = words[2].Split(' ', 2);
-			if (call.Length > 1) target.SendMessage(call[0], call[1]);
+			// an argument "@name" is the active object of that name, "#n" the number n (NGUI's senders pass these)
+			if (call.Length > 1 && call[1].StartsWith("@")) target.SendMessage(call[0], Named(call[1].Substring(1)));
+			else if (call.Length > 1 && call[1].StartsWith("#")) target.SendMessage(call[0], int.Parse(call[1].Substring(1)));
+			else if (call.Length > 1) target.SendMessage(call[0], call[1]);
 			else target.SendMessage(call[0]);
 			Frames(10);
 			break;

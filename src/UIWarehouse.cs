@@ -1276,8 +1276,8 @@ public class UIWarehouse : MonoBehaviour
                         if (compResp.residualNum == 0)
                         {
 
-                            mSelectIdx = m_listGroup.DelItem(mSelectIdx);
                             WarehouseTempleteData.GetInstance().DelTemp(mSelectIdx);
+                            mSelectIdx = m_listGroup.DelItem(mSelectIdx);
                             m_TempList = WarehouseTempleteData.GetInstance().GetTempList();
                             if (m_TempList.Count < TEMP_ITEM_MIN)
                             {

@@ -154,8 +154,43 @@ public sealed class GameRun : IDisposable
 		return Labels().Exists(l => l.Contains(text));
 	}
 
+	/// plays from the start to the main menu through the game's code: login (A2), first zone (A5), enter the game (A10),
+	/// on the host's data set (host/data: answers and files/) where the test wrote no file of the same name before;
+	/// true once MainMenuScene is up
+	public bool EnterMainMenu(string account = "sunny01", string password = "secret01")
+	{
+		string host = Path.Combine(s_Root, "host", "data");
+		foreach (string file in Directory.GetFiles(host, "*", SearchOption.AllDirectories))
+		{
+			string mine = Path.Combine(DataDir, Path.GetRelativePath(host, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(mine));
+			if (!File.Exists(mine)) File.Copy(file, mine);
+		}
+		Start();
+		InitGame init = Find<InitGame>();
+		Assert.True(RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf), "start button");
+		Tap(init, "onLoginClicked");
+		Frames(1);
+		UserLogin login = Find<UserLogin>();
+		login.accountInput.text = account;
+		login.passwordInput.text = password;
+		Tap(login, "OnLogin");
+		UIChooseServer choose = null;
+		Assert.True(RunUntil(() => Sent<LoginGameReq>().Count > 0 && !Waiting.IsInWaiting()), "zone chosen, role shown");
+		choose = Find<UIChooseServer>();
+		Tap(choose, "onStartGameClick");
+		bool up = RunUntil(() => Find<MainMenu>() != null && Application.loadedLevelName == "MainMenuScene");
+		Frames(2);
+		return up;
+	}
+
 	public void Dispose()
 	{
+		// the connections' threads outlive the engine: end them, so that nothing of this run reaches the next
+		TaltaNex.Network.JR_NetworkManager net = TaltaNex.Network.JR_NetworkManager.getInstance();
+		System.Collections.IDictionary connections = (System.Collections.IDictionary)typeof(TaltaNex.Network.JR_NetworkManager)
+			.GetField("m_ConnectionMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
+		foreach (object tag in new System.Collections.ArrayList(connections.Keys)) net.removeServer((int)tag);
 		EngineLoop.Reset();
 	}
 }

@@ -76,7 +76,8 @@ namespace UnityEngine
 		}
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
+		// a blank placeholder's art: GetChild past its children gives a blank child
+		public Transform GetChild(int index) { while (go.blank && index >= children.Count) EngineLoop.NewBlank("child" + children.Count, this); return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string path)

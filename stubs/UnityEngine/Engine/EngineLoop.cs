@@ -63,6 +63,7 @@ namespace UnityEngine
 			Resources.ClearCache();
 			Input.Reset();
 			Application.loadedLevelName = "";
+			Application.quitRequested = false;
 		}
 
 		// ---- objects ----
@@ -147,9 +148,11 @@ namespace UnityEngine
 			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool wired = f.IsDefined(typeof(SerializeField), true)
-						|| (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsDefined(typeof(HideInInspector), true));
-					if (!wired || f.GetValue(mb) != null) continue;
+					// a [HideInInspector] field is not set in the editor, even when serialized: its script's opener sets it
+					bool wired = !f.IsDefined(typeof(HideInInspector), true) && (f.IsDefined(typeof(SerializeField), true)
+						|| (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)));
+					// a map line "Class.field ~": the editor left that field empty; "Class.field ^Other": Wire sets it
+					if (!wired || f.GetValue(mb) != null || SceneMap.Entries.TryGetValue(t.Name + "." + f.Name, out string[] none) && (none[0] == "~" || none[0].StartsWith("^"))) continue;
 					Type ft = f.FieldType;
 					object value = null;
 					if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
@@ -170,6 +173,69 @@ namespace UnityEngine
 						try { value = Activator.CreateInstance(ft, true); } catch (MissingMethodException) { }
 					if (value != null) f.SetValue(mb, value);
 				}
+			// map lines "Class.field N": the array or list field holds N wired elements (children field0..);
+			// "Class.field.sub =other": that field takes the elements of the script's field other
+			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
+				if (e.Key.StartsWith(mb.GetType().Name + ".") && e.Value.Length > 0) Wire(mb, e.Key.Split('.')[1..], e.Value[0], levels);
+		}
+
+		static void Wire(MonoBehaviour mb, string[] path, string value, int levels)
+		{
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			object owner = mb;
+			// a step that names no field but a script class: that script on the object reached so far
+			for (int i = 0; i < path.Length - 1 && owner != null; i++)
+				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as Component)?.gameObject.GetComponent(st) : null;
+			FieldInfo f = owner?.GetType().GetField(path[^1], all);
+			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
+			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
+			{
+				// "Class.field ^Other": the nearest object upward with an Other script (or that script);
+				// "Class.field +A+B": the field's object carries the scripts A and B; else a plain value
+				object v = f.GetValue(owner);
+				if (value == "~") return;
+				if (value.StartsWith("+"))
+					foreach (string cls in value.Split('+', StringSplitOptions.RemoveEmptyEntries))
+						(v as GameObject ?? ((Component)v).gameObject).AddComponent(FindType(cls), true);
+				else if (value.StartsWith("^"))
+				{
+					Type want = FindType(value.Substring(1));
+					Transform t = mb.transform;
+					while (t != null && t.gameObject.GetComponents(want).Length == 0) t = t.parent;
+					if (t != null) f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject : (object)t.gameObject.GetComponents(want)[0]);
+				}
+				// "Class.field #N": an element of a wired list (named field0..) holds its index plus N
+				else if (value.StartsWith("#"))
+				{
+					string digits = mb.name.Substring(mb.name.TrimEnd("0123456789".ToCharArray()).Length);
+					if (digits != "") f.SetValue(owner, Convert.ChangeType(int.Parse(digits) + int.Parse(value.Substring(1)), f.FieldType));
+				}
+				else f.SetValue(owner, Convert.ChangeType(value, f.FieldType));
+				return;
+			}
+			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+			List<object> items = new List<object>();
+			if (value.StartsWith("="))
+			{
+				// "=a,b": the elements of the script's list fields, or its single fields, in order
+				foreach (string name in value.Substring(1).Split(','))
+				{
+					object got = mb.GetType().GetField(name, all).GetValue(mb);
+					foreach (object o in got as IList ?? new[] { got })
+						items.Add(et == typeof(GameObject) ? (o as GameObject ?? ((Component)o).gameObject) : o is GameObject g ? g.GetComponent(et) : o);
+				}
+			}
+			else
+				for (int i = 0; i < int.Parse(value); i++)
+				{
+					GameObject child = NewBlank(path[^1] + i, ((Component)owner).transform);
+					items.Add(et == typeof(GameObject) ? child : child.AddComponent(et));
+					if (items[i] is MonoBehaviour inner) FillFields(inner, levels);
+				}
+			IList list = ft.IsArray ? Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
+			for (int i = 0; i < items.Count; i++)
+				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
+			f.SetValue(owner, list);
 		}
 
 		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
@@ -179,12 +245,24 @@ namespace UnityEngine
 			go.selfActive = false;
 			foreach (string cls in classNames)
 			{
+				if (cls.StartsWith("-")) continue;
 				Type t = FindType(cls);
 				if (t == null) Debug.LogWarning("scene map: no script class " + cls);
 				else go.AddComponent(t);
 			}
-			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb) FillFields(mb, 2);
+			// "Name>child A B": a child object of that root that carries the scripts A and B
+			List<Component> wired = new List<Component>(go.components);
+			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
+				if (e.Key.StartsWith(name + ">"))
+				{
+					GameObject child = NewBlank(e.Key.Substring(name.Length + 1), go.transform);
+					foreach (string cls in e.Value) wired.Add(child.AddComponent(FindType(cls)));
+				}
+			foreach (Component c in wired)
+				if (c is MonoBehaviour mb) FillFields(mb, 4);
+			// "-name": a wired child that the scene or prefab keeps inactive
+			foreach (string cls in classNames)
+				if (cls.StartsWith("-") && go.transform.Find(cls.Substring(1)) is Transform off) off.gameObject.selfActive = false;
 			if (prefab) go.selfActive = true;
 			return go;
 		}
@@ -217,7 +295,7 @@ namespace UnityEngine
 			List<GameObject> roots = new List<GameObject>();
 			SceneMap.EnsureLoaded();
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
-				if (e.Key == name || e.Key.StartsWith(name + "/"))
+				if (e.Key.Equals(name, StringComparison.OrdinalIgnoreCase) || e.Key.StartsWith(name + "/", StringComparison.OrdinalIgnoreCase))
 					roots.Add(CreateFromMap(e.Key, e.Value, false));
 			if (roots.Count == 0) Debug.LogWarning("scene map: no scene " + name);
 			foreach (GameObject go in roots) go.SetActive(true);

@@ -63,7 +63,7 @@ namespace UnityEngine
 			Attach(c);
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (req.m_Type0 is Type r && !r.IsAbstract && GetComponent(r) == null) AddComponent(r);
-			if (wired && c is MonoBehaviour mb) EngineLoop.FillFields(mb, 2);
+			if (wired && c is MonoBehaviour mb) EngineLoop.FillFields(mb, 3);
 			EngineLoop.Added(c);
 			return c;
 		}
@@ -171,6 +171,13 @@ namespace UnityEngine
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 							if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(mb) is Object v && map.TryGetValue(v, out Object nv))
 								f.SetValue(mb, nv);
+							else if (f.GetValue(mb) is System.Collections.IList list && typeof(Object).IsAssignableFrom(f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : typeof(object)))
+							{
+								// a list of references is the copy's own, its items inside the hierarchy the copies
+								System.Collections.IList own = list is Array a ? (System.Collections.IList)a.Clone() : (System.Collections.IList)Activator.CreateInstance(list.GetType(), list);
+								for (int i = 0; i < own.Count; i++) if (own[i] is Object item && map.TryGetValue(item, out Object ni)) own[i] = ni;
+								f.SetValue(mb, own);
+							}
 			copy.selfActive = selfActive;
 			if (parent != null) copy.trans.parent = parent;
 			EngineLoop.StartHierarchy(copy);

@@ -93,6 +93,9 @@ public class UISlider : MonoBehaviour
 	float mValue = 1f;
 
 	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+
+	// the bar the editor wires in: a child of the slider
+	void Awake() { if (foreground == null) { foreground = new GameObject("Foreground").transform; foreground.parent = transform; } }
 }
 
 public class UIPopupList : MonoBehaviour

@@ -67,7 +67,7 @@ namespace TaltaNex.Network
 		
 		void FixedUpdate ()
 		{
-			foreach (var connArgs in m_ConnectionMap) {
+			foreach (var connArgs in new List<KeyValuePair<int, ConnectionArgs>> (m_ConnectionMap)) {
 				JR_Message recvMsg = connArgs.Value.connection.getOneResponse ();
 				if (recvMsg != null) {
 					procerssMessage (connArgs.Key, recvMsg);

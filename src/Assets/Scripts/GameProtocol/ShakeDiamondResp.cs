@@ -10,16 +10,16 @@ public class ShakeDiamondResp : ResponseGameHead
 	[JR_Field(fieldIndex = 21)]
 	public int diamondBegin;
 
-	[JR_Field(fieldIndex = 21)]
+	[JR_Field(fieldIndex = 22)]
 	public int diamondEnd;
 
-	[JR_Field(fieldIndex = 22)]
+	[JR_Field(fieldIndex = 23)]
 	public List<SimpleString> scrollMsgList;
 
-	[JR_Field(fieldIndex = 23)]
+	[JR_Field(fieldIndex = 24)]
 	public BalanceInfo balanceInfo;
 
-	[JR_Field(fieldIndex = 24)]
+	[JR_Field(fieldIndex = 25)]
 	public GoodsInfo goodsInfo;
 
 }

@@ -246,7 +246,7 @@ public class PurchaseProductReq : RequestHead
 {
     [JR_Field(fieldIndex = 21)]
     public int productId;
-    [JR_Field(fieldIndex = 21)]
+    [JR_Field(fieldIndex = 22)]
     public byte productType;
     [JR_Field(fieldIndex = 23)]
     public short buyNum;

@@ -76,7 +76,7 @@ public class UIInstanceGroupBtnWidget : MonoBehaviour {
         {
             if ( k >= instanceList.Count )
             {
-                m_starList[k].setInstanceBtn(instanceList[k], false);
+                m_starList[k].setInstanceBtn(null, false);
             }
             else
             {

@@ -26,7 +26,7 @@ public class NetWorkManager
             m_messageList.Remove(msg);
         }
         m_messageList.Add(msg, responseCallback);
-        return 0;
+        return msg;
     }
     
     private static bool IsInherit(Type type, Type BaseType)

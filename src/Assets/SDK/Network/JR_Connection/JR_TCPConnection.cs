@@ -32,14 +32,13 @@ namespace TaltaNex.Network
 			try {
 		
 				if (!m_IsConnect) {
+					m_IsConnect = true;
 					if ((m_ConnectionThread == null) || (!m_ConnectionThread.IsAlive)) {
 				
 						m_ConnectionThread = new Thread (new ParameterizedThreadStart (threadFunction));
 						m_ConnectionThread.Start (this);	
 					}
 					printLog ("start thread success");
-			
-					m_IsConnect = true;
 				}
 				return true;
 		

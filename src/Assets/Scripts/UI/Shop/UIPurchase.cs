@@ -142,6 +142,7 @@ public class UIPurchase : MonoBehaviour
         int buyNum = GetBuyNum();
         m_purchaseNum.text = "数量:  [00ff00]" + buyNum + "[-]";
         m_productSellPrice.text = "" + buyNum * m_productInfo.discountProductPrice;
+        mShop.mShopItemSimpleInfo.ChangeItemPriceInfo(buyNum);
     }
 
     //购买提示的关闭按钮

@@ -573,7 +573,7 @@ public class ExchangeRoseDetail : BackDeal
                 {
                     exchangeRoseItemList.Remove(exchangeRoseItemList[j]);
                     m_group.DelItem(j);
-                    break;
+                    j--;
                 }
             }
         }

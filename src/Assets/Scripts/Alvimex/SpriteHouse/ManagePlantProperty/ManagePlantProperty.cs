@@ -163,9 +163,9 @@ public class ManagePlantProperty : MonoBehaviour {
     public void setCellTip(PlayerPropertyArray info) {
         if (UserInstanceData.GetInstance().propertyOpened(info.arrayType) == true)
         {
-            cellTransformsTip[(int)info.arrayType].text = "[09FE01]" + getNameByType(info.arrayType) + "[-]LV." + info.arrayLevel;
+            cellTransformsTip[(int)info.arrayType - 1].text = "[09FE01]" + getNameByType(info.arrayType) + "[-]LV." + info.arrayLevel;
         }else{
-            cellTransformsTip[(int)info.arrayType].text = "[09FE01]" + getNameByType(info.arrayType) + "[-]LV.1";
+            cellTransformsTip[(int)info.arrayType - 1].text = "[09FE01]" + getNameByType(info.arrayType) + "[-]LV.1";
             GameObject plant = CommonFunc.CreateGameObject(m_lockParent, m_manageArrayAndProperty.lockIconPrefab);
             plant.transform.localScale = m_manageArrayAndProperty.lockIconPrefab.transform.localScale;
             plant.transform.position = cellTransforms[info.arrayType - 1].position;

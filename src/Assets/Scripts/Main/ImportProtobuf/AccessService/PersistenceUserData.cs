@@ -179,7 +179,7 @@ public class PersistenceUserData
 	{
 		try
 		{
-			string sql = string.Format("delete from user_mail where rowid in(select m.rowid from user_mail m order by m.rowid limit {0}) and  user_id={1}", maxMailCount, playerId);
+			string sql = string.Format("delete from user_mail where rowid in(select m.rowid from user_mail m where m.user_id={1} order by m.rowid limit {0}) and  user_id={1}", maxMailCount, playerId);
 			m_connection.execDML(sql);
 			return true;			
 		}

@@ -1,0 +1,11 @@
+CREATE TABLE cap_const_skill_affect (skill_id INTEGER DEFAULT 0, skill_level INTEGER DEFAULT 0, physical_attack REAL DEFAULT 0, magic_attack REAL DEFAULT 0, physical_defence REAL DEFAULT 0, magic_defence REAL DEFAULT 0, crit_probability REAL DEFAULT 0, physical_parry_probability REAL DEFAULT 0, magic_parry_probability REAL DEFAULT 0, skill_desc TEXT DEFAULT '');
+INSERT INTO cap_const_skill_affect VALUES (1, 1, 0, 0, 0.25, 0, 0, 0, 0, '物理防御+25%');
+INSERT INTO cap_const_skill_affect VALUES (1, 2, 0, 0, 0.5, 0, 0, 0, 0, '物理防御+50%');
+INSERT INTO cap_const_skill_affect VALUES (101, 1, 0.25, 0, 0, 0, 0, 0, 0, '物理攻击+25%');
+INSERT INTO cap_const_skill_affect VALUES (101, 2, 0.5, 0, 0, 0, 0, 0, 0, '物理攻击+50%');
+INSERT INTO cap_const_skill_affect VALUES (201, 1, 0, 0.25, 0, 0, 0, 0, 0, '魔法攻击+25%');
+INSERT INTO cap_const_skill_affect VALUES (201, 2, 0, 0.5, 0, 0, 0, 0, 0, '魔法攻击+50%');
+INSERT INTO cap_const_skill_affect VALUES (301, 1, 0.25, 0, 0, 0, 0, 0, 0, '物理攻击+25%');
+INSERT INTO cap_const_skill_affect VALUES (301, 2, 0.5, 0, 0, 0, 0, 0, 0, '物理攻击+50%');
+INSERT INTO cap_const_skill_affect VALUES (102, 1, 0.25, 0, 0, 0, 0, 0, 0, '物理攻击+25%');
+INSERT INTO cap_const_skill_affect VALUES (102, 2, 0.5, 0, 0, 0, 0, 0, 0, '物理攻击+50%');

@@ -1,0 +1,11 @@
+CREATE TABLE cap_plant_exp (level INTEGER DEFAULT 0, exp_start INTEGER DEFAULT 0, exp_end INTEGER DEFAULT 0);
+INSERT INTO cap_plant_exp VALUES (1, 0, 50);
+INSERT INTO cap_plant_exp VALUES (2, 50, 100);
+INSERT INTO cap_plant_exp VALUES (3, 100, 150);
+INSERT INTO cap_plant_exp VALUES (4, 150, 200);
+INSERT INTO cap_plant_exp VALUES (5, 200, 250);
+INSERT INTO cap_plant_exp VALUES (6, 250, 300);
+INSERT INTO cap_plant_exp VALUES (7, 300, 350);
+INSERT INTO cap_plant_exp VALUES (8, 350, 400);
+INSERT INTO cap_plant_exp VALUES (9, 400, 450);
+INSERT INTO cap_plant_exp VALUES (10, 450, 500);

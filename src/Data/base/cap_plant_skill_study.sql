@@ -1,0 +1,11 @@
+CREATE TABLE cap_plant_skill_study (skill_id INTEGER DEFAULT 0, skill_level INTEGER DEFAULT 0, study_player_min_level INTEGER DEFAULT 0, money_cost INTEGER DEFAULT 0, diamond_cost INTEGER DEFAULT 0, material_id INTEGER DEFAULT 0, material_num INTEGER DEFAULT 0);
+INSERT INTO cap_plant_skill_study VALUES (1, 1, 1, 100, 0, 102, 1);
+INSERT INTO cap_plant_skill_study VALUES (1, 2, 5, 500, 0, 102, 2);
+INSERT INTO cap_plant_skill_study VALUES (101, 1, 1, 100, 0, 102, 1);
+INSERT INTO cap_plant_skill_study VALUES (101, 2, 5, 500, 0, 102, 2);
+INSERT INTO cap_plant_skill_study VALUES (201, 1, 1, 100, 0, 102, 1);
+INSERT INTO cap_plant_skill_study VALUES (201, 2, 5, 500, 0, 102, 2);
+INSERT INTO cap_plant_skill_study VALUES (301, 1, 3, 100, 0, 102, 1);
+INSERT INTO cap_plant_skill_study VALUES (301, 2, 5, 500, 0, 102, 2);
+INSERT INTO cap_plant_skill_study VALUES (102, 1, 1, 100, 0, 102, 1);
+INSERT INTO cap_plant_skill_study VALUES (102, 2, 5, 500, 0, 102, 2);

@@ -1,0 +1,11 @@
+CREATE TABLE cap_player_level (level INTEGER DEFAULT 0, exp_begin INTEGER DEFAULT 0, exp_end INTEGER DEFAULT 0);
+INSERT INTO cap_player_level VALUES (1, 0, 100);
+INSERT INTO cap_player_level VALUES (2, 100, 200);
+INSERT INTO cap_player_level VALUES (3, 200, 300);
+INSERT INTO cap_player_level VALUES (4, 300, 400);
+INSERT INTO cap_player_level VALUES (5, 400, 500);
+INSERT INTO cap_player_level VALUES (6, 500, 600);
+INSERT INTO cap_player_level VALUES (7, 600, 700);
+INSERT INTO cap_player_level VALUES (8, 700, 800);
+INSERT INTO cap_player_level VALUES (9, 800, 900);
+INSERT INTO cap_player_level VALUES (10, 900, 1000);

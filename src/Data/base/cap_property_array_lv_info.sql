@@ -1,0 +1,11 @@
+CREATE TABLE cap_property_array_lv_info (array_type INTEGER DEFAULT 0, array_level INTEGER DEFAULT 0, array_property_up_rate REAL DEFAULT 0, array_lv_upgrade_probability REAL DEFAULT 0, upgrade_level_material_id INTEGER DEFAULT 0, upgrade_level_material_num INTEGER DEFAULT 0, upgrade_level_gold_num INTEGER DEFAULT 0, upgrade_extra_diamond_cost INTEGER DEFAULT 0, upgrade_lv_add_extra_probability REAL DEFAULT 0);
+INSERT INTO cap_property_array_lv_info VALUES (1, 1, 0.05, 0.8, 103, 1, 500, 10, 0.1);
+INSERT INTO cap_property_array_lv_info VALUES (1, 2, 0.1, 0, 103, 0, 0, 0, 0);
+INSERT INTO cap_property_array_lv_info VALUES (2, 1, 0.05, 0.8, 103, 1, 500, 10, 0.1);
+INSERT INTO cap_property_array_lv_info VALUES (2, 2, 0.1, 0, 103, 0, 0, 0, 0);
+INSERT INTO cap_property_array_lv_info VALUES (3, 1, 0.05, 0.8, 103, 1, 500, 10, 0.1);
+INSERT INTO cap_property_array_lv_info VALUES (3, 2, 0.1, 0, 103, 0, 0, 0, 0);
+INSERT INTO cap_property_array_lv_info VALUES (4, 1, 0.05, 0.8, 103, 1, 500, 10, 0.1);
+INSERT INTO cap_property_array_lv_info VALUES (4, 2, 0.1, 0, 103, 0, 0, 0, 0);
+INSERT INTO cap_property_array_lv_info VALUES (5, 1, 0.05, 0.8, 103, 1, 500, 10, 0.1);
+INSERT INTO cap_property_array_lv_info VALUES (5, 2, 0.1, 0, 103, 0, 0, 0, 0);

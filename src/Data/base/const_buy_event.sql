@@ -1,0 +1,10 @@
+CREATE TABLE const_buy_event (id INTEGER DEFAULT 0, name TEXT DEFAULT '', money_cost INTEGER DEFAULT 0, diamond_cost INTEGER DEFAULT 0, extend_1 INTEGER DEFAULT 0);
+INSERT INTO const_buy_event VALUES (1, '战吼', 0, 10, 0);
+INSERT INTO const_buy_event VALUES (2, '购买体力', 0, 2, 10);
+INSERT INTO const_buy_event VALUES (3, '金矿冷却', 0, 1, 10);
+INSERT INTO const_buy_event VALUES (4, '单挑恢复体力', 0, 5, 0);
+INSERT INTO const_buy_event VALUES (5, '世界Boss消除冷却', 0, 20, 0);
+INSERT INTO const_buy_event VALUES (6, '喇叭喊话', 0, 10, 0);
+INSERT INTO const_buy_event VALUES (7, '钻石切割宝石', 0, 200, 0);
+INSERT INTO const_buy_event VALUES (8, '进阶第一次', 100, 0, 0);
+INSERT INTO const_buy_event VALUES (9, '进阶第二次', 200, 0, 0);

@@ -1,0 +1,393 @@
+// Issue 10: gems and the pet shop: cut, upgrade and equip gems, lucky eggs, activity egg, pet exchange, partner list (C12 to C18).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GemTests
+{
+	// a gem of the player as the server sends it (gem ids 1-3 of cap_gemstone)
+	static string Gem(string id, int gemId, int level, string plant = "", int pos = 0, int type = 0)
+	{
+		return "{\"playerGemId\":\"" + id + "\",\"gemId\":" + gemId + ",\"gemType\":" + (type == 0 ? gemId : type) + ",\"gemIcon\":30" + gemId + ",\"gemLevel\":" + level
+			+ ",\"gemExp\":" + level * 10 + ",\"expGap\":50,\"playerPlantId\":\"" + plant + "\",\"pos\":" + pos + "}";
+	}
+
+	// from the start to the main menu, the player holding the gems, with the fields of init in place of the host's
+	static void EnterWithGems(GameRun game, string init, params string[] gems)
+	{
+		JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", "GetPlayerGameInitialInfoResp.json")));
+		data.Merge(JObject.Parse(init), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+		game.Data("GetPlayerGameInitialInfoResp", data.ToString());
+		game.Data("GetPlayerGameInitialAddInfoResp", "{\"playerGemstoneDetailInfoList\":[" + string.Join(",", gems) + "]}");
+		Assert.True(game.EnterMainMenu());
+	}
+
+	// a plant of the player in the team (cap_plant ids)
+	static string Plant(string id, int plantId, int level)
+	{
+		return "{\"playerPlantId\":\"" + id + "\",\"plantId\":" + plantId + ",\"plantLevel\":" + level + ",\"isArray\":1}";
+	}
+
+	static T[] All<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+	}
+
+	// the gem scene as the main menu opens it: the cut type 2, one free normal cut
+	static UICutGemLayer OpenCutGems(GameRun game, string init, params string[] gems)
+	{
+		game.Data("GetPlayerOriginalGemResp", "{\"originalGemType\":2,\"playerCuttingFreeTimesList\":[{\"cutting_type\":1,\"free_num\":1},{\"cutting_type\":2}]}");
+		EnterWithGems(game, init, gems);
+		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowCutGem");
+		Assert.True(game.RunUntil(() => UICutGemDataManager.GetInstance().GetFreeTime().Count > 0));
+		return game.Find<UICutGemLayer>();
+	}
+
+	// the plant scene as the main menu opens it
+	static PlantScene OpenPlants(GameRun game, string init, params string[] gems)
+	{
+		EnterWithGems(game, init, gems);
+		game.Tap(game.Find<MainMenu>(), "onPetClicked", game.Find<MainMenu>().gameObject);
+		Assert.True(game.RunUntil(() => game.Find<UIPlantListItem>() != null && !Waiting.IsInWaiting()));
+		return game.Find<PlantScene>();
+	}
+
+
+	[Fact]
+	public void CutGemsFreeThenForGold()
+	{
+		using (GameRun game = new GameRun())
+		{
+			UICutGemLayer layer = OpenCutGems(game, "{}", Gem("g1", 1, 1));
+			Assert.True(game.Shows("今日免费:1次"));
+			game.Answer(new CuttingOriginalGemResp { originalGemType = 3, playerCuttingFreeTimes = new PlayerCuttingFreeTimes { cutting_type = 1, free_num = 0 },
+				gemstoneInfo = new GemstoneInfo { gemId = 2, gemType = 2, gemName = "蓝宝石", gemIcon = 302 },
+				playerGemstoneDetailInfoList = new List<PlayerGemstoneDetailInfo> { new PlayerGemstoneDetailInfo { playerGemId = "g2", gemId = 2, gemType = 2, gemLevel = 1, playerPlantId = "" } },
+				balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 5000 } } });
+			game.Tap(layer, "NormalCut");
+			Assert.True(game.RunUntil(() => UserData.GetInstance().GetPlayerInfo().billingMoney == 5000));
+			CuttingOriginalGemReq req = Assert.Single(game.Sent<CuttingOriginalGemReq>());
+			Assert.Equal((2, 1), (req.originalGemType, req.cutting_type));
+			Assert.Equal(new[] { "g2", "g1" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId));
+			Assert.Equal(2, All<UICutGemItem>().Length);
+			Assert.True(game.Shows("3000"));
+			game.Answer(new QuickCuttingOriginalGemResp { originalGemType = 3, playerCuttingFreeTimes = new PlayerCuttingFreeTimes { cutting_type = 1 }, costMoneyTatol = 3000,
+				gemstoneInfoList = new List<GemstoneInfo> { new GemstoneInfo { gemId = 3, gemName = "绿宝石" }, new GemstoneInfo { gemId = 8, gemType = 8, gemName = "矿渣" } },
+				playerGemstoneDetailInfoList = new List<PlayerGemstoneDetailInfo> { new PlayerGemstoneDetailInfo { playerGemId = "g3", gemId = 3, gemType = 3, playerPlantId = "" }, new PlayerGemstoneDetailInfo { playerGemId = "x", gemType = 8 } },
+				balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 2000 } } });
+			game.Tap(layer, "QuickCut");
+			Assert.True(game.RunUntil(() => game.Shows("您消耗了3000金币，获得了：")));
+			Assert.Equal(3, game.Sent<QuickCuttingOriginalGemReq>()[0].originalGemType);
+			Assert.Equal(new[] { "g3", "g2", "g1" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId));
+			Assert.Equal(2000u, UserData.GetInstance().GetPlayerInfo().billingMoney);
+			// no free cut left and 2000 gold for a 3000 cut: a toast, no request
+			game.Tap(layer, "NormalCut");
+			Assert.True(game.Shows("您的金币不足。"));
+			Assert.Single(game.Sent<CuttingOriginalGemReq>());
+		}
+	}
+
+	[Fact]
+	public void UpgradeAGemWithOthers()
+	{
+		using (GameRun game = new GameRun())
+		{
+			UICutGemLayer cut = OpenCutGems(game, "{}", Gem("g1", 3, 1), Gem("g2", 1, 1), Gem("g3", 2, 2), Gem("e1", 4, 1, type: 7));
+			// the exp gem comes first (quality 3)
+			game.Tap(cut, "UpgradeGem");
+			Assert.True(game.Shows("经验宝石无法升级!"));
+			Assert.Null(game.Find<UIUpgradeGemLayer>());
+			game.Tap(cut.m_parentGrid.GetComponent<MenuGroup>(), "SelectItem", 1);
+			Assert.True(game.Shows("LV.1 绿宝石"));
+			game.Tap(cut, "UpgradeGem");
+			UIUpgradeGemLayer layer = game.Find<UIUpgradeGemLayer>();
+			game.Frames(1);
+			Assert.True(game.Shows("LV.1绿宝石"));
+			UIUpgradeGemItem[] items = All<UIUpgradeGemItem>();
+			Assert.Equal(new[] { "红宝石 LV.1", "经验宝石 LV.1", "蓝宝石 LV.2" }, items.Select(i => i.m_LVAndName.text).OrderBy(t => t));
+			game.Tap(layer, "OnItemClicked", items.First(i => i.m_LVAndName.text == "红宝石 LV.1").gameObject);
+			Assert.True(game.Shows("获得经验  10"));
+			game.Answer(new UpgradePlayerGemResp { playerGemstoneDetailInfo = new PlayerGemstoneDetailInfo { playerGemId = "g1", gemId = 3, gemType = 3, gemLevel = 2, playerPlantId = "" } });
+			game.Tap(layer, "OnUpgradeGem");
+			Assert.True(game.RunUntil(() => game.Shows("升级成功")));
+			UpgradePlayerGemReq req = Assert.Single(game.Sent<UpgradePlayerGemReq>());
+			Assert.Equal(("g1", "g2"), (req.playerGemId, Assert.Single(req.mixPlayerGemInfoList).m_str));
+			Assert.Equal(new[] { "e1:1", "g1:2", "g3:2" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId + ":" + g.m_PlayerGemstoneDetailInfo.gemLevel).OrderBy(t => t));
+			// level 2 is the last row of cap_gemstone_property for gem 3: no more gems to add
+			Assert.True(game.Shows("已达最大等级"));
+			game.Frames(1);
+			game.Tap(layer, "OnItemClicked", All<UIUpgradeGemItem>()[0].gameObject);
+			Assert.True(game.Shows("宝石已达最大等级。"));
+		}
+	}
+
+	[Fact]
+	public void EquipGemsAndOpenSlotSix()
+	{
+		using (GameRun game = new GameRun())
+		{
+			List<string> gems = new List<string> { Gem("g1", 1, 1, "p1", 1), Gem("g2", 1, 2), Gem("g3", 2, 1) };
+			gems.AddRange(Enumerable.Range(0, 97).Select(i => Gem("e" + i, 4, 1, type: 7)));
+			UICutGemLayer cut = OpenCutGems(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "],\"materialInfoList\":[{\"materialNum\":1,\"materiallnfo\":{\"materialId\":104}}]}", gems.ToArray());
+			game.Tap(cut, "EquipGem");
+			Assert.True(game.RunUntil(() => game.Find<UIPlantListItem>() != null && !Waiting.IsInWaiting()));
+			UIPlantEquipGemLayer layer = game.Find<UIPlantEquipGemLayer>();
+			Func<string> slots = () => string.Join(",", layer.m_UIPlantGemSlotList.Select(sl => sl.isCanUsed ? sl.m_UserGemInfo?.m_PlayerGemstoneDetailInfo.playerGemId ?? "" : "x"));
+			Assert.Equal("g1,,,,,x", slots());
+			// the selected gem g2 (red, LV.2) replaces the red g1 (LV.1) at once
+			game.Tap(layer, "Equip");
+			Assert.Equal("g2,,,,,x", slots());
+			game.Answer(new MosaictPlayerGemResp());
+			game.Tap(layer, "Save");
+			Assert.True(game.RunUntil(() => game.Shows("保存成功")));
+			MosaictPlayerGemReq save = Assert.Single(game.Sent<MosaictPlayerGemReq>());
+			Assert.Equal(("p1", (int)Globe.EquipType.EQUIP_TYPE_GEM), (save.playerPlantEquipList.playerPlantId, (int)save.playerPlantEquipList.refType));
+			Assert.Equal("1:g2", string.Join(",", save.playerPlantEquipList.PlayerPlantEquipList.Select(e => e.equipPos + ":" + e.refId)));
+			Assert.Equal(("p1", ""), (UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[1].m_PlayerGemstoneDetailInfo.playerPlantId, UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[0].m_PlayerGemstoneDetailInfo.playerPlantId));
+			// g1, g3 and 97 exp gems: no room to take g2 off
+			game.Tap(layer.m_SlotMenuGroup, "SelectItem", 0);
+			game.Tap(layer, "Equip");
+			Assert.True(game.Shows("你的宝石背包已满，不可卸下宝石！"));
+			Assert.Equal("g2,,,,,x", slots());
+			// slot 6 at level 12 opens with the one 开孔钻 the player holds
+			game.Tap(layer.m_SlotMenuGroup, "SelectItem", 5);
+			Assert.True(game.Shows("确认使用1个开孔钻开启?"));
+			game.Answer(new OpenPlantGemGridResp { balanceInfoList = new List<BalanceInfo>() });
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			Assert.True(game.RunUntil(() => game.Shows("解除封印，开启插槽成功！")));
+			Assert.Equal(("p1", 1), (game.Sent<OpenPlantGemGridReq>()[0].playerPlantId, game.Sent<OpenPlantGemGridReq>()[0].gridNum));
+			Assert.Equal("g2,,,,,", slots());
+			Assert.Equal(6, SpriteHouseData.GetInstance().GetPlantList()[0].m_gemGridNum);
+		}
+	}
+
+	// the pet shop as the main menu opens it, on the lucky eggs tab: three eggs, the plants of egg 1
+	static PetShopUI OpenPetShop(GameRun game, string init = "{}")
+	{
+		game.Data("GetLuckyEggResp", "{\"eggList\":[{\"eggId\":1,\"eggName\":\"普通祈福蛋\",\"lotteryType\":1,\"lotteryFee\":1000,\"process\":\"3/10\"},"
+			+ "{\"eggId\":2,\"eggName\":\"高级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"9/10\"},{\"eggId\":3,\"eggName\":\"顶级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":2800,\"process\":\"0/10\"}],"
+			+ "\"eggPreviewInfoList\":[{\"eggId\":1,\"plantIdList\":[{\"m_str\":\"1001\"}],\"superPlantIdList\":[{\"m_str\":\"2001\"}]}]}");
+		EnterWithGems(game, init);
+		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowPetShop");
+		Assert.True(game.RunUntil(() => game.Sent<GetLuckyEggReq>().Count > 0 && !Waiting.IsInWaiting()));
+		return game.Find<PetShopUI>();
+	}
+
+	[Fact]
+	public void LuckyEggs()
+	{
+		using (GameRun game = new GameRun())
+		{
+			LuckyEggManager eggs = OpenPetShop(game).uiLuckyEgg;
+			Assert.True(game.Shows("高级祈福蛋") && game.Shows("9/10"));
+			game.Answer(new LuckyEggLotteryResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 }, process = "10/10", lotteryPlantId = 1001 });
+			game.Tap(eggs.eggAdvanced, "OnLottery");
+			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
+			Assert.Equal(2, Assert.Single(game.Sent<LuckyEggLotteryReq>()).eggId);
+			Assert.True(game.Shows("10/10") && eggs.eggAdvanced.fullProcessTip.gameObject.activeSelf);
+			Assert.Equal(50u, UserData.GetInstance().GetPlayerInfo().diamond);
+			// 50 diamonds for a 300 egg: the recharge dialog, no request
+			game.Tap(eggs.eggAdvanced, "OnLottery");
+			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
+			Assert.Single(game.Sent<LuckyEggLotteryReq>());
+			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
+			game.Answer(new BatchLuckyEggLotteryResp { process = "8/10", balanceInfo = new BalanceInfo { balanceType = 1, balance = 7000 },
+				lotteryPlantIdList = new List<GoodsInfo> { new GoodsInfo { goodsName = "仙人掌", goodsNum = 1 }, new GoodsInfo { goodsName = "豌豆射手", goodsNum = 1 } } });
+			game.Tap(eggs.eggNormal, "OnBatchLottery");
+			Assert.True(game.RunUntil(() => game.Shows("恭喜您获得：") && game.Shows("8/10")));
+			Assert.Equal(1, game.Sent<BatchLuckyEggLotteryReq>()[0].eggId);
+			Assert.True(game.Shows("仙人掌") && game.Shows("豌豆射手"));
+			Assert.Equal(7000u, UserData.GetInstance().GetPlayerInfo().billingMoney);
+			game.Tap(game.Find<DialogMoreIcon>(), "onBtnClicked");
+			game.Frames(1);
+			// the plants of egg 1: the first super plant shown, then its partners
+			game.Tap(eggs.eggNormal, "OnPlantPreview");
+			PlantPreview preview = game.Find<PlantPreview>();
+			Assert.Equal(("豌豆射手", "350"), (preview.m_plantName.text, preview.m_attackValue.text));
+			Assert.Equal(2, All<PetShopPreviewItem>().Length);
+			game.Tap(preview, "OnCreatePartners");
+			game.Frames(1);
+			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
+		}
+	}
+
+	[Fact]
+	public void ActivityEgg()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":90061000,\"starPlantId\":2001,"
+				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
+			PetShopUI shop = OpenPetShop(game);
+			Assert.True(shop.m_newRequest.activeSelf);
+			game.Tap(shop, "OnTabSelect", 1);
+			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("豌豆射手"));
+			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
+			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
+			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
+			Assert.Equal(7, Assert.Single(game.Sent<ActivityEggLotteryReq>()).activityId);
+			Assert.True(game.Shows("20/20") && shop.uiActivityEgg.m_fullProcessTip.gameObject.activeSelf);
+			Assert.Equal(("20/20", 50u), (shop.activityEggInfo.eggInfo.process, UserData.GetInstance().GetPlayerInfo().diamond));
+			// 50 diamonds for a 300 egg
+			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
+			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
+			Assert.Single(game.Sent<ActivityEggLotteryReq>());
+		}
+	}
+
+	[Fact]
+	public void ExchangePetsForCards()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("GetPetProductResp", "{\"totalPage\":1,\"petProductInfoList\":[{\"plantId\":1001,\"price\":3,\"plantHp\":900},{\"plantId\":2001,\"price\":8,\"plantHp\":800}]}");
+			PetShopUI shop = OpenPetShop(game);
+			game.Tap(shop, "OnTabSelect", 2);
+			Assert.True(game.RunUntil(() => game.Shows("900")));
+			GetPetProductReq list = Assert.Single(game.Sent<GetPetProductReq>());
+			Assert.Equal((1, Globe.SHOP_ITEMS_GET), (list.pageNo, list.pageSize));
+			Assert.Equal(2, All<UIPetShopItem>().Length);
+			Assert.True(game.Shows("向日葵") && shop.m_playerExchangeCard.text == "5" && shop.uiPlantExchange.m_needExchangeCard.text == "3");
+			// 5 cards for 8
+			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>(), "SelectItem", 1);
+			Assert.True(game.Shows("豌豆射手") && game.Shows("800"));
+			game.Tap(shop.uiPlantExchange, "ExchangePlant");
+			Assert.True(game.Shows("您的宠物卡余额不足，请参加竞技场争霸赛以获得更多宠物卡"));
+			Assert.Empty(game.Sent<ExchangePetReq>());
+			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>(), "SelectItem", 0);
+			game.Answer(new ExchangePetResp { balanceInfo = new BalanceInfo { balanceType = 4, balance = 2 } });
+			game.Tap(shop.uiPlantExchange, "ExchangePlant");
+			Assert.True(game.RunUntil(() => game.Shows("宠物兑换成功")));
+			ExchangePetReq req = Assert.Single(game.Sent<ExchangePetReq>());
+			Assert.Equal((1001, 1), (req.plantId, req.plantNum));
+			Assert.Equal(("2", 2u), (shop.m_playerExchangeCard.text, UserData.GetInstance().GetPlayerInfo().petCard));
+		}
+	}
+
+	[Fact]
+	public void PartnerListOfAPlant()
+	{
+		using (GameRun game = new GameRun())
+		{
+			PlantScene scene = OpenPlants(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "," + Plant("p2", 2001, 3) + "," + Plant("p3", 4001, 1) + "]}");
+			game.Tap(scene.tabManager, "SelectItem", 0);
+			game.Tap(scene, "OnPlantSelected", 0);
+			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
+			game.Frames(1);
+			UIPartnerListLayerItem item = Assert.Single(All<UIPartnerListLayerItem>());
+			Assert.Equal("阳光伙伴    与豌豆射手、仙人掌同时上阵，生命提升10%", item.m_PartnersName.text);
+			UILabel pea = item.m_plantNameList.GetChild(0).GetComponent<UILabel>(), cactus = item.m_plantNameList.GetChild(1).GetComponent<UILabel>();
+			Assert.Equal(("豌豆射手", "仙人掌"), (pea.text, cactus.text));
+			Assert.Equal((255, 200), (((Color32)pea.color).g, ((Color32)cactus.color).g));
+			Assert.Equal(2001, item.m_plantNameList.GetChild(0).GetComponent<UIPartnerNameClickItem>().m_plantId);
+			Assert.False(item.m_plantNameList.GetChild(2).GetComponent<BoxCollider>().enabled);
+			Assert.True(game.Shows("宠物需要进化到2星才可以开启组合！"));
+			// a plant with no partner rows: the tip alone
+			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);
+			game.Tap(scene, "OnPlantSelected", 2);
+			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
+			game.Frames(2);
+			Assert.Empty(All<UIPartnerListLayerItem>());
+			Assert.True(game.Shows("宠物需要进化到6星才可以开启组合！"));
+		}
+	}
+
+	// the plant scene as the main menu opens it, on the gem tab
+	static UIPlantEquipGemLayer OpenGemTab(GameRun game, string init, params string[] gems)
+	{
+		game.Tap(OpenPlants(game, init, gems).tabManager, "SelectItem", 3);
+		return game.Find<UIPlantEquipGemLayer>();
+	}
+
+	// each slot: o open, m opens with material, else its lock text
+	static string Slots(UIPlantEquipGemLayer layer)
+	{
+		return string.Join(",", layer.m_UIPlantGemSlotList.Select(sl => sl.isCanUsed ? "o" : sl.m_IsMaterialOpen ? "m" : sl.m_needOpen.text));
+	}
+
+	[Fact]
+	public void GemSlotsOpenByPlantLevel()
+	{
+		using (GameRun game = new GameRun())
+		{
+			UIPlantEquipGemLayer layer = OpenGemTab(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "," + Plant("p2", 2001, 10) + "," + Plant("p3", 3001, 4) + "],"
+				+ "\"playerPlantGemGridInfoList\":[{\"playerPlantId\":\"p1\",\"grid\":6}]}");
+			PlantScene scene = game.Find<PlantScene>();
+			Assert.Equal("o,o,o,o,o,o", Slots(layer));
+			game.Tap(scene, "OnPlantSelected", 1);
+			Assert.Equal("o,o,o,o,o,m", Slots(layer));
+			game.Tap(scene, "OnPlantSelected", 2);
+			Assert.Equal("o,o,LV5开启,LV7开启,LV9开启,LV10开启", Slots(layer));
+		}
+	}
+
+	[Fact]
+	public void OneGemPerTypeReplaceRule()
+	{
+		using (GameRun game = new GameRun())
+		{
+			// level 3: slots 1 and 2, a red LV.2 and a blue LV.1 in them
+			UIPlantEquipGemLayer layer = OpenGemTab(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 3) + "]}",
+				Gem("r2", 1, 2, "p1", 1), Gem("b1", 2, 1, "p1", 2), Gem("r1", 1, 1), Gem("b2", 2, 2), Gem("g1", 3, 1));
+			MenuGroup gems = layer.m_GemItemParent.GetComponent<MenuGroup>();
+			Func<string> slots = () => string.Join(",", layer.m_UIPlantGemSlotList.Take(2).Select(sl => sl.m_UserGemInfo.m_PlayerGemstoneDetailInfo.playerGemId));
+			// the list (quality, level, exp downward): g1, b2, r1; a weaker red asks first
+			game.Tap(gems, "SelectItem", 2);
+			game.Tap(layer, "Equip");
+			Assert.True(game.Shows("你确定要将1级红宝石替换已装备的2级红宝石"));
+			Assert.Equal("r2,b1", slots());
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			Assert.Equal("r1,b1", slots());
+			// a stronger blue replaces at once
+			game.Tap(gems, "SelectItem", 1);
+			game.Tap(layer, "Equip");
+			Assert.Equal("r1,b2", slots());
+			// green: a type not worn, no free slot
+			game.Tap(gems, "SelectItem", 0);
+			game.Tap(layer, "Equip");
+			Assert.True(game.Shows("宠物插槽已满，请先卸下宝石再装备。"));
+			Assert.Equal("r1,b2", slots());
+		}
+	}
+
+	static PlayerGemstoneDetailInfo Info(string id, int gemId, int level, int exp = 0, int type = 0)
+	{
+		return new PlayerGemstoneDetailInfo { playerGemId = id, gemId = gemId, gemType = (byte)(type == 0 ? gemId : type), gemLevel = level, gemExp = exp, playerPlantId = "" };
+	}
+
+	[Fact]
+	public void GemOrderAndFreeCuts()
+	{
+		using (GameRun game = new GameRun())
+		{
+			EnterWithGems(game, "{}");
+			// quality (cap_gemstone), then level, then exp
+			List<UserGemInfo> gems = new[] { Info("a", 1, 2, 5), Info("b", 3, 1), Info("c", 2, 2, 9), Info("d", 1, 1, 50) }.Select(i => new UserGemInfo(i)).ToList();
+			gems.Sort(new UserGemInfoAscComparer());
+			Assert.Equal("dacb", string.Concat(gems.Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId)));
+			gems.Sort(new UserGemInfoDescComparer());
+			Assert.Equal("bcad", string.Concat(gems.Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId)));
+
+			UICutGemDataManager data = UICutGemDataManager.GetInstance();
+			int changes = 0;
+			data.AddNotify(() => changes++);
+			Assert.Equal((0, 0, 1), (data.GetCutGemFreeTime(), data.GetDiamondCutGemFreeTime(), data.GetCurrentCutType()));
+			data.SetCurrentCutTypeAndFreeTime(3, new List<PlayerCuttingFreeTimes> { new PlayerCuttingFreeTimes { cutting_type = 1, free_num = 2 } });
+			Assert.Equal((2, 0, 3), (data.GetCutGemFreeTime(), data.GetDiamondCutGemFreeTime(), data.GetCurrentCutType()));
+			// one kind's count: updated in place, or added
+			data.SetCurrentCutTypeAndFreeTime(4, new PlayerCuttingFreeTimes { cutting_type = 1, free_num = 1 });
+			data.SetCurrentCutTypeAndFreeTime(4, new PlayerCuttingFreeTimes { cutting_type = 2, free_num = 1 });
+			Assert.Equal((1, 1, 2), (data.GetCutGemFreeTime(), data.GetDiamondCutGemFreeTime(), data.GetFreeTime().Count));
+			// a cut gem goes to the front of the player's gems, an abandoned mine (type 8) does not
+			data.SetCurrentCutTypeAndFreeTimeAndAddPlayerGemstone(5, new PlayerCuttingFreeTimes { cutting_type = 2 }, Info("x", 8, 0, type: 8));
+			data.SetCurrentCutTypeAndFreeTimeAndAddPlayerGemstone(5, new PlayerCuttingFreeTimes { cutting_type = 2 }, Info("n", 1, 1));
+			data.SetCurrentCutTypeAndFreeTimeAndAddPlayerGemstoneList(1, new PlayerCuttingFreeTimes { cutting_type = 1 }, new List<PlayerGemstoneDetailInfo> { Info("q1", 2, 1), Info("y", 8, 0, type: 8), Info("q2", 3, 1) });
+			Assert.Equal("q1,q2,n", string.Join(",", data.GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId)));
+			Assert.Equal((0, 0, 1, 6), (data.GetCutGemFreeTime(), data.GetDiamondCutGemFreeTime(), data.GetCurrentCutType(), changes));
+		}
+	}
+}

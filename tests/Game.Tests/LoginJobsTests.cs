@@ -1,0 +1,388 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LoginJobsTests
+{
+	/// from the start screen to the account login layer (the start button tapped)
+	static UserLogin OpenLogin(GameRun game)
+	{
+		game.Start();
+		InitGame init = game.Find<InitGame>();
+		Assert.True(game.RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf));
+		game.Tap(init, "onLoginClicked");
+		game.Frames(1);
+		return game.Find<UserLogin>();
+	}
+
+	/// logs in on the host's data set (files the test wrote first win) and waits for the zone's LoginGameResp
+	static UIChooseServer OpenServerChoice(GameRun game)
+	{
+		string host = Path.Combine(GameDataFiles.FindRoot(), "host", "data");
+		foreach (string file in Directory.GetFiles(host, "*", SearchOption.AllDirectories))
+		{
+			string mine = Path.Combine(game.DataDir, Path.GetRelativePath(host, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(mine));
+			if (!File.Exists(mine)) File.Copy(file, mine);
+		}
+		UserLogin login = OpenLogin(game);
+		login.accountInput.text = "sunny01";
+		login.passwordInput.text = "secret01";
+		game.Tap(login, "OnLogin");
+		Assert.True(game.RunUntil(() => game.Sent<LoginGameReq>().Count == 1 && !Waiting.IsInWaiting()));
+		game.Frames(2);
+		return game.Find<UIChooseServer>();
+	}
+
+	[Fact]
+	public void RegisterQuickSetsThePasswordAndShowsTheAccount()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new RegisterResp { userName = "u10001", userId = 10001, token = "t1", password = "rnd123", appToken = "a1" });
+			game.Tap(OpenLogin(game), "OnRegister");
+			game.Frames(1);
+			UIRegister reg = game.Find<UIRegister>();
+			UserInputContent content = reg.m_userInputContent.GetComponent<UserInputContent>();
+			content.m_password.GetComponentInChildren<UIInput>().text = "secret12";
+			game.Tap(content, "ProtocolCheckBoxClicked");
+			game.Tap(reg, "CheckInputRegulation");
+			Assert.True(game.Shows("请阅读服务协议"));
+			game.Tap(content, "ProtocolCheckBoxClicked");
+			game.Tap(reg, "CheckInputRegulation");
+			Assert.True(game.RunUntil(() => game.Shows("您的账号：u10001")));
+			Assert.Equal(1, game.Sent<RegisterReq>()[0].quick);
+			ModifyPwdReq modify = game.Sent<ModifyPwdReq>()[0];
+			Assert.Equal("rnd123", modify.oldPasswd);
+			Assert.Equal("secret12", modify.newPasswd);
+			Assert.Equal("secret12", PersistenceUserData.GetInstance().GetAccount("u10001").password);
+		}
+	}
+
+	[Fact]
+	public void FindPasswordSendsTheEmail()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new ResetEmailPwdResp { errorMessage = "邮件已发送" });
+			UserLogin login = OpenLogin(game);
+			game.Tap(login, "OnFindPw");
+			Assert.True(login.findPwPanel.activeSelf);
+			login.eMailInput.text = "sunny@";
+			game.Tap(login, "OnFindPwConfirm");
+			Assert.True(game.Shows("请输入正确的邮箱地址"));
+			login.eMailInput.text = "sunny@mail.example";
+			game.Tap(login, "OnFindPwConfirm");
+			Assert.True(game.RunUntil(() => game.Shows("邮件已发送")));
+			Assert.Equal("sunny@mail.example", game.Sent<ResetEmailPwdReq>()[0].Email);
+			Assert.False(login.findPwPanel.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void CreateRoleChecksTheNameThenAsksForTheBattleDemo()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("LoginGameResp", "{ \"needCreateRole\": 1, \"playerInfo\": { \"playerInfoId\": 0 } }");
+			game.Answer(new GenNickNameResp { nickName = "Rowan" });
+			game.Answer(new GenNickNameResp { nickName = "Rosa" });
+			game.Answer(new CreateRoleResp { playerInfo = new PlayerInfo { playerInfoId = 10002, nickname = "玫瑰ab" } });
+			game.Answer(new GetBattleDemoResp { errorCode = 1, errorMessage = "demo busy" });
+			UIChooseServer choose = OpenServerChoice(game);
+			Assert.True(choose.UI_NewTourButton.activeSelf);
+			game.Tap(choose, "onStartGameClick");
+			game.Frames(1);
+			UINewRole role = game.Find<UINewRole>();
+			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rowan"));
+			game.Tap(role.m_playerGroup, "SelectItem", 4);
+			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rosa"));
+			Assert.Equal(2, game.Sent<GenNickNameReq>()[1].gender);
+			role.UI_NickInput.text = "玫瑰花园里";
+			game.Tap(role, "OnCreatRoleClick");
+			Assert.True(game.Shows(StringInfo.STR_NICKNAME_INVALID));
+			role.UI_NickInput.text = "玫瑰ab";
+			game.Tap(role, "OnCreatRoleClick");
+			Assert.True(game.RunUntil(() => game.Shows("demo busy")));
+			CreateRoleReq req = game.Sent<CreateRoleReq>()[0];
+			Assert.Equal(("玫瑰ab", 2, 5, 1), (req.nickname, (int)req.gender, (int)req.headIcon, req.zoneId));
+			Assert.Equal(10002, game.Sent<GetBattleDemoReq>()[0].id);
+		}
+	}
+
+	const string NewPlayer = "{ \"needChoosePlant\": 1, \"playerInfo\": { \"playerInfoId\": 10003, \"nickname\": \"Rosa\", \"headIcon\": 5 }, \"choosePlantInfoList\": ["
+		+ "{ \"plantId\": 1001, \"plantName\": \"向日葵\", \"plantIconId\": 1001, \"family\": 1 }, { \"plantId\": 2001, \"plantName\": \"豌豆射手\", \"plantIconId\": 2001, \"family\": 2 } ] }";
+
+	static PKInfo Demo()
+	{
+		NPCInfo left = new NPCInfo { playerInfoId = 10003, npcId = 1001, npcName = "向日葵", npcPos = 5, maxHp = 900, defaultHp = 900, attackType = 1 };
+		NPCInfo right = new NPCInfo { playerInfoId = 0, npcId = 1002, npcName = "僵尸", npcPos = 5, maxHp = 400, defaultHp = 400, attackType = 1 };
+		BattleInfo hit = new BattleInfo { attacker = new Attacker { playerInfoId = 10003, npcPos = 5, showSkillList = new List<ShowSkill>(), buffList = new List<SkillBuffEffect>(), deltaAffectList = new List<DeltaAffect>() },
+			buffList = new List<SkillBuffEffect>(), affectTargetNpcList = new List<AffectTargetNpc> { new AffectTargetNpc { playerInfoId = 0, npcPos = 5, deltaAffectList = new List<DeltaAffect> { new DeltaAffect { deltaType = 1, deltaValue = -400, isShow = 1 } } } } };
+		return new PKInfo { winPlayerInfoId = 10003, attackerPlayerInfo = new PlayerInfo { playerInfoId = 10003 }, resisterPlayerInfo = new PlayerInfo(), skillTargetList = new List<SkillTarget>(),
+			attackerNpcInfoList = new List<NPCInfo> { left }, resisterNpcInfoList = new List<NPCInfo> { right }, roundInfoList = new List<RoundInfo> { new RoundInfo { battleInfoList = new List<BattleInfo> { hit } } } };
+	}
+
+	[Fact]
+	public void BattleDemoPlaysWithItsDialogsThenOpensChoosePlant()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("LoginGameResp", NewPlayer);
+			game.Answer(new GetBattleDemoResp { errorCode = 1, errorMessage = "demo busy" });
+			game.Answer(new GetBattleDemoResp { pkInfo = Demo() });
+			UIChooseServer choose = OpenServerChoice(game);
+			game.Tap(choose, "onStartGameClick");
+			Assert.True(game.RunUntil(() => game.Shows("demo busy")));
+			game.Tap(choose.SceneManager, "showServerList");
+			Assert.True(game.RunUntil(() => game.Sent<LoginGameReq>().Count == 2 && !Waiting.IsInWaiting()));
+			game.Tap(game.Find<UIChooseServer>(), "onStartGameClick");
+			Assert.True(game.RunUntil(() => game.Shows("僵尸来袭，快保护家园！"), 3000));
+			BattleDemoTalk talk = game.Find<BattleDemoTalk>();
+			game.Tap(talk, "onNextClicked");
+			Assert.True(game.Shows("交给我吧！") && game.Shows("Rosa"));
+			game.Tap(talk, "onNextClicked");
+			Assert.True(game.RunUntil(() => game.Shows("干得好，去挑选你的第一只宠物吧。"), 5000));
+			game.Tap(talk, "onNextClicked");
+			Assert.True(game.RunUntil(() => game.Find<UIChoosePlant>() != null, 100));
+			Assert.Equal(10003, game.Sent<GetBattleDemoReq>()[1].id);
+		}
+	}
+
+	/// taps through the battle demo's dialogs until the ChoosePlant scene opens
+	static UIChoosePlant PlayDemo(GameRun game)
+	{
+		UIChoosePlant choose = null;
+		while (game.RunUntil(() => (choose = game.Find<UIChoosePlant>()) != null || game.Find<BattleDemoTalk>() is BattleDemoTalk t && t.gameObject.activeInHierarchy && t.UI_TalkContent.text != "", 5000) && choose == null)
+		{
+			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Frames(1);
+		}
+		return choose;
+	}
+
+	[Fact]
+	public void ChoosePlantShowsTheEvolutionAndCollectsTheChosenPlant()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("LoginGameResp", NewPlayer.Replace("2001", "4001"));
+			game.Answer(new GetBattleDemoResp { pkInfo = new PKInfo { roundInfoList = new List<RoundInfo>() } });
+			game.Tap(OpenServerChoice(game), "onStartGameClick");
+			UIChoosePlant choose = PlayDemo(game);
+			game.Frames(2);
+			Assert.True(game.Shows("向日葵") && game.Shows("风系"));
+			game.Tap(choose.GetComponent<ChoosePlantDrag>(), "OnDrag", new Vector2(-450, 0));
+			game.Frames(1);
+			Assert.True(game.Shows("金盏花（10级可进化成该形态）"));
+			game.Tap(choose.m_plantGroup, "SelectItem", 1);
+			game.Tap(choose, "StartGame", choose.gameObject);
+			Assert.True(game.Shows("请重新选择初始宠物！"));
+			game.Tap(choose.m_plantGroup, "SelectItem", 0);
+			game.Tap(choose, "StartGame", choose.gameObject);
+			Assert.True(game.Shows("是否选择向日葵为你的第一只宠物？"));
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene", 3000));
+			CollectPlantsReq req = game.Sent<CollectPlantsReq>()[0];
+			Assert.Equal((10003, 1001), (req.id, req.plantId));
+		}
+	}
+
+	[Fact]
+	public void MergeZoneKeepsTheChosenRoleAndPlantUnderANewName()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Data("LoginGameResp", "{ \"needMergeZone\": 1 }");
+			game.Answer(new GetPlayerMergeZoneResp {
+				mergePlayerList = new List<MergePlayer> { new MergePlayer { playerInfoId = 201, nickName = "Sunny", zoneId = 1, zoneName = "Old Garden", headIcon = 1 },
+					new MergePlayer { playerInfoId = 301, nickName = "Sunny", zoneId = 3, zoneName = "East Garden", headIcon = 6 } },
+				playerAttachPlantList = new List<PlayerAttachPlant> { new PlayerAttachPlant { playerInfoId = 201, playerPlantId = "p9", plantId = 2001, plantName = "豌豆射手" },
+					new PlayerAttachPlant { playerInfoId = 301, playerPlantId = "p5", plantId = 1001, plantName = "向日葵" } } });
+			game.Answer(new GenNickNameResp { nickName = "Mira" });
+			game.Answer(new MergeZoneResp { playerInfo = new PlayerInfo { playerInfoId = 301, nickname = "Mira" } });
+			OpenServerChoice(game);
+			Assert.True(game.Shows("角色所在的服务器已经合服"));
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			ChooseRoleLayer roles = null;
+			Assert.True(game.RunUntil(() => (roles = game.Find<ChooseRoleLayer>()) != null && game.Shows("East Garden")));
+			game.Tap(roles.m_group, "SelectItem", 1);
+			game.Tap(roles, "OnSelectRole");
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			PlayerAttachPlantLayer plants = game.Find<PlayerAttachPlantLayer>();
+			Assert.True(game.RunUntil(() => plants.m_selectButton.isEnabled) && game.Shows("豌豆射手") && !game.Shows("向日葵"));
+			game.Tap(plants, "OnSelectPlant");
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			RenameLayer rename = game.Find<RenameLayer>();
+			game.Tap(rename, "OnNickRoll");
+			Assert.True(game.RunUntil(() => rename.m_nickInput.text == "Mira"));
+			Assert.Equal(2, game.Sent<GenNickNameReq>()[0].gender);
+			rename.m_nickInput.text = "Mi";
+			game.Tap(rename, "OnModifyPlayerName");
+			Assert.True(game.Shows(StringInfo.STR_NICKNAME_INVALID));
+			rename.m_nickInput.text = "Mira";
+			game.Tap(rename, "OnModifyPlayerName");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene", 3000));
+			MergeZoneReq req = game.Sent<MergeZoneReq>()[0];
+			Assert.Equal((1, 301, 3, 201, "p9", "Mira"), (req.dstZoneId, req.selectPlayerInfoId, req.selectZoneId, req.attachPlayerInfoId, req.attachPlayerPlantId, req.nickName));
+		}
+	}
+
+	/// the main menu (once nothing waits) and its player panel, opened by a tap on the player's icon
+	static PlayerHead OpenPlayerHead(GameRun game)
+	{
+		Assert.True(game.EnterMainMenu() && game.RunUntil(() => !Waiting.IsInWaiting()));
+		game.Tap(game.Find<MainMenu>(), "onPlayerIconClicked", game.Find<MainMenu>().gameObject);
+		game.Frames(1);
+		return game.Find<PlayerHead>();
+	}
+
+	[Fact]
+	public void AccountPanelChangesThePasswordAndBindsAnEmail()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new ModifyPwdResp());
+			game.Answer(new GetProfileResp { userInfo = new UserAccountInfo { email = "" } });
+			game.Answer(new TaltaNex.Protocol.Response.UserInfo.Response.BindEmailResp { errorMessage = "绑定成功" });
+			PlayerHead head = OpenPlayerHead(game);
+			Assert.True(game.Shows("Sunny") && game.Shows("LV.12"));
+			game.Tap(head, "ShowIdManager");
+			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
+			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
+			Assert.True(game.Shows("账号:  sunny01"));
+			modify.m_oldPassword.text = "secret01";
+			modify.m_newPassword.text = "new";
+			game.Tap(id, "OKButtonClick");
+			Assert.True(game.Shows("新密码为6-12位字母或数字"));
+			modify.m_newPassword.text = "secret02";
+			game.Tap(id, "OKButtonClick");
+			Assert.True(game.RunUntil(() => game.Shows("密码修改成功!")));
+			ModifyPwdReq pwd = game.Sent<ModifyPwdReq>()[0];
+			Assert.Equal((7, "user-7-token", "secret01", "secret02"), (pwd.userId, pwd.token, pwd.oldPasswd, pwd.newPasswd));
+			Assert.Equal("secret02", PersistenceUserData.GetInstance().GetAccount("sunny01").password);
+
+			game.Tap(id, "ShowBindEmail");
+			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
+			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
+			bind.m_unBindEmail.text = "sunny@mail.example";
+			game.Tap(id, "OKButtonClick");
+			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
+			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);
+		}
+	}
+
+	[Fact]
+	public void SwitchAccountGoesBackToLoginAndAnExpiredTokenAsksToRelogin()
+	{
+		using (GameRun game = new GameRun())
+		{
+			PlayerHead head = OpenPlayerHead(game);
+			game.Tap(head, "ChangeIDButton");
+			Assert.True(game.Shows("确定切换账号?"));
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			InitGame init = null;
+			Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
+			game.Tap(init, "onLoginClicked");
+			game.Frames(1);
+			UserLogin login = game.Find<UserLogin>();
+			Assert.Equal(("sunny01", "secret01"), (login.accountInput.text, login.passwordInput.text));
+
+			game.Answer(new LoginGameResp { errorCode = 99 });
+			game.Tap(login, "OnLogin");
+			Assert.True(game.RunUntil(() => game.Shows("登录超时，请重新登录")));
+			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
+			Assert.Null(game.Find<UIChooseServer>());
+		}
+	}
+
+	static void BackKey(GameRun game)
+	{
+		Input.KeysDown.Add(KeyCode.Escape);
+		game.Frames(1);
+		Input.KeysDown.Clear();
+		game.Frames(30);
+	}
+
+	[Fact]
+	public void BackKeyClosesTheTopPanelThenAsksBeforeLeavingAndTheSoundSwitchIsKept()
+	{
+		using (GameRun game = new GameRun())
+		{
+			PlayerHead head = OpenPlayerHead(game);
+			MainMenu menu = game.Find<MainMenu>();
+			game.Tap(menu, "onSoundClicked", menu.gameObject);
+			Assert.Equal((0, 0), (PlayerPrefs.GetInt("sound_bg_enable", 1), PlayerPrefs.GetInt("sound_se_enable", 1)));
+			Assert.Equal(("Mainmenu_Button_13_2", 0f), (menu.UI_SoundBtn.UI_SoundIcon.spriteName, NGUITools.soundVolume));
+			Assert.False(SoundPlayer.getInstance().BgMusicPlayer.isPlaying);
+
+			BackKey(game);
+			Assert.Null(game.Find<PlayerHead>());
+			BackKey(game);
+			Assert.True(game.Shows("确定离开游戏？"));
+			BackKey(game);
+			Assert.Null(game.Find<DialogText>());
+			Assert.False(Application.quitRequested);
+			BackKey(game);
+			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
+			Assert.True(game.RunUntil(() => Application.quitRequested, 100));
+		}
+	}
+
+	[Theory]
+	[InlineData("ab", false)]
+	[InlineData("abc", true)]
+	[InlineData("abcdefgh", true)]
+	[InlineData("abcdefghi", false)]
+	[InlineData("玫", false)]
+	[InlineData("玫a", true)]
+	[InlineData("玫瑰花园", true)]
+	[InlineData("玫瑰花园a", false)]
+	public void NicknamesAreThreeToEightWideWithChineseCountingTwo(string name, bool valid)
+	{
+		using (new GameRun())
+		{
+			GameObject go = new GameObject();
+			foreach (MonoBehaviour screen in new MonoBehaviour[] { go.AddComponent<UINewRole>(), go.AddComponent<RenameLayer>() })
+				Assert.Equal(valid, screen.GetType().GetMethod("CheckNameLength", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screen, new object[] { name }));
+		}
+	}
+
+	[Fact]
+	public void PasswordUtilSendsTheSaltedDoubleMd5AsTwoBigEndianLongs()
+	{
+		foreach (string password in new[] { "secret01", "" })
+		{
+			System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
+			byte[] inner = md5.ComputeHash(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new byte[] { 0x74, 0x74 }, System.Text.Encoding.BigEndianUnicode.GetBytes(password))));
+			byte[] outer = md5.ComputeHash(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new byte[] { 0x68, 0x65, 0x68 }, inner)));
+			long[] parts = PasswordUtil.encryptPassword(password);
+			Assert.Equal(System.Buffers.Binary.BinaryPrimitives.ReadInt64BigEndian(outer), parts[0]);
+			Assert.Equal(System.Buffers.Binary.BinaryPrimitives.ReadInt64BigEndian(new System.ReadOnlySpan<byte>(outer, 8, 8)), parts[1]);
+		}
+		Assert.NotEqual(PasswordUtil.encryptPassword("secret01"), PasswordUtil.encryptPassword("secret02"));
+	}
+
+	[Fact]
+	public void TheAccountStoreKeepsTheLatestThreeNewestFirst()
+	{
+		using (new GameRun())
+		{
+			PersistenceUserData store = PersistenceUserData.GetInstance();
+			foreach (string name in new[] { "anna01", "bert02", "carl03", "dora04" })
+			{
+				store.AddAccount(new Account { username = name, password = "pw" + name });
+				store.DeleteExcessAccount();
+			}
+			Assert.Equal(new[] { "dora04", "carl03", "bert02" }, store.GetAllAccount().ConvertAll(a => a.username));
+			Assert.Null(store.GetAccount("anna01"));
+			store.UpdatePassword("newpass1", "bert02");
+			store.UpdateAccountEmail("bert@mail.example", "bert02");
+			Assert.Equal(("newpass1", "bert@mail.example"), (store.GetAccount("bert02").password, store.GetAccount("bert02").email));
+			store.DeleteAccount("carl03");
+			Assert.Equal(new[] { "dora04", "bert02" }, store.GetAllAccount().ConvertAll(a => a.username));
+		}
+	}
+}
