@@ -157,7 +157,19 @@ public sealed class GameRun : IDisposable
 	/// plays from the start to the main menu through the game's code: login (A2), first zone (A5), enter the game (A10),
 	/// on the host's data set (host/data: answers and files/) where the test wrote no file of the same name before;
 	/// true once MainMenuScene is up
-	public bool EnterMainMenu(string account = "sunny01", string password = "secret01")
+	/// from the start screen to the account login layer (the start button tapped)
+	public UserLogin OpenLogin()
+	{
+		Start();
+		InitGame init = Find<InitGame>();
+		Assert.True(RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf), "start button");
+		Tap(init, "onLoginClicked");
+		Frames(1);
+		return Find<UserLogin>();
+	}
+
+	/// logs in on the host's data set (files the test wrote first win) and waits for the zone's LoginGameResp
+	public UIChooseServer OpenServerChoice(string account = "sunny01", string password = "secret01")
 	{
 		string host = Path.Combine(s_Root, "host", "data");
 		foreach (string file in Directory.GetFiles(host, "*", SearchOption.AllDirectories))
@@ -166,19 +178,18 @@ public sealed class GameRun : IDisposable
 			Directory.CreateDirectory(Path.GetDirectoryName(mine));
 			if (!File.Exists(mine)) File.Copy(file, mine);
 		}
-		Start();
-		InitGame init = Find<InitGame>();
-		Assert.True(RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf), "start button");
-		Tap(init, "onLoginClicked");
-		Frames(1);
-		UserLogin login = Find<UserLogin>();
+		UserLogin login = OpenLogin();
 		login.accountInput.text = account;
 		login.passwordInput.text = password;
 		Tap(login, "OnLogin");
-		UIChooseServer choose = null;
 		Assert.True(RunUntil(() => Sent<LoginGameReq>().Count > 0 && !Waiting.IsInWaiting()), "zone chosen, role shown");
-		choose = Find<UIChooseServer>();
-		Tap(choose, "onStartGameClick");
+		Frames(2);
+		return Find<UIChooseServer>();
+	}
+
+	public bool EnterMainMenu(string account = "sunny01", string password = "secret01")
+	{
+		Tap(OpenServerChoice(account, password), "onStartGameClick");
 		bool up = RunUntil(() => Find<MainMenu>() != null && Application.loadedLevelName == "MainMenuScene");
 		Frames(2);
 		return up;

@@ -5,34 +5,13 @@ using Xunit;
 
 public class LoginJobsTests
 {
-	/// from the start screen to the account login layer (the start button tapped)
-	static UserLogin OpenLogin(GameRun game)
-	{
-		game.Start();
-		InitGame init = game.Find<InitGame>();
-		Assert.True(game.RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf));
-		game.Tap(init, "onLoginClicked");
-		game.Frames(1);
-		return game.Find<UserLogin>();
-	}
 
-	/// logs in on the host's data set (files the test wrote first win) and waits for the zone's LoginGameResp
+	/// the server choice after a login on the host's data set: one LoginGameResp answered
 	static UIChooseServer OpenServerChoice(GameRun game)
 	{
-		string host = Path.Combine(GameDataFiles.FindRoot(), "host", "data");
-		foreach (string file in Directory.GetFiles(host, "*", SearchOption.AllDirectories))
-		{
-			string mine = Path.Combine(game.DataDir, Path.GetRelativePath(host, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(mine));
-			if (!File.Exists(mine)) File.Copy(file, mine);
-		}
-		UserLogin login = OpenLogin(game);
-		login.accountInput.text = "sunny01";
-		login.passwordInput.text = "secret01";
-		game.Tap(login, "OnLogin");
-		Assert.True(game.RunUntil(() => game.Sent<LoginGameReq>().Count == 1 && !Waiting.IsInWaiting()));
-		game.Frames(2);
-		return game.Find<UIChooseServer>();
+		UIChooseServer choose = game.OpenServerChoice();
+		Assert.Single(game.Sent<LoginGameReq>());
+		return choose;
 	}
 
 	[Fact]
@@ -41,7 +20,7 @@ public class LoginJobsTests
 		using (GameRun game = new GameRun())
 		{
 			game.Answer(new RegisterResp { userName = "u10001", userId = 10001, token = "t1", password = "rnd123", appToken = "a1" });
-			game.Tap(OpenLogin(game), "OnRegister");
+			game.Tap(game.OpenLogin(), "OnRegister");
 			game.Frames(1);
 			UIRegister reg = game.Find<UIRegister>();
 			UserInputContent content = reg.m_userInputContent.GetComponent<UserInputContent>();
@@ -66,7 +45,7 @@ public class LoginJobsTests
 		using (GameRun game = new GameRun())
 		{
 			game.Answer(new ResetEmailPwdResp { errorMessage = "邮件已发送" });
-			UserLogin login = OpenLogin(game);
+			UserLogin login = game.OpenLogin();
 			game.Tap(login, "OnFindPw");
 			Assert.True(login.findPwPanel.activeSelf);
 			login.eMailInput.text = "sunny@";

@@ -20,16 +20,6 @@ public class StartTests
 		    { "moduleId": 11, "host": "127.0.0.1", "port": 9011 } ] } ] }
 		""";
 
-	/// the start screen's login button, tapped: the login layer
-	static UserLogin OpenLogin(GameRun game)
-	{
-		game.Start();
-		InitGame init = game.Find<InitGame>();
-		Assert.True(game.RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf));
-		game.Tap(init, "onLoginClicked");
-		game.Frames(1);
-		return game.Find<UserLogin>();
-	}
 
 	static void Login(GameRun game, UserLogin login, string account, string password)
 	{
@@ -107,7 +97,7 @@ public class StartTests
 		{
 			game.Data("LoginResp", """{ "userId": 7, "token": "t7", "appToken": "a7" }""");
 			game.Data("GetZoneServerResp", Zones);
-			UserLogin login = OpenLogin(game);
+			UserLogin login = game.OpenLogin();
 			Login(game, login, "", "secret01");
 			Assert.True(game.Shows("账号不能为空"));
 			Login(game, login, "a!", "secret01");
@@ -141,7 +131,7 @@ public class StartTests
 			game.Data("ExchangeAppTokenResp", """{ "joyId": 70, "appToken": "g70" }""");
 			game.Data("LoginGameResp", """{ "playerInfo": { "playerInfoId": 700, "nickname": "Rosa", "level": 3 } }""");
 			PersistenceUserData.GetInstance().SetRecentServer(new user_server { third_part_id = "7", zone_id = 1 });
-			Login(game, OpenLogin(game), "sunny01", "secret01");
+			Login(game, game.OpenLogin(), "sunny01", "secret01");
 			Assert.True(game.RunUntil(() => game.Shows("Zone 1 is resting")));
 			Assert.Empty(game.Sent<ExchangeAppTokenReq>());
 
