@@ -16,9 +16,7 @@ public class BattleTests
 	{
 		foreach ((string resp, string json) in new[] { ("GetPlayerGameInitialInfoResp", init), ("LoginGameResp", login) })
 		{
-			JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", resp + ".json")));
-			data.Merge(JObject.Parse(json), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Merge });
-			game.Data(resp, data.ToString());
+			game.HostData(resp, json, MergeArrayHandling.Merge);
 		}
 		game.EnterMainMenu();
 		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowInstance");

@@ -115,8 +115,7 @@ public class FriendsTests
 	/// the player of the host's data set, as a boy (1) or a girl (2)
 	static void Gender(GameRun game, int gender)
 	{
-		string login = File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", "LoginGameResp.json"));
-		game.Data("LoginGameResp", login.Replace("\"headIcon\"", "\"gender\": " + gender + ", \"headIcon\""));
+		game.HostData("LoginGameResp", "{\"playerInfo\":{\"gender\":" + gender + "}}");
 	}
 
 	static RewardGoodsInfo Roses(int id, int num, int cost)

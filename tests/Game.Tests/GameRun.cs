@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,14 @@ public sealed class GameRun : IDisposable
 	public void Data(string respClass, string json)
 	{
 		File.WriteAllText(Path.Combine(DataDir, respClass + ".json"), json);
+	}
+
+	/// the host's answer for one response class, with the test's fields merged in, as this test's answer
+	public void HostData(string respClass, string json, MergeArrayHandling arrays = MergeArrayHandling.Concat)
+	{
+		JObject data = JObject.Parse(File.ReadAllText(Path.Combine(s_Root, "host", "data", respClass + ".json")));
+		data.Merge(JObject.Parse(json), new JsonMergeSettings { MergeArrayHandling = arrays });
+		Data(respClass, data.ToString());
 	}
 
 	public void Answer(object response) { s_Servers.Answer(response); }

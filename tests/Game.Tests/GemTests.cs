@@ -19,9 +19,7 @@ public class GemTests
 	// from the start to the main menu, the player holding the gems, with the fields of init in place of the host's
 	static void EnterWithGems(GameRun game, string init, params string[] gems)
 	{
-		JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", "GetPlayerGameInitialInfoResp.json")));
-		data.Merge(JObject.Parse(init), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
-		game.Data("GetPlayerGameInitialInfoResp", data.ToString());
+		game.HostData("GetPlayerGameInitialInfoResp", init, MergeArrayHandling.Replace);
 		game.Data("GetPlayerGameInitialAddInfoResp", "{\"playerGemstoneDetailInfoList\":[" + string.Join(",", gems) + "]}");
 		Assert.True(game.EnterMainMenu());
 	}

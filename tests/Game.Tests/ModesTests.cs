@@ -11,9 +11,7 @@ public class ModesTests
 	// the player the host's data set logs in, with the test's fields merged in
 	static void Player(GameRun game, string json)
 	{
-		JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", "LoginGameResp.json")));
-		data.Merge(JObject.Parse("{\"playerInfo\":" + json + "}"));
-		game.Data("LoginGameResp", data.ToString());
+		game.HostData("LoginGameResp", "{\"playerInfo\":" + json + "}");
 	}
 
 	// from the start to the main menu, then a tap on the building that opens the scene

@@ -38,9 +38,7 @@ public class PlantTests
 	{
 		foreach ((string resp, string json) in new[] { ("GetPlayerGameInitialInfoResp", init ?? Plants), ("LoginGameResp", login) })
 		{
-			JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", resp + ".json")));
-			data.Merge(JObject.Parse(json), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
-			game.Data(resp, data.ToString());
+			game.HostData(resp, json, MergeArrayHandling.Replace);
 		}
 		Assert.True(game.EnterMainMenu());
 		Assert.True(game.RunUntil(() => !Waiting.IsInWaiting()));

@@ -114,18 +114,10 @@ public class ShopTests
 		}
 	}
 
-	/// the host's data set with fields of one answer added or changed
-	static void HostData(GameRun game, string resp, string json)
-	{
-		JObject data = JObject.Parse(File.ReadAllText(Path.Combine(GameDataFiles.FindRoot(), "host", "data", resp + ".json")));
-		data.Merge(JObject.Parse(json));
-		File.WriteAllText(Path.Combine(game.DataDir, resp + ".json"), data.ToString());
-	}
-
 	/// the activity scene as the main menu opens it, with the six activity tabs the game init gives
 	static ActivityLayer Activities(GameRun game)
 	{
-		HostData(game, "GetPlayerGameInitialInfoResp", "{excitingActivitiesList:[{excitingType:1,excitingName:'Events'},{excitingType:2,excitingName:'Lottery'},"
+		game.HostData("GetPlayerGameInitialInfoResp", "{excitingActivitiesList:[{excitingType:1,excitingName:'Events'},{excitingType:2,excitingName:'Lottery'},"
 			+ "{excitingType:3,excitingName:'Shake'},{excitingType:4,excitingName:'Gifts'},{excitingType:5,excitingName:'Cornucopia'},{excitingType:6,excitingName:'Charge return'}]}");
 		MainMenu menu = Menu(game);
 		game.Tap(menu, "onAcceptPrize", menu.gameObject);
@@ -368,7 +360,7 @@ public class ShopTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			HostData(game, "GetPlayerGameInitialInfoResp", "{taskInfo:[{taskId:1,taskName:'Clear stage 2',taskStatus:1},{taskId:3,taskName:'Buy stamina',taskStatus:1}]}");
+			game.HostData("GetPlayerGameInitialInfoResp", "{taskInfo:[{taskId:1,taskName:'Clear stage 2',taskStatus:1},{taskId:3,taskName:'Buy stamina',taskStatus:1}]}");
 			game.Answer(new QuickPurchaseResp { taskId = "1,3", currentPhysical = 58, balanceInfo = new BalanceInfo { balanceType = 2, balance = 348 } });
 			game.Answer(new GetTaskResp { taskInfo = new List<TaskInfo> { Task(1, "Clear stage 2", 3), Task(3, "Buy stamina", 3) } });
 			MainMenu menu = Menu(game);
