@@ -1,6 +1,7 @@
 // The host: does Unity's part. Starts the stand-in servers on host/data, loads LoginScene, runs
 // frames, and reads one command a line from standard input:
-//   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run
+//   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
+//                                      an object X[n] is the n-th active object named X
 //   type <object> <text>               types text into the UIInput on that object
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
@@ -75,9 +76,19 @@ public static class Program
 		}
 	}
 
+	// "X(Clone)[n]": the n-th active object of that name (1 the first), as the screen lists them
 	static GameObject Named(string name)
 	{
 		GameObject go = GameObject.Find(name);
+		int open = name.LastIndexOf('[');
+		if (go == null && open > 0 && name.EndsWith("]"))
+		{
+			string plain = name.Substring(0, open);
+			int n = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+			int seen = 0;
+			foreach (GameObject each in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
+				if (each.name == plain && ++seen == n) return each;
+		}
 		if (go == null) throw new ArgumentException("no active object " + name);
 		return go;
 	}
