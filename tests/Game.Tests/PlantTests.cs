@@ -51,7 +51,7 @@ public class PlantTests
 		game.Tap(game.Find<MainMenu>(), "onPetClicked", game.Find<MainMenu>().gameObject);
 		Assert.True(game.RunUntil(() => game.Find<UIPlantListItem>() != null && !Waiting.IsInWaiting()));
 		PlantScene scene = game.Find<PlantScene>();
-		scene.tabManager.SelectItem(tab);
+		game.Tap(scene.tabManager, "SelectItem", tab);
 		return scene;
 	}
 
@@ -60,7 +60,7 @@ public class PlantTests
 		Enter(game, init, login);
 		game.Tap(game.Find<MainMenu>(), "onArrayClicked", game.Find<MainMenu>().gameObject);
 		game.Frames(2);
-		return game.Find<Team>().m_manageArrayAndProperty;
+		return game.Find<ManageArrayAndProperty>();
 	}
 
 	static T[] All<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
@@ -149,7 +149,9 @@ public class PlantTests
 			Assert.Equal(new[] { "[ffff00]旋风斩[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]" },
 				detail.skillCells.Select(c => c.GetComponentInChildren<UILabel>().text));
 			Assert.True(detail.skillCells[4].GetComponent<CellIndex>().m_lock.gameObject.activeSelf);
-			detail.skillCells[4].GetComponent<CellIndex>().m_index = 4;
+			game.Tap(detail, "OnSkillSelect", detail.skillCells[1].gameObject);
+			Assert.Equal("被动技能", detail.selectListManager.title.text);
+			game.Tap(detail.selectListManager, "OnCancel");
 			game.Tap(detail, "OnSkillSelect", detail.skillCells[4].gameObject);
 			Assert.True(game.Shows("宠物需要进阶到第三阶段，才能开启该被动技能格。"));
 			Assert.False(detail.selectListManager.gameObject.activeSelf);
@@ -227,7 +229,9 @@ public class PlantTests
 			Assert.Equal(("Np1", "金盏花", "1200"), (evo.evolutionResultManager.L_plantName.text, evo.evolutionResultManager.R_plantName.text, evo.evolutionResultManager.R_Hp.text));
 			Assert.Equal(1002, SpriteHouseData.GetInstance().GetPlantList()[0].plantInfo.plantId);
 			Assert.Equal((11000u, 340u), (UserData.GetInstance().GetPlayerInfo().billingMoney, UserData.GetInstance().GetPlayerInfo().diamond));
-			scene.tabManager.SelectItem(0);
+			// the detail tab hides the evolution tab and the gem tab the screen opened on
+			game.Tap(scene.tabManager, "SelectItem", 0);
+			Assert.False(evo.gameObject.activeInHierarchy || scene.m_PlantEquipGemLayer.gameObject.activeInHierarchy);
 			game.Tap(scene.plantDetailInfoManager, "OnEvolutionMap");
 			Assert.Equal(new[] { "等级 10 可进化", "" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantDesc.text));
 		}
@@ -343,9 +347,8 @@ public class PlantTests
 			SkillStudyAndUpdateLayer layer = game.Find<SkillStudyAndUpdateLayer>();
 			Assert.Equal(new[] { "101:1", "102:", "103:" }, All<StudySkillItem>().Select(i => i.m_cap_plant_skill.skill_id + ":" + i.m_skillLevel.text));
 			// the second skill of the wind family: not studied yet
-			layer.m_parent.GetComponent<MenuGroup>().SelectItem(1);
-			game.Tap(layer, "OnClickSkill", 1);
-			Assert.Equal("学  习", layer.m_studySkillDetailInfo.m_studyOrUpgrade.text);
+			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[1].GetComponent<MenuGroupItem>(), "OnClick");
+			Assert.Equal(("风刃", "学  习"), (layer.m_studySkillDetailInfo.m_skillName.text, layer.m_studySkillDetailInfo.m_studyOrUpgrade.text));
 			game.Answer(new SkillStudyResp { balanceInfo = Gold(11900) });
 			game.Tap(layer, "Upgrade", layer.gameObject);
 			Assert.True(Answered<SkillStudyReq>(game));
@@ -360,6 +363,9 @@ public class PlantTests
 			PurchaseUpgradeSkillReq req = game.Sent<PurchaseUpgradeSkillReq>()[0];
 			Assert.Equal((102, (byte)1), (req.skillId, req.purType));
 			Assert.Equal(2, StudySkillData.getInstance().GetStudyedSkillInfoBySkillId(102).m_skillInfo.skillLevel);
+			// the fire family's tab
+			game.Tap(layer.GetComponent<MenuGroup>(), "SelectItem", 1);
+			Assert.Equal("火球术", layer.m_studySkillDetailInfo.m_skillName.text);
 		}
 	}
 
