@@ -284,6 +284,12 @@ public class PlantTests
 			Drag(game, team, "p4");
 			Assert.True(game.Shows("哎呀,你当前等级只能出战2个宠物"));
 			Assert.Equal(2, team.m_managePlantArrayEx.getPlantArrayInfo().Count);
+			// on the platforms tab it lands on an open one (platforms 1-3), never on the closed 4
+			game.Tap(team, "OnTabSelect", 1);
+			Drag(game, team, "p4");
+			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
+			Assert.True(Answered<ResetFightProArrayReq>(game));
+			Assert.Equal("1:p3,2:,3:p4,4:,5:", string.Join(",", game.Sent<ResetFightProArrayReq>()[0].propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
 		}
 		using (GameRun game = new GameRun())
 		{

@@ -117,9 +117,9 @@ public class ManagePlantProperty : MonoBehaviour {
        List<Transform> canPlayTransforms = new List<Transform>(5);
        List<int> propertyOpen = new List<int>(5);
        propertyOpen.Add(0);
-       for (int i = 0; i < 5; i++)
+       for (int i = 1; i < 5; i++)
        {
-           if (UserInstanceData.GetInstance().propertyOpened(i) == true)
+           if (UserInstanceData.GetInstance().propertyOpened(i + 1) == true)
                propertyOpen.Add(i);
        }
        foreach (int i in propertyOpen) {
