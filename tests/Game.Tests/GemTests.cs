@@ -218,12 +218,12 @@ public class GemTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":90061000,\"starPlantId\":2001,"
+			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":90061000,\"starPlantId\":4002,"
 				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
 			PetShopUI shop = OpenPetShop(game);
 			Assert.True(shop.m_newRequest.activeSelf);
 			game.Tap(shop, "OnTabSelect", 1);
-			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("豌豆射手"));
+			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
