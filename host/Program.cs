@@ -2,7 +2,7 @@
 // frames, and reads one command a line from standard input:
 //   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
 //                                      an object X[n] is the n-th active object named X
-//   type <object> <text>               types text into the UIInput on that object
+//   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
 using System;
@@ -56,7 +56,7 @@ public static class Program
 			Frames(10);
 			break;
 		case "type":
-			Named(words[1]).GetComponent<UIInput>().text = words.Length > 2 ? words[2] : string.Empty;
+			Type(Named(words[1]).GetComponent<UIInput>(), words.Length > 2 ? words[2] : string.Empty);
 			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
@@ -91,6 +91,13 @@ public static class Program
 		}
 		if (go == null) throw new ArgumentException("no active object " + name);
 		return go;
+	}
+
+	/// typed text goes into the input, and the keyboard's done hands it on (UIInput.Submit)
+	public static void Type(UIInput input, string text)
+	{
+		input.text = text;
+		input.Submit();
 	}
 
 	/// runs frames, giving the network threads a moment of real time in each

@@ -147,6 +147,9 @@ public sealed class GameRun : IDisposable
 		else on.gameObject.SendMessage(method, arg);
 	}
 
+	/// typed text, as the host's type: into the input, ended by the keyboard's done
+	public void Type(UIInput input, string text) { Program.Type(input, text); }
+
 	/// the text of the active labels of the screen
 	public List<string> Labels()
 	{
@@ -188,8 +191,8 @@ public sealed class GameRun : IDisposable
 			if (!File.Exists(mine)) File.Copy(file, mine);
 		}
 		UserLogin login = OpenLogin();
-		login.accountInput.text = account;
-		login.passwordInput.text = password;
+		Type(login.accountInput, account);
+		Type(login.passwordInput, password);
 		Tap(login, "OnLogin");
 		Assert.True(RunUntil(() => Sent<LoginGameReq>().Count > 0 && !Waiting.IsInWaiting()), "zone chosen, role shown");
 		Frames(2);

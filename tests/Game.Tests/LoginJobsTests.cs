@@ -231,11 +231,11 @@ public class LoginJobsTests
 			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
 			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
 			Assert.True(game.Shows("账号:  sunny01"));
-			modify.m_oldPassword.text = "secret01";
-			modify.m_newPassword.text = "new";
+			game.Type(modify.m_oldPassword, "secret01");
+			game.Type(modify.m_newPassword, "new");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.Shows("新密码为6-12位字母或数字"));
-			modify.m_newPassword.text = "secret02";
+			game.Type(modify.m_newPassword, "secret02");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("密码修改成功!")));
 			ModifyPwdReq pwd = game.Sent<ModifyPwdReq>()[0];
@@ -245,7 +245,7 @@ public class LoginJobsTests
 			game.Tap(id, "ShowBindEmail");
 			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
 			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
-			bind.m_unBindEmail.text = "sunny@mail.example";
+			game.Type(bind.m_unBindEmail.GetComponent<UIInput>(), "sunny@mail.example");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
 			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);

@@ -249,8 +249,7 @@ public class MenuTests
 			Assert.True(game.Shows("请输入喊话内容"));
 
 			game.Answer(new ChatResp { balanceInfoList = Diamonds(8) });
-			panel.m_input.text = "Selling sunflowers, cheap, today only";
-			panel.m_input.Submit();
+			game.Type(panel.m_input, "Selling sunflowers, cheap, today only");
 			game.Tap(panel, "SendTrumpet", panel.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("喊话成功。")));
 			ChatReq sent = game.Sent<ChatReq>().Single();
@@ -261,7 +260,7 @@ public class MenuTests
 
 			// 8 diamonds left: the shout asks for a recharge instead
 			game.Tap(room, "OnTrumpet", room.gameObject);
-			panel.m_input.text = "Again";
+			game.Type(panel.m_input, "Again");
 			game.Tap(panel, "SendTrumpet", panel.gameObject);
 			game.Frames(2);
 			Assert.True(game.Shows(StringInfo.STR_DIAMOND_NOT_ENOUGH));
@@ -282,14 +281,14 @@ public class MenuTests
 
 			// the answer to the line sent finds its line by the request's id
 			game.Answer(new ChatResp { errorCode = 6, errorMessage = "Words not allowed" });
-			world.m_input.text = "hello";
+			game.Type(world.m_input, "hello, anyone selling sunflower seeds? I need ten of them by tonight");
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("Words not allowed")));
-			Assert.True(game.Shows("Sunny[-][2BD0E1]：hello"));
-			world.m_input.text = "hello again";
+			Assert.True(game.Shows("Sunny[-][2BD0E1]：hello, anyone selling sunflower seeds? I need ten of th[-]"));
+			game.Type(world.m_input, "hello again");
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("您的操作太频繁，请3秒后重试")));
-			Assert.Equal(11, game.Sent<ChatReq>().Single().channelId);
+			Assert.Equal((11, "hello, anyone selling sunflower seeds? I need ten of th"), (game.Sent<ChatReq>().Single().channelId, game.Sent<ChatReq>().Single().chatMsg));
 
 			game.Server.Push(new ChatNotify { chatMsgList = new List<ChatMsg> { new ChatMsg { channelId = 11, chatMsgContent = "hi all",
 				playerInfo = new ChatMsgPlayerInfo { playerInfoId = 77, nickname = "Rose", gender = 2, vipLevel = 2 } } } });
@@ -305,7 +304,7 @@ public class MenuTests
 			Assert.Contains("Rose", talk.m_nickName.text);
 			Later();
 			game.Answer(new ChatResp { dstPlayerInfoId = 77, balanceInfoList = new List<BalanceInfo>() });
-			talk.m_input.text = "see you";
+			game.Type(talk.m_input, "see you");
 			game.Tap(talk, "Send", talk.gameObject);
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChatListByType(2).Last().playerId == 77));
 			ChatReq whisper = game.Sent<ChatReq>()[1];
@@ -314,7 +313,7 @@ public class MenuTests
 			game.Server.Push(new GmNotify { action = 2, message = "Muted by GM" });
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
 			Later();
-			world.m_input.text = "why";
+			game.Type(world.m_input, "why");
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("您已经被禁言,请联系GM") && game.Shows("Muted by GM")));
 			Assert.Equal(2, game.Sent<ChatReq>().Count);

@@ -71,10 +71,23 @@ public class UIInput : MonoBehaviour
 {
 	public delegate void SubmitDelegate(string inputString);
 
-	public string text = "";
 	public SubmitDelegate onSubmit;
+	string mText = "";
+	UILabel mLabel;
 
-	// what the Enter key did: hands the text to onSubmit
+	// the text shows in the input's label, the label on or under the input's object
+	public string text
+	{
+		get { return mText; }
+		set
+		{
+			mText = value;
+			if (mLabel == null) mLabel = GetComponentInChildren<UILabel>();
+			if (mLabel != null) mLabel.text = value;
+		}
+	}
+
+	// what the keyboard's done did: hands the text to onSubmit
 	public void Submit() { if (onSubmit != null) onSubmit(text); }
 }
 
