@@ -45,14 +45,13 @@ public class ShopTests
 			Assert.Equal(3, game.Sent<GetProductReq>()[0].productType);
 			game.Tap(shop, "Purchase", shop.gameObject);
 			UIPurchase buy = shop.m_uiPurchase;
-			buy.m_slider.sliderValue = 10f / 99;
-			game.Tap(buy, "OnSliderChange", buy.m_slider.sliderValue);
+			for (int i = 0; i < 9; i++) game.Tap(buy.m_slider, "Add");
+			Assert.Equal(("数量:  [00ff00]10[-]", "500"), (buy.m_purchaseNum.text, buy.m_productSellPrice.text));
 			game.Tap(buy, "SendPurchaseRequest");
 			Assert.True(game.Shows("钻石不足"));
 			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
 			game.Frames(1);
-			buy.m_slider.sliderValue = 2.5f / 99;
-			game.Tap(buy, "OnSliderChange", buy.m_slider.sliderValue);
+			for (int i = 0; i < 8; i++) game.Tap(buy.m_slider, "Sub");
 			game.Tap(buy, "PurchaseClick", shop.gameObject);
 			Assert.True(game.Shows("您确定花100钻石购买2个Potion."));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
@@ -84,8 +83,7 @@ public class ShopTests
 				new TempGoodsInfo { tempGoodsId = "t" + i, tempGoodsName = "Seed " + i, tempGoodsNum = 1 }).ToList() });
 			UIWarehouse wh = Warehouse(game);
 			game.Tap(wh, "Sell", wh.gameObject);
-			wh.m_uiSell.m_slider.sliderValue = 2f / 3;
-			game.Tap(wh.m_uiSell, "OnSliderChange", 2f / 3);
+			game.Tap(wh.m_uiSell.m_slider, "Add");
 			game.Tap(wh.m_uiSell, "Sell", wh.gameObject);
 			Assert.True(game.Shows("您确定要卖出2个体力药水?"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
@@ -303,10 +301,8 @@ public class ShopTests
 			HealthComplement buy = game.Find<HealthComplement>();
 			Assert.Equal("48[FFFFFF]/60[-]", buy.healthValue.text);
 			game.Tap(buy, "RighttButtonClicked");
-			game.Tap(buy, "OnSliderChange");
 			Assert.Equal(("58[FFFFFF]/60[-]", "2"), (buy.healthValue.text, buy.diamondAmount.text));
 			game.Tap(buy, "RighttButtonClicked");
-			game.Tap(buy, "OnSliderChange");
 			Assert.Equal("4", buy.diamondAmount.text);
 			game.Tap(buy, "OKButtonClicked");
 			Assert.True(game.RunUntil(() => game.Shows("成功补充12点体力!今日您还可以购买体力3点")));
@@ -369,7 +365,6 @@ public class ShopTests
 			game.Tap(menu, "onPhysicsClicked", menu.gameObject);
 			game.Frames(1);
 			game.Tap(game.Find<HealthComplement>(), "RighttButtonClicked");
-			game.Tap(game.Find<HealthComplement>(), "OnSliderChange");
 			game.Tap(game.Find<HealthComplement>(), "OKButtonClicked");
 			Assert.True(game.RunUntil(() => UserTaskData.GetInstance().CheckNeedFlag()));
 			Assert.True(dot.activeSelf);

@@ -103,9 +103,23 @@ public class UISlider : MonoBehaviour
 	public Transform foreground;
 	public Vector2 fullSize;
 	public int numberOfSteps;
+	// the object told of a changed value, and the function it is told by (the editor wires these)
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
 	float mValue = 1f;
 
-	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	// a changed value is sent to the receiver
+	public float sliderValue
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == mValue) return;
+			mValue = v;
+			if (eventReceiver != null) eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 
 	// the bar the editor wires in: a child of the slider
 	void Awake() { if (foreground == null) { foreground = new GameObject("Foreground").transform; foreground.parent = transform; } }
