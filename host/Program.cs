@@ -3,9 +3,11 @@
 //   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
 //                                      an object X[n] is the n-th active object named X
 //   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
+//   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -58,6 +60,10 @@ public static class Program
 		case "type":
 			Type(Named(words[1]).GetComponent<UIInput>(), words.Length > 2 ? words[2] : string.Empty);
 			break;
+		case "drag":
+			string[] by = words[2].Split(' ');
+			Drag(Named(words[1]), new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
+			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
@@ -71,7 +77,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, frames, labels");
+			Console.WriteLine("! commands: tap, type, drag, frames, labels");
 			break;
 		}
 	}
@@ -98,6 +104,17 @@ public static class Program
 	{
 		input.text = text;
 		input.Submit();
+	}
+
+	/// a drag as NGUI sends it: OnPress(true), OnDrag(delta) a frame later, OnPress(false) a frame after that
+	public static void Drag(GameObject target, Vector2 delta)
+	{
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		target.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		Frames(10);
 	}
 
 	/// runs frames, giving the network threads a moment of real time in each

@@ -150,6 +150,9 @@ public sealed class GameRun : IDisposable
 	/// typed text, as the host's type: into the input, ended by the keyboard's done
 	public void Type(UIInput input, string text) { Program.Type(input, text); }
 
+	/// a drag on the object, as the host's drag
+	public void Drag(Component on, Vector2 delta) { Program.Drag(on.gameObject, delta); }
+
 	/// the text of the active labels of the screen
 	public List<string> Labels()
 	{

@@ -152,8 +152,7 @@ public class LoginJobsTests
 			UIChoosePlant choose = PlayDemo(game);
 			game.Frames(2);
 			Assert.True(game.Shows("向日葵") && game.Shows("风系"));
-			game.Tap(choose.GetComponent<ChoosePlantDrag>(), "OnDrag", new Vector2(-450, 0));
-			game.Frames(1);
+			game.Drag(choose, new Vector2(-450, 0));
 			Assert.True(game.Shows("金盏花（10级可进化成该形态）"));
 			game.Tap(choose.m_plantGroup, "SelectItem", 1);
 			game.Tap(choose, "StartGame", choose.gameObject);
