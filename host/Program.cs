@@ -4,8 +4,10 @@
 //                                      an object X[n] is the n-th active object named X
 //   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
 //   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
+//   key <KeyCode>                      presses a key (Escape: the phone's back key)
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
+// The host ends when the game quits (Application.Quit). PlayerPrefs are kept in a file, as a phone keeps them.
 using System;
 using System.Globalization;
 using System.IO;
@@ -19,12 +21,13 @@ public static class Program
 		string root = GameDataFiles.FindRoot();
 		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
 		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
+		PlayerPrefs.KeepIn(Path.Combine(Application.persistentDataPath, "PlayerPrefs"));
 		using (StandInServers servers = new StandInServers(dataDir).StartDefault())
 		{
 			EngineLoop.LoadScene("LoginScene");
 			Frames(50);
 			string line;
-			while ((line = Console.ReadLine()) != null)
+			while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 			{
 				string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 				if (words.Length == 0 || words[0].StartsWith("#")) continue;
@@ -64,6 +67,9 @@ public static class Program
 			string[] by = words[2].Split(' ');
 			Drag(Named(words[1]), new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
 			break;
+		case "key":
+			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
@@ -77,7 +83,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, drag, frames, labels");
+			Console.WriteLine("! commands: tap, type, drag, key, frames, labels");
 			break;
 		}
 	}
@@ -117,10 +123,19 @@ public static class Program
 		Frames(10);
 	}
 
-	/// runs frames, giving the network threads a moment of real time in each
+	/// a key held for one frame, then let go
+	public static void Key(KeyCode key)
+	{
+		Input.KeysDown.Add(key);
+		Frames(1);
+		Input.KeysDown.Remove(key);
+		Frames(10);
+	}
+
+	/// runs frames, giving the network threads a moment of real time in each; none once the game quit
 	public static void Frames(int n)
 	{
-		for (int i = 0; i < n; i++)
+		for (int i = 0; i < n && !Application.quitRequested; i++)
 		{
 			EngineLoop.RunFrame();
 			Thread.Sleep(5);

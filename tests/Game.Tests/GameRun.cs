@@ -153,6 +153,9 @@ public sealed class GameRun : IDisposable
 	/// a drag on the object, as the host's drag
 	public void Drag(Component on, Vector2 delta) { Program.Drag(on.gameObject, delta); }
 
+	/// a key press, as the host's key
+	public void Key(KeyCode key) { Program.Key(key); }
+
 	/// the text of the active labels of the screen
 	public List<string> Labels()
 	{

@@ -278,10 +278,8 @@ public class LoginJobsTests
 
 	static void BackKey(GameRun game)
 	{
-		Input.KeysDown.Add(KeyCode.Escape);
-		game.Frames(1);
-		Input.KeysDown.Clear();
-		game.Frames(30);
+		game.Key(KeyCode.Escape);
+		game.Frames(20);
 	}
 
 	[Fact]

@@ -165,7 +165,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		// keys held this frame; tests may add to it
+		// keys held this frame; the host's key command adds to it
 		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return KeysDown.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return KeysDown.Contains(key); }
@@ -174,10 +174,34 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void DeleteAll() { values.Clear(); }
+		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		static string keptIn;
+
+		// the host keeps the values in a file, as a phone keeps them between starts: read now, written at each change
+		public static void KeepIn(string file)
+		{
+			keptIn = file;
+			values.Clear();
+			if (File.Exists(file))
+				foreach (string line in File.ReadAllLines(file))
+				{
+					int at = line.LastIndexOf('=');
+					values[line.Substring(0, at)] = int.Parse(line.Substring(at + 1));
+				}
+		}
+
+		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
+		public static void SetInt(string key, int value) { values[key] = value; Save(); }
+		public static void DeleteAll() { values.Clear(); Save(); }
+
+		static void Save()
+		{
+			if (keptIn == null) return;
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, int> e in values) lines.Add(e.Key + "=" + e.Value);
+			Directory.CreateDirectory(Path.GetDirectoryName(keptIn));
+			File.WriteAllLines(keptIn, lines);
+		}
 	}
 
 	// No download ever happens: every request ends at once with an error.
