@@ -2,10 +2,14 @@
 // frames, and reads one command a line from standard input:
 //   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
 //                                      an object X[n] is the n-th active object named X
-//   type <object> <text>               types text into the UIInput on that object
+//   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
+//   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
+//   key <KeyCode>                      presses a key (Escape: the phone's back key)
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
+// The host ends when the game quits (Application.Quit). PlayerPrefs are kept in a file, as a phone keeps them.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -17,12 +21,13 @@ public static class Program
 		string root = GameDataFiles.FindRoot();
 		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
 		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
+		PlayerPrefs.KeepIn(Path.Combine(Application.persistentDataPath, "PlayerPrefs"));
 		using (StandInServers servers = new StandInServers(dataDir).StartDefault())
 		{
 			EngineLoop.LoadScene("LoginScene");
 			Frames(50);
 			string line;
-			while ((line = Console.ReadLine()) != null)
+			while (!Application.quitRequested && (line = Console.ReadLine()) != null)
 			{
 				string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 				if (words.Length == 0 || words[0].StartsWith("#")) continue;
@@ -56,7 +61,14 @@ public static class Program
 			Frames(10);
 			break;
 		case "type":
-			Named(words[1]).GetComponent<UIInput>().text = words.Length > 2 ? words[2] : string.Empty;
+			Type(Named(words[1]).GetComponent<UIInput>(), words.Length > 2 ? words[2] : string.Empty);
+			break;
+		case "drag":
+			string[] by = words[2].Split(' ');
+			Drag(Named(words[1]), new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
+			break;
+		case "key":
+			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
@@ -71,7 +83,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, frames, labels");
+			Console.WriteLine("! commands: tap, type, drag, key, frames, labels");
 			break;
 		}
 	}
@@ -93,10 +105,37 @@ public static class Program
 		return go;
 	}
 
-	/// runs frames, giving the network threads a moment of real time in each
+	/// typed text goes into the input, and the keyboard's done hands it on (UIInput.Submit)
+	public static void Type(UIInput input, string text)
+	{
+		input.text = text;
+		input.Submit();
+	}
+
+	/// a drag as NGUI sends it: OnPress(true), OnDrag(delta) a frame later, OnPress(false) a frame after that
+	public static void Drag(GameObject target, Vector2 delta)
+	{
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		target.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		Frames(10);
+	}
+
+	/// a key held for one frame, then let go
+	public static void Key(KeyCode key)
+	{
+		Input.KeysDown.Add(key);
+		Frames(1);
+		Input.KeysDown.Remove(key);
+		Frames(10);
+	}
+
+	/// runs frames, giving the network threads a moment of real time in each; none once the game quit
 	public static void Frames(int n)
 	{
-		for (int i = 0; i < n; i++)
+		for (int i = 0; i < n && !Application.quitRequested; i++)
 		{
 			EngineLoop.RunFrame();
 			Thread.Sleep(5);

@@ -152,8 +152,7 @@ public class LoginJobsTests
 			UIChoosePlant choose = PlayDemo(game);
 			game.Frames(2);
 			Assert.True(game.Shows("向日葵") && game.Shows("风系"));
-			game.Tap(choose.GetComponent<ChoosePlantDrag>(), "OnDrag", new Vector2(-450, 0));
-			game.Frames(1);
+			game.Drag(choose, new Vector2(-450, 0));
 			Assert.True(game.Shows("金盏花（10级可进化成该形态）"));
 			game.Tap(choose.m_plantGroup, "SelectItem", 1);
 			game.Tap(choose, "StartGame", choose.gameObject);
@@ -231,11 +230,11 @@ public class LoginJobsTests
 			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
 			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
 			Assert.True(game.Shows("账号:  sunny01"));
-			modify.m_oldPassword.text = "secret01";
-			modify.m_newPassword.text = "new";
+			game.Type(modify.m_oldPassword, "secret01");
+			game.Type(modify.m_newPassword, "new");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.Shows("新密码为6-12位字母或数字"));
-			modify.m_newPassword.text = "secret02";
+			game.Type(modify.m_newPassword, "secret02");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("密码修改成功!")));
 			ModifyPwdReq pwd = game.Sent<ModifyPwdReq>()[0];
@@ -245,7 +244,7 @@ public class LoginJobsTests
 			game.Tap(id, "ShowBindEmail");
 			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
 			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
-			bind.m_unBindEmail.text = "sunny@mail.example";
+			game.Type(bind.m_unBindEmail.GetComponent<UIInput>(), "sunny@mail.example");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
 			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);
@@ -279,10 +278,8 @@ public class LoginJobsTests
 
 	static void BackKey(GameRun game)
 	{
-		Input.KeysDown.Add(KeyCode.Escape);
-		game.Frames(1);
-		Input.KeysDown.Clear();
-		game.Frames(30);
+		game.Key(KeyCode.Escape);
+		game.Frames(20);
 	}
 
 	[Fact]
