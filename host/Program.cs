@@ -3,6 +3,7 @@
 //   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
 //                                      an object X[n] is the n-th active object named X
 //   type <object> <text>               types text into the UIInput on that object
+//   touch <object> [<under>]           a finger down and up on an object: see Run
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
 using System;
@@ -58,6 +59,18 @@ public static class Program
 		case "type":
 			Named(words[1]).GetComponent<UIInput>().text = words.Length > 2 ? words[2] : string.Empty;
 			break;
+		case "touch":
+			// the pointer goes to the object's point, so that a ray through it hits the object's collider (a 3D building,
+			// the guide's target); NGUI sends press, release and click to the UI object under the finger: the object
+			// itself, or the one named second (the main menu's full-screen FingerGesture, the guide's click rect)
+			Physics.pointed = Named(words[1]);
+			Input.mousePosition = Physics.pointed.transform.position;
+			GameObject under = words.Length > 2 ? Named(words[2]) : Physics.pointed;
+			under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Frames(10);
+			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
@@ -71,7 +84,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, frames, labels");
+			Console.WriteLine("! commands: tap, type, touch, frames, labels");
 			break;
 		}
 	}

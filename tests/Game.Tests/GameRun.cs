@@ -147,6 +147,24 @@ public sealed class GameRun : IDisposable
 		else on.gameObject.SendMessage(method, arg);
 	}
 
+	/// a finger down and up on an object, as the host's touch does: the pointer on it (a ray through it hits its collider),
+	/// NGUI's press, release and click to the UI object under the finger (the object itself, or under)
+	public void Touch(GameObject on, GameObject under = null)
+	{
+		Physics.pointed = on;
+		Input.mousePosition = on.transform.position;
+		under = under ?? on;
+		under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// a tap on one of the main menu's buildings (instance, petshop, match, gold, rank, mysterycave, worldboss, gem)
+	public void TouchBuilding(string item)
+	{
+		Touch(GameObject.Find("3DButton/" + item), GameObject.Find("FingerGesture"));
+	}
+
 	/// the text of the active labels of the screen
 	public List<string> Labels()
 	{

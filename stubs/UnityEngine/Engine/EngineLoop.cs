@@ -185,7 +185,7 @@ namespace UnityEngine
 			object owner = mb;
 			// a step that names no field but a script class: that script on the object reached so far
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
-				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as Component)?.gameObject.GetComponent(st) : null;
+				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as GameObject ?? (owner as Component)?.gameObject)?.GetComponent(st) : null;
 			FieldInfo f = owner?.GetType().GetField(path[^1], all);
 			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
 			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
@@ -210,7 +210,7 @@ namespace UnityEngine
 					string digits = mb.name.Substring(mb.name.TrimEnd("0123456789".ToCharArray()).Length);
 					if (digits != "") f.SetValue(owner, Convert.ChangeType(int.Parse(digits) + int.Parse(value.Substring(1)), f.FieldType));
 				}
-				else f.SetValue(owner, Convert.ChangeType(value, f.FieldType));
+				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
 				return;
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -250,16 +250,26 @@ namespace UnityEngine
 				if (t == null) Debug.LogWarning("scene map: no script class " + cls);
 				else go.AddComponent(t);
 			}
-			// "Name>child A B": a child object of that root that carries the scripts A and B
+			// "Name>child A B": a child object of that root that carries the scripts A and B;
+			// a word "field=value" after them: what the editor set in that field of the child's scripts (as in Wire)
 			List<Component> wired = new List<Component>(go.components);
+			List<(GameObject child, string set)> values = new List<(GameObject, string)>();
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
 				if (e.Key.StartsWith(name + ">"))
 				{
 					GameObject child = NewBlank(e.Key.Substring(name.Length + 1), go.transform);
-					foreach (string cls in e.Value) wired.Add(child.AddComponent(FindType(cls)));
+					foreach (string cls in e.Value)
+						if (cls.Contains('=')) values.Add((child, cls));
+						else wired.Add(child.AddComponent(FindType(cls)));
 				}
 			foreach (Component c in wired)
 				if (c is MonoBehaviour mb) FillFields(mb, 4);
+			foreach ((GameObject child, string set) in values)
+			{
+				string[] fieldValue = set.Split('=', 2);
+				foreach (Component c in child.components.ToArray())
+					if (c is MonoBehaviour mb && c.GetType().GetField(fieldValue[0]) != null) Wire(mb, new[] { fieldValue[0] }, fieldValue[1], 4);
+			}
 			// "-name": a wired child that the scene or prefab keeps inactive
 			foreach (string cls in classNames)
 				if (cls.StartsWith("-") && go.transform.Find(cls.Substring(1)) is Transform off) off.gameObject.selfActive = false;
@@ -295,7 +305,7 @@ namespace UnityEngine
 			List<GameObject> roots = new List<GameObject>();
 			SceneMap.EnsureLoaded();
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
-				if (e.Key.Equals(name, StringComparison.OrdinalIgnoreCase) || e.Key.StartsWith(name + "/", StringComparison.OrdinalIgnoreCase))
+				if (e.Key.Equals(name, StringComparison.OrdinalIgnoreCase) || e.Key.StartsWith(name + "/", StringComparison.OrdinalIgnoreCase) && !e.Key.Contains('>'))
 					roots.Add(CreateFromMap(e.Key, e.Value, false));
 			if (roots.Count == 0) Debug.LogWarning("scene map: no scene " + name);
 			foreach (GameObject go in roots) go.SetActive(true);

@@ -134,7 +134,7 @@ namespace UnityEngine
 		}
 	}
 
-	// ---- physics: nothing is ever hit ----
+	// ---- physics: no shapes; a ray hits only the object the pointer is on ----
 	public struct Ray
 	{
 		public Vector3 origin, direction;
@@ -161,7 +161,18 @@ namespace UnityEngine
 	}
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default(RaycastHit); return false; }
+		// the object under the pointer (Input.mousePosition is its point): the host's touch sets both
+		public static GameObject pointed;
+
+		// a ray through the pointer's point hits the pointed object's collider, if it is live and has one on
+		public static bool Raycast(Ray ray, out RaycastHit hit)
+		{
+			hit = default(RaycastHit);
+			if (pointed == null || !pointed.activeInHierarchy) return false;
+			Vector3 at = pointed.transform.position;
+			hit.collider = (Collider)pointed.components.Find(c => c is Collider box && box.enabled && !box.destroyed);
+			return hit.collider != null && Math.Abs(ray.origin.x - at.x) < 1e-3f && Math.Abs(ray.origin.y - at.y) < 1e-3f;
+		}
 	}
 	public struct LayerMask
 	{
