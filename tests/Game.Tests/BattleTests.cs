@@ -19,7 +19,7 @@ public class BattleTests
 			game.HostData(resp, json, MergeArrayHandling.Merge);
 		}
 		game.EnterMainMenu();
-		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowInstance");
+		game.TouchBuilding("instance");
 		Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Find<WorldMapUI>() != null));
 		game.Frames(2);
 		return game.Find<WorldMapUI>();
@@ -215,24 +215,69 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void AGuideThatABattleStartsWalksItsStepsAcrossScenesToItsEnd()
+	public void AGuideThatABattleStartsEndsInTheSettleAndOpensTheArena()
 	{
 		using (GameRun game = new GameRun())
 		{
-			StageMap stages = OpenInstance(game, EnterInstances(game), 0);
+			// guide 1 done: the arena's building stays locked until guide 2
+			game.HostData("LoginGameResp", "{\"has_finish_guide_id\":1}");
+			Assert.True(game.EnterMainMenu());
+			game.TouchBuilding("match");
+			Assert.True(game.RunUntil(() => game.Shows("完成新手引导2后开启竞技场")));
+			game.Frames(30);
+			game.TouchBuilding("instance");
+			Assert.True(game.RunUntil(() => game.Find<WorldMapUI>() != null));
+			game.Frames(2);
+			StageMap stages = OpenInstance(game, game.Find<WorldMapUI>(), 0);
 			game.Answer(new PKNPCResp { pkInfo = Pk(), guideId = 2, livePlantLeveInfoList = Exp() });
 			game.Tap(stages, "onNormalBattleClicked");
 			SettleUI settle = WaitSettle(game);
 			GuideManager guide = GuideManager.getInstance();
-			Assert.True(guide.IsGuidingState());
-			Assert.Equal(2, guide.GetGuideId());
-
-			game.Tap(settle, "onCloseClicked");
-			Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Find<UITeamGuideLayer>() != null, 300));
-			Assert.True(guide.NextStepIsOver());
-			Assert.True(guide.AddStep());
+			Assert.True(guide.IsGuidingState() && game.Shows("草原深处的向日葵王在等着你。"));
+			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Frames(1);
 			Assert.False(guide.IsGuidingState());
 			Assert.Equal(2, guide.GetGuideNewestId());
+
+			game.Tap(settle, "onCloseClicked");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Find<WorldMapUI>() != null, 300));
+			game.Tap(game.Find<WorldMapUI>(), "OnMyCityClicked", game.Find<WorldMapUI>().gameObject);
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene" && game.Find<MainMenu>() != null));
+			game.Frames(2);
+			game.TouchBuilding("match");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MatchScene" && game.Find<MatchMainLayer>() != null));
+		}
+	}
+
+	[Fact]
+	public void GuideStepsFollowConstGuideFromTheMainMenuToTheWorldMap()
+	{
+		using (GameRun game = new GameRun())
+		{
+			// a new player's guide 1: a dialog, the finger on the team button with its highlight, the team drag,
+			// then the model over the world map's building, each ended by the player's own tap
+			game.HostData("LoginGameResp", "{\"guideId\":1,\"has_finish_guide_id\":0}");
+			Assert.True(game.EnterMainMenu());
+			GuideManager guide = GuideManager.getInstance();
+			Assert.True(game.RunUntil(() => game.Shows("欢迎来到植物世界，跟我来看看吧。")));
+			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Frames(1);
+			UIGuideStepLayer step = game.Find<UIGuideStepLayer>();
+			Assert.True(step != null && game.Find<UIGuideSelectLayer>() != null && game.Find<BattleDemoTalk>() == null);
+			Assert.Equal(1, guide.GetGuideStepId());
+
+			game.Touch(GameObject.Find("MainMenu/ArrayBtn"), step.m_clickRect);
+			Assert.True(game.RunUntil(() => game.Find<Team>() != null && game.Find<UITeamGuideLayer>() != null));
+			Assert.Null(game.Find<UIGuideStepLayer>());
+			game.Tap(game.Find<Team>(), "OnExitClicked");
+			game.Frames(2);
+			Assert.NotNull(game.Find<UIGuideModelItem>());
+			Assert.Equal("instance", Assert.Single(GameObject.Find("3DButton").GetComponentsInChildren<MainMenuItemInfo>()).m_itemInfo);
+			game.TouchBuilding("instance");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Find<WorldMapUI>() != null));
+			game.Frames(2);
+			Assert.False(guide.IsGuidingState());
+			Assert.Equal(1, guide.GetGuideNewestId());
 		}
 	}
 
@@ -345,47 +390,16 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void GuideStepsFollowConstGuideAndFunctionLimitLocksUntilTheGuideIsDone()
+	public void AMainMenuButtonThatAGuideLocksTellsWhichGuideOpensIt()
 	{
 		using (GameRun game = new GameRun())
 		{
-			game.EnterMainMenu();
-			GuideManager guide = GuideManager.getInstance();
-			FunctionLimit[] limits = new FunctionLimit[2];
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject button = new GameObject("button" + i);
-				button.AddComponent<UIButtonMessage>().functionName = "OnClick";
-				limits[i] = button.AddComponent<FunctionLimit>();
-				limits[i].functionId = i + 1;
-			}
-			game.Frames(1);
-			Assert.Equal(("functionLimitTip", "functionLimitTip"), (limits[0].GetComponent<UIButtonMessage>().functionName, limits[1].GetComponent<UIButtonMessage>().functionName));
-
-			guide.SetGuideId(1);
-			Assert.Equal(GuideManager.GuideState.BeginGuiding, guide.StartGuiding());
-			Assert.Equal(GuideManager.GuideState.Guiding, guide.StartGuiding());
-			guide.ShowGuild((Camera)null, 1);
-			game.Frames(1);
-			Assert.True(game.Shows("欢迎来到植物世界，跟我来看看吧。"));
-			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
-			game.Frames(1);
-			Assert.NotNull(game.Find<UIGuideStepLayer>());
-			Assert.Null(game.Find<BattleDemoTalk>());
-			Assert.Equal(1, guide.GetGuideStepId());
-
-			Assert.True(guide.AddStep());
-			Assert.False(guide.IsGuidingState());
-			game.Frames(1);
-			Assert.Null(game.Find<UIGuideStepLayer>());
-			Assert.Equal(1, guide.GetGuideNewestId());
-			GameObject later = new GameObject("later");
-			later.AddComponent<UIButtonMessage>().functionName = "OnClick";
-			later.AddComponent<FunctionLimit>().functionId = 1;
-			game.Frames(1);
-			Assert.Equal("OnClick", later.GetComponent<UIButtonMessage>().functionName);
-			game.Tap(limits[1], "functionLimitTip");
-			Assert.True(game.Shows("完成新手引导2后开启竞技场"));
+			game.HostData("LoginGameResp", "{\"has_finish_guide_id\":0}");
+			Assert.True(game.EnterMainMenu());
+			game.Tap(GameObject.Find("MainMenu/SkillBtn").GetComponent<UIButtonMessage>(), "OnClick");
+			Assert.True(game.Shows("完成新手引导1后开启技能"));
+			game.Frames(5);
+			Assert.Equal("MainMenuScene", Application.loadedLevelName);
 		}
 	}
 }

@@ -219,7 +219,7 @@ public class FriendsTests
 	{
 		Assert.True(game.EnterMainMenu());
 		Until(game, () => !Waiting.IsInWaiting());
-		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowRank");
+		game.TouchBuilding("rank");
 		Until(game, () => game.Find<RankEntry>() != null);
 		game.Frames(1);
 		game.Tap(game.Find<RankEntry>(), list, game.Find<RankEntry>().gameObject);

@@ -40,7 +40,7 @@ public class GemTests
 	{
 		game.Data("GetPlayerOriginalGemResp", "{\"originalGemType\":2,\"playerCuttingFreeTimesList\":[{\"cutting_type\":1,\"free_num\":1},{\"cutting_type\":2}]}");
 		EnterWithGems(game, init, gems);
-		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowCutGem");
+		game.TouchBuilding("gem");
 		Assert.True(game.RunUntil(() => UICutGemDataManager.GetInstance().GetFreeTime().Count > 0));
 		return game.Find<UICutGemLayer>();
 	}
@@ -170,7 +170,7 @@ public class GemTests
 			+ "{\"eggId\":2,\"eggName\":\"高级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"9/10\"},{\"eggId\":3,\"eggName\":\"顶级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":2800,\"process\":\"0/10\"}],"
 			+ "\"eggPreviewInfoList\":[{\"eggId\":1,\"plantIdList\":[{\"m_str\":\"1001\"}],\"superPlantIdList\":[{\"m_str\":\"2001\"}]}]}");
 		EnterWithGems(game, init);
-		game.Tap(game.Find<MenuMenu3DOnClick>(), "ShowPetShop");
+		game.TouchBuilding("petshop");
 		Assert.True(game.RunUntil(() => game.Sent<GetLuckyEggReq>().Count > 0 && !Waiting.IsInWaiting()));
 		return game.Find<PetShopUI>();
 	}

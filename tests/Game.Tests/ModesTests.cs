@@ -15,11 +15,11 @@ public class ModesTests
 	}
 
 	// from the start to the main menu, then a tap on the building that opens the scene
-	static T Open<T>(GameRun game, string tap, string scene) where T : Component
+	static T Open<T>(GameRun game, string building, string scene) where T : Component
 	{
 		Assert.True(game.EnterMainMenu());
 		Assert.True(game.RunUntil(() => game.Sent<GetContinueLoginReq>().Count > 0 && !Waiting.IsInWaiting()));
-		game.Tap(game.Find<MenuMenu3DOnClick>(), tap);
+		game.TouchBuilding(building);
 		Assert.True(game.RunUntil(() => Application.loadedLevelName == scene && game.Find<T>() != null && !Waiting.IsInWaiting()));
 		game.Frames(2);
 		return game.Find<T>();
@@ -70,7 +70,7 @@ public class ModesTests
 		using (GameRun game = new GameRun())
 		{
 			game.Answer(new GetMysteryCaveResp { playerMysteryCaveInfo = new PlayerMysteryCaveInfo { passMaxStage = 12, currentStage = 13, usedFreeResetTimes = 1, usedFeeResetTimes = 1 } });
-			MysteryCave cave = Open<MysteryCave>(game, "ShowMysteryCave", "MysteryCaveScene");
+			MysteryCave cave = Open<MysteryCave>(game, "mysterycave", "MysteryCaveScene");
 			Assert.True(game.RunUntil(() => cave.MaxStage.text == "12", 300));
 			Assert.True(game.Shows("今日付费重置次数") && cave.ResetNum.text == "1" && cave.stage_name[2].text == "13");
 			Assert.Equal(new[] { "WanderCave_Image_1", "WanderCave_Image_1", "WanderCave_Image_2", "WanderCave_Image_2", "WanderCave_Image_3" }, Array.ConvertAll(cave.stage_icon, s => s.spriteName));
@@ -118,9 +118,7 @@ public class ModesTests
 			WorldBossDetailInfo detail = new WorldBossDetailInfo { basicBossInfo = new WorldBossBasicInfo { bossId = 1001, bossName = "树妖", appearTime = 20000, stayTime = 3600000 },
 				totalHp = 100000, bossStatus = 2, cd_time = 600000, challenge_num = 7, selfDamage = 1500, damageRate = 0.015f };
 			game.Answer(new GetWorldBossResp { bossDetailInfo = detail, rankList = new List<WorldBossChallengeRank> { new WorldBossChallengeRank { rank = 1, playerNickname = "Rosa", damage = 0.2f } } });
-			MainMenuItemInfo building = new GameObject("worldboss").AddComponent<MainMenuItemInfo>();
-			building.m_itemInfo = "worldboss";
-			MenuMenu3DOnClick.OnClick(building);
+			game.TouchBuilding("worldboss");
 			UIWorldBossLayer boss = null;
 			Assert.True(game.RunUntil(() => (boss = game.Find<UIWorldBossLayer>()) != null && game.Shows("距离Boss出现还剩")));
 			Assert.Equal(9001, game.Sent<GetWorldBossReq>()[0].bossId);
@@ -162,7 +160,7 @@ public class ModesTests
 		{
 			Player(game, "{\"diamond\":3000}");
 			game.Answer(new GetPlayerGoldOreResp { golds = new List<GoldOreInfo> { Ore(1, 1, 2), Ore(2, 1, 3, 1500000), Ore(3, 2, 4, 600000), Ore(4, 1, 1), Ore(5, 1, 0) } });
-			UIGoldLayer gold = Open<UIGoldLayer>(game, "ShowGold", "GoldScene");
+			UIGoldLayer gold = Open<UIGoldLayer>(game, "gold", "GoldScene");
 			Assert.True(game.RunUntil(() => gold.m_goldItems[0].m_level.text == "LV.1", 300));
 			Assert.Matches("^2[45]分", gold.m_goldItems[1].m_leftTime.text);
 			Assert.Equal((1800000L, "玩家等级20可开启"), (gold.m_goldItems[1].m_info.oreCdLeftTime, gold.m_goldItems[4].m_tipContent.text));
@@ -208,7 +206,7 @@ public class ModesTests
 		using (GameRun game = new GameRun())
 		{
 			Player(game, "{\"diamond\":10}");
-			MatchMainLayer main = Open<MatchMainLayer>(game, "ShowMatch", "MatchScene");
+			MatchMainLayer main = Open<MatchMainLayer>(game, "match", "MatchScene");
 			game.Answer(Rivals(0, 20));
 			game.Tap(main, "OnSoloItem", main.gameObject);
 			MatchLayer arena = game.Find<MatchLayer>();
@@ -248,7 +246,7 @@ public class ModesTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			MatchMainLayer main = Open<MatchMainLayer>(game, "ShowMatch", "MatchScene");
+			MatchMainLayer main = Open<MatchMainLayer>(game, "match", "MatchScene");
 			game.Answer(new GetMatchListResp { extractPkCostDiamond = 30, matchList = new List<MatchInfo> { Match("m1", "春季赛", 0, 0), Match("m2", "夏季赛", 0, 1) } });
 			game.Tap(main, "OnEnrollMatch", main.gameObject);
 			UIEnrollMatchListLayer list = null;
@@ -291,7 +289,7 @@ public class ModesTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			MatchMainLayer main = Open<MatchMainLayer>(game, "ShowMatch", "MatchScene");
+			MatchMainLayer main = Open<MatchMainLayer>(game, "match", "MatchScene");
 			MatchInfo later = Match("m1", "春季赛", 0, 1), now = Match("m2", "夏季赛", 1, 1);
 			later.hasEnroll = now.hasEnroll = 1;
 			game.Answer(new GetMatchListResp { extractPkCostDiamond = 30, matchList = new List<MatchInfo> { later, now } });
@@ -343,6 +341,20 @@ public class ModesTests
 
 	// ---- rules ----
 
+	[Fact]
+	public void TheWorldBossBuildingSaysTheBossIsDeadWhenTheDayHasNoBossLeft()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new GetDailyWorldBossResp { bossInfo = new List<WorldBossBasicInfo>() });
+			Assert.True(game.EnterMainMenu());
+			Assert.True(game.RunUntil(() => DailyBossInfo.getInstance().GetIsBossShow()));
+			game.TouchBuilding("worldboss");
+			Assert.True(game.RunUntil(() => game.Shows("世界BOSS已死，请明日再挑战")));
+			Assert.Empty(game.Sent<GetWorldBossReq>());
+		}
+	}
+
 	[Theory]
 	[InlineData(12, 13, 0, 0, false, 0, false)]
 	[InlineData(12, 10, 1, 0, true, 50, true)]
@@ -385,7 +397,7 @@ public class ModesTests
 		using (GameRun game = new GameRun())
 		{
 			game.Answer(new GetPlayerGoldOreResp { golds = new List<GoldOreInfo> { Ore(1, 1, 3, 1500000), Ore(2, 2, 3, 1200000), Ore(3, 3, 3, 60000) } });
-			UIGoldLayer gold = Open<UIGoldLayer>(game, "ShowGold", "GoldScene");
+			UIGoldLayer gold = Open<UIGoldLayer>(game, "gold", "GoldScene");
 			Assert.True(game.RunUntil(() => gold.m_goldItems[2].m_level.text == "LV.3", 300));
 			string[] speed = new string[3], upgrade = new string[3];
 			for (int i = 0; i < 3; i++)
