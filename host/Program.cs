@@ -5,6 +5,7 @@
 //   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
 //   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
 //   key <KeyCode>                      presses a key (Escape: the phone's back key)
+//   touch <object> [<under>]           a finger down and up on an object: see Touch
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
 // The host ends when the game quits (Application.Quit). PlayerPrefs are kept in a file, as a phone keeps them.
@@ -70,6 +71,10 @@ public static class Program
 		case "key":
 			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			break;
+		case "touch":
+			Touch(Named(words[1]), words.Length > 2 ? Named(words[2]) : Named(words[1]));
+			Frames(10);
+			break;
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
@@ -83,7 +88,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, drag, key, frames, labels");
+			Console.WriteLine("! commands: tap, type, drag, key, touch, frames, labels");
 			break;
 		}
 	}
@@ -121,6 +126,18 @@ public static class Program
 		Frames(1);
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Frames(10);
+	}
+
+	/// the pointer goes to the object's point, so that a ray through it hits the object's collider (a 3D building,
+	/// the guide's target); NGUI sends press, release and click to the UI object under the finger: the object
+	/// itself, or another (the main menu's full-screen FingerGesture, the guide's click rect)
+	public static void Touch(GameObject on, GameObject under)
+	{
+		Physics.pointed = on;
+		Input.mousePosition = on.transform.position;
+		under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// a key held for one frame, then let go

@@ -156,6 +156,15 @@ public sealed class GameRun : IDisposable
 	/// a key press, as the host's key
 	public void Key(KeyCode key) { Program.Key(key); }
 
+	/// a finger down and up on an object, as the host's touch
+	public void Touch(GameObject on, GameObject under = null) { Program.Touch(on, under ?? on); }
+
+	/// a tap on one of the main menu's buildings (instance, petshop, match, gold, rank, mysterycave, worldboss, gem)
+	public void TouchBuilding(string item)
+	{
+		Touch(GameObject.Find("3DButton/" + item), GameObject.Find("FingerGesture"));
+	}
+
 	/// the text of the active labels of the screen
 	public List<string> Labels()
 	{
