@@ -323,6 +323,8 @@ public class ModesTests
 			game.Tap(players, "SetPlantArray", players.gameObject);
 			UIEnrollLayer team = null;
 			Assert.True(game.RunUntil(() => (team = game.Find<UIEnrollLayer>()) != null && game.Shows("更换宠物") && !Waiting.IsInWaiting(), 300));
+			game.Frames(1);
+			Assert.DoesNotContain(Debug.Errors, e => e.Contains("Exception:"));
 			game.Answer(new SetPlayerMatchPropertyArrayResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 350 } });
 			game.Tap(team, "SetPlantArray");
 			Assert.True(game.RunUntil(() => game.Shows("阵型重置成功"), 300));

@@ -86,14 +86,18 @@ namespace UnityEngine
 		}
 		public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
 
+		// one already in the hierarchy first; else the first blank placeholder down the tree takes one
 		public Component GetComponentInChildren(Type type)
 		{
+			Component[] found = GetComponentsInChildren(type, false);
+			return found.Length > 0 ? found[0] : BlankInChildren(type);
+		}
+		Component BlankInChildren(Type type)
+		{
 			if (!activeInHierarchy) return null;
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			foreach (Transform child in trans)
 			{
-				Component c = child.gameObject.GetComponentInChildren(type);
+				Component c = child.gameObject.BlankInChildren(type);
 				if (c != null) return c;
 			}
 			return blank ? GetComponent(type) : null;
