@@ -181,6 +181,8 @@ public class ShopTests
 			Tab(game, 1);
 			UILotteryDetailInfo lottery = game.Find<UILotteryDetailInfo>();
 			Assert.True(game.RunUntil(() => lottery.m_tenLotteryButtonLabel.text == "300"));
+			game.Tap(lottery.LotteryItemListParent.GetComponent<MenuGroup>(), "SelectItem", 5);
+			Assert.Equal("Prize 6", lottery.m_lotterySelectItemName.text);
 			game.Tap(lottery, "OnLottery", lottery.gameObject);
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
 			Assert.Equal(4, game.Sent<NewLotteryDailyPrizeReq>()[0].lotteryId);
@@ -396,10 +398,16 @@ public class ShopTests
 			Func<string> stars = () => string.Join(",", manual.m_manualStarList.m_parent.GetComponentsInChildren<UISprite>().Select(x => x.spriteName));
 			Assert.Equal(4, manual.m_plantListGridParent.transform.childCount);
 			Assert.Equal(("300", "2000", "Level_Star_2,Level_Star_1"), (manual.m_uiManualDetailInfo.m_attackValue.text, manual.m_uiManualDetailInfo.m_hpValue.text, stars()));
-			game.Tap(manual, "OnPlantClick", 1);
+			game.Tap(manual.m_plantListGridParent.transform.GetChild(1).GetComponent<MenuGroupItem>(), "OnClick");
 			Assert.Equal(("金盏花", "?", "Level_Star_2,Level_Star_2"), (manual.m_uiManualDetailInfo.m_plantName.text, manual.m_uiManualDetailInfo.m_attackValue.text, stars()));
-			game.Tap(manual, "OnFamilySel", 3);
+			MenuGroup families = manual.m_familyGridParent.GetComponent<MenuGroup>();
+			game.Tap(families, "SelectItem", 3);
+			game.Frames(1);
 			Assert.False(manual.m_uiManualDetailInfo.gameObject.activeSelf);
+			game.Tap(families, "SelectItem", 0);
+			game.Frames(1);
+			Assert.Equal((4, "向日葵"), (manual.m_plantListGridParent.transform.childCount, manual.m_uiManualDetailInfo.m_plantName.text));
+			Assert.True(manual.m_uiManualDetailInfo.gameObject.activeSelf);
 			NoErrors();
 		}
 	}

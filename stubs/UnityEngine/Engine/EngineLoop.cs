@@ -185,7 +185,7 @@ namespace UnityEngine
 			object owner = mb;
 			// a step that names no field but a script class: that script on the object reached so far
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
-				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as Component)?.gameObject.GetComponent(st) : null;
+				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as GameObject ?? (owner as Component)?.gameObject)?.GetComponent(st) : null;
 			FieldInfo f = owner?.GetType().GetField(path[^1], all);
 			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
 			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
