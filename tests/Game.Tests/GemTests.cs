@@ -108,10 +108,13 @@ public class GemTests
 			UIUpgradeGemItem[] items = All<UIUpgradeGemItem>();
 			Assert.Equal(new[] { "红宝石 LV.1", "经验宝石 LV.1", "蓝宝石 LV.2" }, items.Select(i => i.m_LVAndName.text).OrderBy(t => t));
 			game.Tap(layer, "OnItemClicked", items.First(i => i.m_LVAndName.text == "红宝石 LV.1").gameObject);
-			Assert.True(game.Shows("获得经验  10"));
+			UILabel slotLevel = layer.m_UIUpgradeGemSlotManager.m_UIUpgradeGemSlotList[0].m_GemLevel;
+			Assert.True(game.Shows("获得经验  10") && slotLevel.text == "LV.1" && slotLevel.gameObject.activeInHierarchy);
 			game.Answer(new UpgradePlayerGemResp { playerGemstoneDetailInfo = new PlayerGemstoneDetailInfo { playerGemId = "g1", gemId = 3, gemType = 3, gemLevel = 2, playerPlantId = "" } });
 			game.Tap(layer, "OnUpgradeGem");
 			Assert.True(game.RunUntil(() => game.Shows("升级成功")));
+			// the emptied slot hides its gem's labels
+			Assert.False(slotLevel.gameObject.activeInHierarchy);
 			UpgradePlayerGemReq req = Assert.Single(game.Sent<UpgradePlayerGemReq>());
 			Assert.Equal(("g1", "g2"), (req.playerGemId, Assert.Single(req.mixPlayerGemInfoList).m_str));
 			Assert.Equal(new[] { "e1:1", "g1:2", "g3:2" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId + ":" + g.m_PlayerGemstoneDetailInfo.gemLevel).OrderBy(t => t));
@@ -263,6 +266,9 @@ public class GemTests
 			ExchangePetReq req = Assert.Single(game.Sent<ExchangePetReq>());
 			Assert.Equal((1001, 1), (req.plantId, req.plantNum));
 			Assert.Equal(("2", 2u), (shop.m_playerExchangeCard.text, UserData.GetInstance().GetPlayerInfo().petCard));
+			game.Tap(shop, "OnTabSelect", 0);
+			// the lucky eggs tab hides the plant's details with their group
+			Assert.False(game.Shows("向日葵") || game.Shows("风系的小战士"));
 		}
 	}
 
@@ -313,13 +319,16 @@ public class GemTests
 		using (GameRun game = new GameRun())
 		{
 			UIPlantEquipGemLayer layer = OpenGemTab(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "," + Plant("p2", 2001, 10) + "," + Plant("p3", 3001, 4) + "],"
-				+ "\"playerPlantGemGridInfoList\":[{\"playerPlantId\":\"p1\",\"grid\":6}]}");
+				+ "\"playerPlantGemGridInfoList\":[{\"playerPlantId\":\"p1\",\"grid\":6}]}", Gem("g1", 1, 2, "p1", 3));
 			PlantScene scene = game.Find<PlantScene>();
 			Assert.Equal("o,o,o,o,o,o", Slots(layer));
-			game.Tap(scene, "OnPlantSelected", 1);
-			Assert.Equal("o,o,o,o,o,m", Slots(layer));
+			Assert.Contains("LV.2", game.Labels());
 			game.Tap(scene, "OnPlantSelected", 2);
 			Assert.Equal("o,o,LV5开启,LV7开启,LV9开启,LV10开启", Slots(layer));
+			// the locked slot 3 hides the labels of p1's gem with the gem
+			Assert.DoesNotContain("LV.2", game.Labels());
+			game.Tap(scene, "OnPlantSelected", 1);
+			Assert.Equal("o,o,o,o,o,m", Slots(layer));
 		}
 	}
 

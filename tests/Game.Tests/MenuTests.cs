@@ -43,6 +43,15 @@ public class MenuTests
 		{ "currentDay": 3, "awardGetState": 1, "goodsType": 1, "goodsName": "Diamonds", "goodsNum": 20, "goodsBigIcon": 3 } ] }
 		""";
 
+	// the whole week as the server sends it: days 4 to 6 to come, a plant on day 7
+	static readonly string Week = Novice.Replace(" ] }", """
+		,
+		{ "currentDay": 4, "awardGetState": 1, "goodsType": 1, "goodsName": "Potion", "goodsNum": 1, "goodsBigIcon": 4 },
+		{ "currentDay": 5, "awardGetState": 1, "goodsType": 1, "goodsName": "Gold", "goodsNum": 800, "goodsBigIcon": 1 },
+		{ "currentDay": 6, "awardGetState": 1, "goodsType": 1, "goodsName": "Diamonds", "goodsNum": 30, "goodsBigIcon": 3 },
+		{ "currentDay": 7, "awardGetState": 1, "goodsType": 3, "goodsName": "Sunflower", "goodsNum": 1, "goodsRefValue": 1001 } ] }
+		""");
+
 	static List<BalanceInfo> Diamonds(uint n) { return new List<BalanceInfo> { new BalanceInfo { balanceType = 2, balance = n } }; }
 
 	[Fact]
@@ -73,6 +82,7 @@ public class MenuTests
 			game.Frames(1);
 			Assert.Equal(2, game.Sent<GetContinueLoginAwardReq>().Count);
 			Assert.True(layer == null && game.Shows(StringInfo.STR_GET_AWARD_SUC) && game.Shows("Log in seven days"));
+			Assert.False(game.Find<NoviceAwardLayer>().m_awardItemObj[3].activeSelf);
 			Assert.Equal(370u, UserData.GetInstance().GetPlayerInfo().diamond);
 		}
 	}
@@ -82,7 +92,7 @@ public class MenuTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			game.Data("GetPlayerGameInitialAddInfoResp", Novice);
+			game.Data("GetPlayerGameInitialAddInfoResp", Week);
 			game.Answer(new AwardNoviceSevenDayPrizeResp { errorCode = 9, errorMessage = "Come back tomorrow" });
 			game.Answer(new AwardNoviceSevenDayPrizeResp { balanceInfoList = Diamonds(400) });
 			Assert.True(game.EnterMainMenu());
@@ -95,7 +105,8 @@ public class MenuTests
 			game.Frames(1);
 			NoviceAwardLayer layer = game.Find<NoviceAwardLayer>();
 			Assert.Equal(2, layer.currentDayNo);
-			Assert.False(layer.m_awardItemObj[3].activeSelf);
+			NoviceAwardItem plant = layer.m_awardItemObj[6].GetComponent<NoviceAwardItem>();
+			Assert.True(plant.gameObject.activeInHierarchy && plant.m_manageModel.gameObject.activeInHierarchy && game.Shows("Sunflower"));
 
 			game.Tap(layer, "OnGetAward");
 			Assert.True(game.RunUntil(() => game.Shows("Come back tomorrow")));

@@ -144,6 +144,7 @@ public class ShopTests
 			game.Answer(new GetSysGiftBagResp { goodsInfoList = new List<GoodsInfo> { new GoodsInfo { goodsName = "Seed", goodsNum = 2 } } });
 			ActivityLayer layer = Activities(game);
 			Assert.True(game.RunUntil(() => game.Shows("Log in 7 days")));
+			Assert.True(game.Shows("领  取") && !game.Shows("进行中") && !game.Shows("未完成") && !game.Shows("已领取"));
 			game.Tap(layer.m_awardLayer.GetComponent<AwardLayer>(), "OnGetPrize", game.Find<AwardItem>().m_notGet);
 			Assert.True(game.RunUntil(() => game.Shows("Gold×500")));
 			Assert.Equal((5, 1), (game.Sent<ReceivePrizeReq>()[0].bizId, (int)game.Sent<ReceivePrizeReq>()[0].bizType));

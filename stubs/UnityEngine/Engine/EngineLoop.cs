@@ -210,6 +210,16 @@ namespace UnityEngine
 					string digits = mb.name.Substring(mb.name.TrimEnd("0123456789".ToCharArray()).Length);
 					if (digits != "") f.SetValue(owner, Convert.ChangeType(int.Parse(digits) + int.Parse(value.Substring(1)), f.FieldType));
 				}
+				// "Class.field <group": the field's object, wired under the script's object, sits under the object of the
+				// script's field group instead (a script with no such field: under its blank child of that name)
+				else if (value.StartsWith("<"))
+				{
+					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
+					object g = owner.GetType().GetField(value.Substring(1), all)?.GetValue(owner);
+					Transform group = (g as GameObject)?.transform ?? (g as Component)?.transform;
+					if (group == null) group = own.children.Find(c => c.name == value.Substring(1)) ?? NewBlank(value.Substring(1), own).transform;
+					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
+				}
 				else f.SetValue(owner, Convert.ChangeType(value, f.FieldType));
 				return;
 			}
