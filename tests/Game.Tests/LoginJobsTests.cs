@@ -91,7 +91,8 @@ public class LoginJobsTests
 	}
 
 	const string NewPlayer = "{ \"needChoosePlant\": 1, \"playerInfo\": { \"playerInfoId\": 10003, \"nickname\": \"Rosa\", \"headIcon\": 5 }, \"choosePlantInfoList\": ["
-		+ "{ \"plantId\": 1001, \"plantName\": \"向日葵\", \"plantIconId\": 1001, \"family\": 1 }, { \"plantId\": 2001, \"plantName\": \"豌豆射手\", \"plantIconId\": 2001, \"family\": 2 } ] }";
+		+ "{ \"plantId\": 1001, \"plantName\": \"向日葵\", \"plantIconId\": 1001, \"family\": 1 }, { \"plantId\": 2001, \"plantName\": \"豌豆射手\", \"plantIconId\": 2001, \"family\": 2 },"
+		+ " { \"plantId\": 3001, \"plantName\": \"仙人掌\", \"plantIconId\": 3001, \"family\": 3 } ] }";
 
 	static PKInfo Demo()
 	{

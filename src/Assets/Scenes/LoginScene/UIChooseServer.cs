@@ -157,7 +157,7 @@ public class UIChooseServer : MonoBehaviour {
 		    	|| JNIHelper.getInstance().GetThirdPartType() == ThirdPartPlatformDef.direct)
 		{
 			Debug.Log("UserAccountData.getInstance().getThirdPartUserId()：{" + UserAccountData.GetInstance().GetThirdPartUserId() + "}" + (UserAccountData.GetInstance().GetThirdPartUserId() == string.Empty));
-			if (m_serverList.Count > 0 && ((UserAccountData.GetInstance().GetThirdPartUserId() == string.Empty) || (UserAccountData.GetInstance().GetThirdPartUserId() == null)))
+			if ((UserAccountData.GetInstance().GetThirdPartUserId() == string.Empty) || (UserAccountData.GetInstance().GetThirdPartUserId() == null))
 			{
 				m_CurrectServer = m_serverList[0];
 				foreach( GameServer gameServer in m_CurrectServer.gameServerList) {

@@ -62,7 +62,7 @@ public class UIChoosePlant : MonoBehaviour {
 	
 	private void showplantIcon()
 	{
-		for (int i = 0; i < m_plantList.Count; i++)
+		for (int i = 0; i < m_plantGroup.m_MenuGroup.Count; i++)
 		{
 			m_plantGroup.m_MenuGroup[i].GetComponent<ChoosePlantItem>().showPlantInfo(m_plantList[i].plantIconId,m_plantList[i].family);
 		}
