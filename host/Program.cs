@@ -5,6 +5,7 @@
 //   type <object> <text>               types text into the UIInput on that object
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
+//   push <NotifyClass>                 the chat server pushes the next notify of <NotifyClass>.json in the data folder
 using System;
 using System.IO;
 using System.Threading;
@@ -12,12 +13,14 @@ using UnityEngine;
 
 public static class Program
 {
+	static StandInServers s_Servers;
+
 	public static int Main(string[] args)
 	{
 		string root = GameDataFiles.FindRoot();
 		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
 		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
-		using (StandInServers servers = new StandInServers(dataDir).StartDefault())
+		using (s_Servers = new StandInServers(dataDir).StartDefault())
 		{
 			EngineLoop.LoadScene("LoginScene");
 			Frames(50);
@@ -61,6 +64,11 @@ public static class Program
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
+		case "push":
+			// another player's action: the server sends an unasked notify, read from the data folder
+			s_Servers.Push(words[1]);
+			Frames(10);
+			break;
 		case "labels":
 			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 			{
@@ -71,7 +79,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, frames, labels");
+			Console.WriteLine("! commands: tap, type, frames, labels, push");
 			break;
 		}
 	}

@@ -121,10 +121,29 @@ public class StandInServers : IDisposable
 		thread.Start();
 	}
 
-	/// sends an unasked message (a notify) to every client of the TCP ports
-	public void Push(object notify)
+	/// sends an unasked message (a notify) to every client of the TCP ports: the next of <NotifyClass>.json
+	/// in the data folder (an object, or an array of successive ones), as another player's action makes it
+	public void Push(string notifyClass)
 	{
-		byte[] data = Encode(notify, 0);
+		Type type = null;
+		foreach (Type t in m_Types.Values)
+		{
+			if (t.Name == notifyClass) type = t;
+		}
+		if (type == null)
+		{
+			throw new ArgumentException("no message class " + notifyClass);
+		}
+		object notify;
+		lock (m_Lock)
+		{
+			notify = FromFile(type);
+		}
+		if (notify == null)
+		{
+			throw new FileNotFoundException("no " + notifyClass + ".json in " + DataDir);
+		}
+		byte[] data = Encode(FillEmpty(notify, 0), 0);
 		lock (m_TcpClients)
 		{
 			foreach (Socket s in m_TcpClients)
@@ -301,29 +320,40 @@ public class StandInServers : IDisposable
 
 	object ResponseFor(Type respType)
 	{
+		object response;
 		lock (m_Lock)
 		{
 			Queue<object> queued;
 			if (m_Queued.TryGetValue(respType.Name, out queued) && queued.Count > 0)
 			{
-				return FillEmpty(queued.Dequeue(), 0);
+				response = queued.Dequeue();
 			}
-			string file = DataDir == null ? null : Path.Combine(DataDir, respType.Name + ".json");
-			if (file != null && File.Exists(file))
+			else
 			{
-				JToken token = JToken.Parse(File.ReadAllText(file));
-				if (token is JArray)
-				{
-					int index;
-					m_FileAnswerIndex.TryGetValue(respType.Name, out index);
-					JArray answers = (JArray)token;
-					token = answers[Math.Min(index, answers.Count - 1)];
-					m_FileAnswerIndex[respType.Name] = index + 1;
-				}
-				return FillEmpty(token.ToObject(respType), 0);
+				response = FromFile(respType) ?? Activator.CreateInstance(respType);
 			}
-			return FillEmpty(Activator.CreateInstance(respType), 0);
 		}
+		return FillEmpty(response, 0);
+	}
+
+	/// the next message of <Class>.json in the data folder (an object, or an array of successive ones), or null
+	object FromFile(Type type)
+	{
+		string file = DataDir == null ? null : Path.Combine(DataDir, type.Name + ".json");
+		if (file == null || !File.Exists(file))
+		{
+			return null;
+		}
+		JToken token = JToken.Parse(File.ReadAllText(file));
+		if (token is JArray)
+		{
+			int index;
+			m_FileAnswerIndex.TryGetValue(type.Name, out index);
+			JArray answers = (JArray)token;
+			token = answers[Math.Min(index, answers.Count - 1)];
+			m_FileAnswerIndex[type.Name] = index + 1;
+		}
+		return token.ToObject(type);
 	}
 
 	static byte[] Encode(object message, long transaction)

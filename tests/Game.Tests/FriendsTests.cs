@@ -84,9 +84,13 @@ public class FriendsTests
 			Assert.Equal((12, 0), game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)).Single());
 			game.Tap(add, "OnExitClicked");
 
-			game.Server.Push(new EnterChatRoomNotify { playerName = "Lily" });
-			game.Server.Push(new ApplyFriendNotify { strangePlayerInfo = Stranger(14, "Moss") });
-			game.Server.Push(new FriendRequestHandleNotify { friendInfo = Pal(13, "Fern", 2, 30, 1) });
+			// other players' doings, pushed by the chat server from its data folder (the host's push)
+			game.Data("EnterChatRoomNotify", """{ "playerName": "Lily" }""");
+			game.Data("ApplyFriendNotify", """{ "strangePlayerInfo": { "playerInfoId": 14, "nickName": "Moss", "gender": 2, "playerLevel": 6 } }""");
+			game.Data("FriendRequestHandleNotify", """{ "friendInfo": { "playerInfoId": 13, "nickName": "Fern", "gender": 2, "playerLevel": 30, "isOnline": 1 } }""");
+			game.Server.Push("EnterChatRoomNotify");
+			game.Server.Push("ApplyFriendNotify");
+			game.Server.Push("FriendRequestHandleNotify");
 			Until(game, () => game.Shows("30/30"));
 			Assert.Equal(new[] { "Fern", "Bud", "Lily" }, friend.m_friendList.Take(3).Select(f => f.nickName));
 			Assert.True(friend.m_addFriendBtnTip.UI_NewRequestIcon.gameObject.activeSelf);
@@ -156,7 +160,8 @@ public class FriendsTests
 			Until(game, () => game.Shows("全部拒绝成功！"));
 			Assert.Equal(new[] { "t2", "t4" }, game.Sent<BatchRefusedTradeGoodsReq>().Single().tradeIdList.Select(t => t.m_str));
 
-			game.Server.Push(new GoodsTradeNotify { goodsTradeInfo = new List<GoodsTradeInfo> { Trade("t3", 9, "Ash", 3) } });
+			game.Data("GoodsTradeNotify", """{ "goodsTradeInfo": [ { "tradeId": "t3", "srcPlayerId": 9, "nickName": "Ash", "goodsNum": 3, "goodsName": "玫瑰", "costDiamond": 3 } ] }""");
+			game.Server.Push("GoodsTradeNotify");
 			Until(game, () => game.Shows("向你赠送 [-][00FE06]3"));
 			game.Tap(detail, "OnExchangeAllRose");
 			Until(game, () => game.Shows("您索要的玫瑰已领取完毕！"));

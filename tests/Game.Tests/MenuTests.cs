@@ -291,9 +291,15 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Shows("您的操作太频繁，请3秒后重试")));
 			Assert.Equal(11, game.Sent<ChatReq>().Single().channelId);
 
-			game.Server.Push(new ChatNotify { chatMsgList = new List<ChatMsg> { new ChatMsg { channelId = 11, chatMsgContent = "hi all",
-				playerInfo = new ChatMsgPlayerInfo { playerInfoId = 77, nickname = "Rose", gender = 2, vipLevel = 2 } } } });
-			game.Server.Push(new EnterChatRoomNotify { playerName = "Rose" });
+			// Rose's doings reach the game as the chat server's notifies (the host's push)
+			game.Data("ChatNotify", """
+				{ "chatMsgList": [ { "channelId": 11, "chatMsgContent": "hi all",
+				  "playerInfo": { "playerInfoId": 77, "nickname": "Rose", "gender": 2, "vipLevel": 2 } } ] }
+				""");
+			game.Data("EnterChatRoomNotify", """{ "playerName": "Rose" }""");
+			game.Data("GmNotify", """{ "action": 2, "message": "Muted by GM" }""");
+			game.Server.Push("ChatNotify");
+			game.Server.Push("EnterChatRoomNotify");
 			Assert.True(game.RunUntil(() => game.Shows("hi all") && FriendData.getInstance().FriendList[0].isOnline == 1));
 
 			// Rose's line, tapped: private talk with her
@@ -311,7 +317,7 @@ public class MenuTests
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
 
-			game.Server.Push(new GmNotify { action = 2, message = "Muted by GM" });
+			game.Server.Push("GmNotify");
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
 			Later();
 			world.m_input.text = "why";

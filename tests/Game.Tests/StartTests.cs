@@ -221,7 +221,8 @@ public class StartTests
 			net.sendRequest(11, new EnterChatRoomReq { id = 1, token = "t" }, (error, msg) => seen.Add(error + " blocked " + ((EnterChatRoomResp)msg.message).blocked));
 			Assert.True(game.RunUntil(() => seen.Contains("Success blocked 1")));
 			Assert.Equal(9011, game.Server.Requests.Find(r => r.message is EnterChatRoomReq).port);
-			game.Server.Push(new ChatNotify { chatMsgList = new List<ChatMsg> { new ChatMsg { chatMsgContent = "hello", playerInfo = new ChatMsgPlayerInfo { nickname = "Rosa" } } } });
+			game.Data("ChatNotify", """{ "chatMsgList": [ { "chatMsgContent": "hello", "playerInfo": { "nickname": "Rosa" } } ] }""");
+			game.Server.Push("ChatNotify");
 			Assert.True(game.RunUntil(() => seen.Contains("hello")));
 			Assert.Contains("LoseConnection 12", seen);
 		}
