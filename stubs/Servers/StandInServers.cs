@@ -2,6 +2,7 @@
 // JR_MessageCodec, records them, and answers with the matching response (request code + 100000)
 // taken from what a test queued, else from <RespClass>.json in the data folder (an object, or an
 // array of successive answers), else errorCode 0 with empty fields. HTTP GET serves files/ downloads.
+// Its clock starts at 0 (1970) and moves with the engine's time, as the game's frames do.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -332,6 +333,12 @@ public class StandInServers : IDisposable
 			{
 				response = FromFile(respType) ?? Activator.CreateInstance(respType);
 			}
+		}
+		// a game server answers with its time (milliseconds since 1970) where the answer gives none
+		ResponseGameHead game = response as ResponseGameHead;
+		if (game != null && game.currectTime == 0)
+		{
+			game.currectTime = (long)(UnityEngine.Time.realtimeSinceStartup * 1000);
 		}
 		return FillEmpty(response, 0);
 	}

@@ -188,15 +188,16 @@ public class MenuTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			// the zone's login names a 1 s scroll-message interval
+			// the zone's login names a 12 s scroll-message interval and a 5 s mail one
 			game.Data("LoginGameResp", """
-				{ "refreshIMSIntervalSecond": 300, "refreshScrollMsgIntervalSecond": 1, "refreshPhysicalIntervalSecond": 300,
+				{ "refreshIMSIntervalSecond": 5, "refreshScrollMsgIntervalSecond": 12, "refreshPhysicalIntervalSecond": 300,
 				  "playerInfo": { "playerInfoId": 10001, "nickname": "Sunny", "level": 12, "diamond": 350, "physical": 48, "maxphysical": 60 } }
 				""");
 			game.Answer(new PullScrollMsgResp { errorCode = 5, errorMessage = "busy", scrollMsgList = new List<ScrollMsgInfo> { Scroll("Lost", "never shown") } });
 			game.Answer(new PullScrollMsgResp { scrollMsgList = new List<ScrollMsgInfo> { Scroll("System", "Boss at 20:00"), Scroll("Rank", "Rose is first") } });
 			Assert.True(game.EnterMainMenu());
-			Assert.True(game.RunUntil(() => game.Sent<PullScrollMsgReq>().Count == 2, 4000));
+			// each answer sets the game's clock to the server's time, which runs on: between the mail timer's answers the scroll timer keeps its pace
+			Assert.True(game.RunUntil(() => game.Sent<PullScrollMsgReq>().Count == 2, 2500));
 			Assert.True(game.RunUntil(() => game.Shows("[System]Boss at 20:00")));
 			Assert.False(game.Shows("never shown"));
 			Assert.Equal(2, ScrollMsgData.getInstance().getScrollMsgDataList().Count);
