@@ -277,6 +277,7 @@ public class MenuTests
 		{
 			game.Data("GetFriendResp", """{ "friendInfoList": [ { "playerInfoId": 77, "nickName": "Rose" } ] }""");
 			UIChatRoomLayer room = OpenChatRoom(game);
+			Assert.True(game.Shows("【系统公告】[-]Be kind"));
 			UIWorldChatPanel world = room.GetComponent<UIWorldChatPanel>();
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.Shows("请输入需要发送的内容。"));
