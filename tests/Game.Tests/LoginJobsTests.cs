@@ -253,10 +253,16 @@ public class LoginJobsTests
 	}
 
 	[Fact]
-	public void SwitchAccountGoesBackToLoginAndAnExpiredTokenAsksToRelogin()
+	public void SwitchAccountLogsInAnotherAccountWithItsOwnTokenAndAnExpiredTokenAsksToRelogin()
 	{
 		using (GameRun game = new GameRun())
 		{
+			// the user center and the zone know a second account, moss02
+			game.Data("LoginResp", """
+				[ { "userId": 7, "token": "user-7-token", "nickname": "sunny", "appToken": "user-7-app" },
+				  { "userId": 8, "token": "user-8-token", "nickname": "moss", "appToken": "user-8-app" } ]
+				""");
+			game.Data("ExchangeAppTokenResp", """[ { "joyId": 7, "appToken": "game-7-token" }, { "joyId": 8, "appToken": "game-8-token" } ]""");
 			PlayerHead head = OpenPlayerHead(game);
 			game.Tap(head, "ChangeIDButton");
 			Assert.True(game.Shows("确定切换账号?"));
@@ -268,9 +274,14 @@ public class LoginJobsTests
 			UserLogin login = game.Find<UserLogin>();
 			Assert.Equal(("sunny01", "secret01"), (login.accountInput.text, login.passwordInput.text));
 
+			// logged in as moss02: the zone's login asks for moss's game token and logs in with it
+			login.accountInput.text = "moss02";
+			login.passwordInput.text = "secret02";
 			game.Answer(new LoginGameResp { errorCode = 99 });
 			game.Tap(login, "OnLogin");
 			Assert.True(game.RunUntil(() => game.Shows("登录超时，请重新登录")));
+			Assert.Equal(("8", "user-8-app"), (game.Sent<ExchangeAppTokenReq>()[1].thirdUserId, game.Sent<ExchangeAppTokenReq>()[1].thirdSessionId));
+			Assert.Equal((8, "game-8-token"), (game.Sent<LoginGameReq>()[1].id, game.Sent<LoginGameReq>()[1].token));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
 			Assert.Null(game.Find<UIChooseServer>());

@@ -154,6 +154,7 @@ public class PlayerHead : BackDeal
 	{
 		//这个方法退出之后,在登陆页面应该重新执行第三方的登陆操作.
 		JNIHelper.getInstance().platformLogout();
+		UserAccountData.Destroy();
 		TimeTaskManager.getInstance().clearAllTask();
 		CommonFunc.LoadNewLevel("LoginScene");
 	}	
