@@ -57,7 +57,7 @@ public class FriendsTests
 			Assert.True(game.Shows("28/30") && game.Shows("♂  Bud") && game.Shows("在线"));
 
 			game.Answer(new RecommendFriendResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(11, "Ivy") } });
-			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak") } });
+			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak"), Stranger(15, "Elm") } });
 			game.Tap(friend, "OnAddFriend");
 			AddFriendDetail add = friend.m_addFriendInfo.GetComponent<AddFriendDetail>();
 			Until(game, () => add.gameObject.activeSelf);
@@ -77,11 +77,16 @@ public class FriendsTests
 
 			game.Tap(add.m_group, "SelectItem", 1);
 			ExactFriendtItem asking = add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>();
-			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友"));
+			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友") && game.Shows("♀  Elm  [FFFFFF]加你为好友"));
 			game.Answer(new FriendRequestHandleResp { friendInfo = Pal(12, "Oak", 2, 5) });
 			game.Tap(asking, "OnAgreeFriend");
 			Until(game, () => game.Shows("29/30"));
-			Assert.Equal((12, 0), game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)).Single());
+			// the second request, refused once the first has left the list
+			game.Answer(new FriendRequestHandleResp());
+			game.Tap(add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>(), "OnRefuseFriend");
+			Until(game, () => game.Shows("已拒绝该好友申请"));
+			Assert.False(game.Shows("加你为好友"));
+			Assert.Equal(new[] { (12, 0), (15, 1) }, game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)));
 			game.Tap(add, "OnExitClicked");
 
 			// other players' doings, pushed by the chat server from its data folder (the host's push)

@@ -128,7 +128,7 @@ public class ExactFriendtItem : MonoBehaviour {
                     Toast.showToast("成功添加好友", ToastConfig.ToastShowLength.minddleLen);
                     m_friend.addNewFriendToList(resp.friendInfo);
                 }
-                m_requestFriendContent.removeRequestFriendItem(m_idx);
+                m_requestFriendContent.removeRequestFriendItem(m_requestFriendContent.m_strangePlayerList.IndexOf(m_strangePlayerInfo));
                 
             }
         }
