@@ -6,6 +6,7 @@
 //   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
 //   key <KeyCode>                      presses a key (Escape: the phone's back key)
 //   touch <object> [<under>]           a finger down and up on an object: see Touch
+//   push <NotifyClass>                 the chat server pushes the next notify of <NotifyClass>.json in the data folder
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
 // The host ends when the game quits (Application.Quit). PlayerPrefs are kept in a file, as a phone keeps them.
@@ -17,13 +18,15 @@ using UnityEngine;
 
 public static class Program
 {
+	static StandInServers s_Servers;
+
 	public static int Main(string[] args)
 	{
 		string root = GameDataFiles.FindRoot();
 		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
 		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
 		PlayerPrefs.KeepIn(Path.Combine(Application.persistentDataPath, "PlayerPrefs"));
-		using (StandInServers servers = new StandInServers(dataDir).StartDefault())
+		using (s_Servers = new StandInServers(dataDir).StartDefault())
 		{
 			EngineLoop.LoadScene("LoginScene");
 			Frames(50);
@@ -78,6 +81,11 @@ public static class Program
 		case "frames":
 			Frames(int.Parse(words[1]));
 			break;
+		case "push":
+			// another player's action: the server sends an unasked notify, read from the data folder
+			s_Servers.Push(words[1]);
+			Frames(10);
+			break;
 		case "labels":
 			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 			{
@@ -88,7 +96,7 @@ public static class Program
 			}
 			break;
 		default:
-			Console.WriteLine("! commands: tap, type, drag, key, touch, frames, labels");
+			Console.WriteLine("! commands: tap, type, drag, key, touch, push, frames, labels");
 			break;
 		}
 	}

@@ -57,7 +57,7 @@ public class FriendsTests
 			Assert.True(game.Shows("28/30") && game.Shows("♂  Bud") && game.Shows("在线"));
 
 			game.Answer(new RecommendFriendResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(11, "Ivy") } });
-			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak") } });
+			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak"), Stranger(15, "Elm") } });
 			game.Tap(friend, "OnAddFriend");
 			AddFriendDetail add = friend.m_addFriendInfo.GetComponent<AddFriendDetail>();
 			Until(game, () => add.gameObject.activeSelf);
@@ -77,16 +77,25 @@ public class FriendsTests
 
 			game.Tap(add.m_group, "SelectItem", 1);
 			ExactFriendtItem asking = add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>();
-			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友"));
+			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友") && game.Shows("♀  Elm  [FFFFFF]加你为好友"));
 			game.Answer(new FriendRequestHandleResp { friendInfo = Pal(12, "Oak", 2, 5) });
 			game.Tap(asking, "OnAgreeFriend");
 			Until(game, () => game.Shows("29/30"));
-			Assert.Equal((12, 0), game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)).Single());
+			// the second request, refused once the first has left the list
+			game.Answer(new FriendRequestHandleResp());
+			game.Tap(add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>(), "OnRefuseFriend");
+			Until(game, () => game.Shows("已拒绝该好友申请"));
+			Assert.False(game.Shows("加你为好友"));
+			Assert.Equal(new[] { (12, 0), (15, 1) }, game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)));
 			game.Tap(add, "OnExitClicked");
 
-			game.Server.Push(new EnterChatRoomNotify { playerName = "Lily" });
-			game.Server.Push(new ApplyFriendNotify { strangePlayerInfo = Stranger(14, "Moss") });
-			game.Server.Push(new FriendRequestHandleNotify { friendInfo = Pal(13, "Fern", 2, 30, 1) });
+			// other players' doings, pushed by the chat server from its data folder (the host's push)
+			game.Data("EnterChatRoomNotify", """{ "playerName": "Lily" }""");
+			game.Data("ApplyFriendNotify", """{ "strangePlayerInfo": { "playerInfoId": 14, "nickName": "Moss", "gender": 2, "playerLevel": 6 } }""");
+			game.Data("FriendRequestHandleNotify", """{ "friendInfo": { "playerInfoId": 13, "nickName": "Fern", "gender": 2, "playerLevel": 30, "isOnline": 1 } }""");
+			game.Server.Push("EnterChatRoomNotify");
+			game.Server.Push("ApplyFriendNotify");
+			game.Server.Push("FriendRequestHandleNotify");
 			Until(game, () => game.Shows("30/30"));
 			Assert.Equal(new[] { "Fern", "Bud", "Lily" }, friend.m_friendList.Take(3).Select(f => f.nickName));
 			Assert.True(friend.m_addFriendBtnTip.UI_NewRequestIcon.gameObject.activeSelf);
@@ -156,7 +165,8 @@ public class FriendsTests
 			Until(game, () => game.Shows("全部拒绝成功！"));
 			Assert.Equal(new[] { "t2", "t4" }, game.Sent<BatchRefusedTradeGoodsReq>().Single().tradeIdList.Select(t => t.m_str));
 
-			game.Server.Push(new GoodsTradeNotify { goodsTradeInfo = new List<GoodsTradeInfo> { Trade("t3", 9, "Ash", 3) } });
+			game.Data("GoodsTradeNotify", """{ "goodsTradeInfo": [ { "tradeId": "t3", "srcPlayerId": 9, "nickName": "Ash", "goodsNum": 3, "goodsName": "玫瑰", "costDiamond": 3 } ] }""");
+			game.Server.Push("GoodsTradeNotify");
 			Until(game, () => game.Shows("向你赠送 [-][00FE06]3"));
 			game.Tap(detail, "OnExchangeAllRose");
 			Until(game, () => game.Shows("您索要的玫瑰已领取完毕！"));

@@ -199,15 +199,16 @@ public class MenuTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			// the zone's login names a 1 s scroll-message interval
+			// the zone's login names a 12 s scroll-message interval and a 5 s mail one
 			game.Data("LoginGameResp", """
-				{ "refreshIMSIntervalSecond": 300, "refreshScrollMsgIntervalSecond": 1, "refreshPhysicalIntervalSecond": 300,
+				{ "refreshIMSIntervalSecond": 5, "refreshScrollMsgIntervalSecond": 12, "refreshPhysicalIntervalSecond": 300,
 				  "playerInfo": { "playerInfoId": 10001, "nickname": "Sunny", "level": 12, "diamond": 350, "physical": 48, "maxphysical": 60 } }
 				""");
 			game.Answer(new PullScrollMsgResp { errorCode = 5, errorMessage = "busy", scrollMsgList = new List<ScrollMsgInfo> { Scroll("Lost", "never shown") } });
 			game.Answer(new PullScrollMsgResp { scrollMsgList = new List<ScrollMsgInfo> { Scroll("System", "Boss at 20:00"), Scroll("Rank", "Rose is first") } });
 			Assert.True(game.EnterMainMenu());
-			Assert.True(game.RunUntil(() => game.Sent<PullScrollMsgReq>().Count == 2, 4000));
+			// each answer sets the game's clock to the server's time, which runs on: between the mail timer's answers the scroll timer keeps its pace
+			Assert.True(game.RunUntil(() => game.Sent<PullScrollMsgReq>().Count == 2, 2500));
 			Assert.True(game.RunUntil(() => game.Shows("[System]Boss at 20:00")));
 			Assert.False(game.Shows("never shown"));
 			Assert.Equal(2, ScrollMsgData.getInstance().getScrollMsgDataList().Count);
@@ -286,6 +287,7 @@ public class MenuTests
 		{
 			game.Data("GetFriendResp", """{ "friendInfoList": [ { "playerInfoId": 77, "nickName": "Rose" } ] }""");
 			UIChatRoomLayer room = OpenChatRoom(game);
+			Assert.True(game.Shows("【系统公告】[-]Be kind"));
 			UIWorldChatPanel world = room.GetComponent<UIWorldChatPanel>();
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.Shows("请输入需要发送的内容。"));
@@ -301,9 +303,15 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Shows("您的操作太频繁，请3秒后重试")));
 			Assert.Equal((11, "hello, anyone selling sunflower seeds? I need ten of th"), (game.Sent<ChatReq>().Single().channelId, game.Sent<ChatReq>().Single().chatMsg));
 
-			game.Server.Push(new ChatNotify { chatMsgList = new List<ChatMsg> { new ChatMsg { channelId = 11, chatMsgContent = "hi all",
-				playerInfo = new ChatMsgPlayerInfo { playerInfoId = 77, nickname = "Rose", gender = 2, vipLevel = 2 } } } });
-			game.Server.Push(new EnterChatRoomNotify { playerName = "Rose" });
+			// Rose's doings reach the game as the chat server's notifies (the host's push)
+			game.Data("ChatNotify", """
+				{ "chatMsgList": [ { "channelId": 11, "chatMsgContent": "hi all",
+				  "playerInfo": { "playerInfoId": 77, "nickname": "Rose", "gender": 2, "vipLevel": 2 } } ] }
+				""");
+			game.Data("EnterChatRoomNotify", """{ "playerName": "Rose" }""");
+			game.Data("GmNotify", """{ "action": 2, "message": "Muted by GM" }""");
+			game.Server.Push("ChatNotify");
+			game.Server.Push("EnterChatRoomNotify");
 			Assert.True(game.RunUntil(() => game.Shows("hi all") && FriendData.getInstance().FriendList[0].isOnline == 1));
 
 			// Rose's line, tapped: private talk with her
@@ -321,7 +329,7 @@ public class MenuTests
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
 
-			game.Server.Push(new GmNotify { action = 2, message = "Muted by GM" });
+			game.Server.Push("GmNotify");
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
 			Later();
 			game.Type(world.m_input, "why");
