@@ -166,12 +166,9 @@ public class GemTests
 		}
 	}
 
-	// the pet shop as the main menu opens it, on the lucky eggs tab: three eggs, the plants of egg 1
+	// the pet shop as the main menu opens it, on the lucky eggs tab: the host data's three eggs, the plants of egg 1
 	static PetShopUI OpenPetShop(GameRun game, string init = "{}")
 	{
-		game.Data("GetLuckyEggResp", "{\"eggList\":[{\"eggId\":1,\"eggName\":\"普通祈福蛋\",\"lotteryType\":1,\"lotteryFee\":1000,\"process\":\"3/10\"},"
-			+ "{\"eggId\":2,\"eggName\":\"高级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"9/10\"},{\"eggId\":3,\"eggName\":\"顶级祈福蛋\",\"lotteryType\":2,\"lotteryFee\":2800,\"process\":\"0/10\"}],"
-			+ "\"eggPreviewInfoList\":[{\"eggId\":1,\"plantIdList\":[{\"m_str\":\"1001\"}],\"superPlantIdList\":[{\"m_str\":\"2001\"}]}]}");
 		EnterWithGems(game, init);
 		game.TouchBuilding("petshop");
 		Assert.True(game.RunUntil(() => game.Sent<GetLuckyEggReq>().Count > 0 && !Waiting.IsInWaiting()));
@@ -225,7 +222,7 @@ public class GemTests
 				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
 			PetShopUI shop = OpenPetShop(game);
 			Assert.True(shop.m_newRequest.activeSelf);
-			game.Tap(shop, "OnTabSelect", 1);
+			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 1);
 			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
@@ -247,7 +244,7 @@ public class GemTests
 		{
 			game.Data("GetPetProductResp", "{\"totalPage\":1,\"petProductInfoList\":[{\"plantId\":1001,\"price\":3,\"plantHp\":900},{\"plantId\":2001,\"price\":8,\"plantHp\":800}]}");
 			PetShopUI shop = OpenPetShop(game);
-			game.Tap(shop, "OnTabSelect", 2);
+			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 2);
 			Assert.True(game.RunUntil(() => game.Shows("900")));
 			GetPetProductReq list = Assert.Single(game.Sent<GetPetProductReq>());
 			Assert.Equal((1, Globe.SHOP_ITEMS_GET), (list.pageNo, list.pageSize));
@@ -266,9 +263,9 @@ public class GemTests
 			ExchangePetReq req = Assert.Single(game.Sent<ExchangePetReq>());
 			Assert.Equal((1001, 1), (req.plantId, req.plantNum));
 			Assert.Equal(("2", 2u), (shop.m_playerExchangeCard.text, UserData.GetInstance().GetPlayerInfo().petCard));
-			game.Tap(shop, "OnTabSelect", 0);
-			// the lucky eggs tab hides the plant's details with their group
-			Assert.False(game.Shows("向日葵") || game.Shows("风系的小战士"));
+			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 0);
+			// the lucky eggs tab hides the plant's details with their group, and the exchange page
+			Assert.False(game.Shows("向日葵") || game.Shows("风系的小战士") || shop.uiPlantExchange.gameObject.activeInHierarchy);
 		}
 	}
 
