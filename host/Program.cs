@@ -9,7 +9,7 @@
 //   push <NotifyClass>                 the chat server pushes the next notify of <NotifyClass>.json in the data folder
 //   frames <n>                         runs n frames
 //   labels                             prints the active labels of the screen
-// The host ends when the game quits (Application.Quit). PlayerPrefs are kept in a file, as a phone keeps them.
+// The host ends when the game quits (Application.Quit). Its working folder, with the saved accounts and PlayerPrefs, stays between starts.
 using System;
 using System.Globalization;
 using System.IO;
@@ -24,8 +24,10 @@ public static class Program
 	{
 		string root = GameDataFiles.FindRoot();
 		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
-		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root));
-		PlayerPrefs.KeepIn(Path.Combine(Application.persistentDataPath, "PlayerPrefs"));
+		// one working folder for every start, as a phone keeps its storage: the saved accounts (ResData/player_new.db) and PlayerPrefs stay
+		string device = Path.Combine(Path.GetTempPath(), "plantwar-host");
+		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root, device));
+		PlayerPrefs.KeepIn(Path.Combine(device, "PlayerPrefs"));
 		using (s_Servers = new StandInServers(dataDir).StartDefault())
 		{
 			EngineLoop.LoadScene("LoginScene");
