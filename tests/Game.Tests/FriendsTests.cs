@@ -66,7 +66,7 @@ public class FriendsTests
 			AddFriendContent content = add.m_addFriendContent;
 			game.Tap(content, "OnFindFriend");
 			Assert.True(game.Shows("输入不能为空！"));
-			content.m_nickInput.text = "Fern";
+			game.Type(content.m_nickInput, "Fern");
 			game.Answer(new FindFriendResp { strangePlayerInfo = Stranger(13, "Fern") });
 			game.Tap(content, "OnFindFriend");
 			Until(game, () => game.Shows("♀  Fern"));

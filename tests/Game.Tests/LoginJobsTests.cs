@@ -24,7 +24,7 @@ public class LoginJobsTests
 			game.Frames(1);
 			UIRegister reg = game.Find<UIRegister>();
 			UserInputContent content = reg.m_userInputContent.GetComponent<UserInputContent>();
-			content.m_password.GetComponentInChildren<UIInput>().text = "secret12";
+			game.Type(content.m_password.GetComponentInChildren<UIInput>(), "secret12");
 			game.Tap(content, "ProtocolCheckBoxClicked");
 			game.Tap(reg, "CheckInputRegulation");
 			Assert.True(game.Shows("请阅读服务协议"));
@@ -48,10 +48,10 @@ public class LoginJobsTests
 			UserLogin login = game.OpenLogin();
 			game.Tap(login, "OnFindPw");
 			Assert.True(login.findPwPanel.activeSelf);
-			login.eMailInput.text = "sunny@";
+			game.Type(login.eMailInput, "sunny@");
 			game.Tap(login, "OnFindPwConfirm");
 			Assert.True(game.Shows("请输入正确的邮箱地址"));
-			login.eMailInput.text = "sunny@mail.example";
+			game.Type(login.eMailInput, "sunny@mail.example");
 			game.Tap(login, "OnFindPwConfirm");
 			Assert.True(game.RunUntil(() => game.Shows("邮件已发送")));
 			Assert.Equal("sunny@mail.example", game.Sent<ResetEmailPwdReq>()[0].Email);
@@ -78,10 +78,10 @@ public class LoginJobsTests
 			game.Tap(role.m_playerGroup, "SelectItem", 4);
 			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rosa"));
 			Assert.Equal(2, game.Sent<GenNickNameReq>()[1].gender);
-			role.UI_NickInput.text = "玫瑰花园里";
+			game.Type(role.UI_NickInput, "玫瑰花园里");
 			game.Tap(role, "OnCreatRoleClick");
 			Assert.True(game.Shows(StringInfo.STR_NICKNAME_INVALID));
-			role.UI_NickInput.text = "玫瑰ab";
+			game.Type(role.UI_NickInput, "玫瑰ab");
 			game.Tap(role, "OnCreatRoleClick");
 			Assert.True(game.RunUntil(() => game.Shows("demo busy")));
 			CreateRoleReq req = game.Sent<CreateRoleReq>()[0];
@@ -197,10 +197,10 @@ public class LoginJobsTests
 			game.Tap(rename, "OnNickRoll");
 			Assert.True(game.RunUntil(() => rename.m_nickInput.text == "Mira"));
 			Assert.Equal(2, game.Sent<GenNickNameReq>()[0].gender);
-			rename.m_nickInput.text = "Mi";
+			game.Type(rename.m_nickInput, "Mi");
 			game.Tap(rename, "OnModifyPlayerName");
 			Assert.True(game.Shows(StringInfo.STR_NICKNAME_INVALID));
-			rename.m_nickInput.text = "Mira";
+			game.Type(rename.m_nickInput, "Mira");
 			game.Tap(rename, "OnModifyPlayerName");
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene", 3000));
 			MergeZoneReq req = game.Sent<MergeZoneReq>()[0];
@@ -275,8 +275,8 @@ public class LoginJobsTests
 			Assert.Equal(("sunny01", "secret01"), (login.accountInput.text, login.passwordInput.text));
 
 			// logged in as moss02: the zone's login asks for moss's game token and logs in with it
-			login.accountInput.text = "moss02";
-			login.passwordInput.text = "secret02";
+			game.Type(login.accountInput, "moss02");
+			game.Type(login.passwordInput, "secret02");
 			game.Answer(new LoginGameResp { errorCode = 99 });
 			game.Tap(login, "OnLogin");
 			Assert.True(game.RunUntil(() => game.Shows("登录超时，请重新登录")));

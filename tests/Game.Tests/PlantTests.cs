@@ -124,10 +124,10 @@ public class PlantTests
 			ManagePlantRename rename = scene.PlantRenameManager;
 			game.Tap(scene, "OnRename");
 			Assert.True(rename.gameObject.activeSelf);
-			rename.plantNameInput.text = "Bo";
+			game.Type(rename.plantNameInput, "Bo");
 			game.Tap(rename, "OnModifyPlantName");
 			Assert.True(game.Shows("宠物昵称长度应为英文字符3-8"));
-			rename.plantNameInput.text = "Bolt";
+			game.Type(rename.plantNameInput, "Bolt");
 			game.Tap(rename, "OnModifyPlantName");
 			Assert.True(Answered<ModifyPlayerPlantNameReq>(game));
 			ModifyPlayerPlantNameReq req = Assert.Single(game.Sent<ModifyPlayerPlantNameReq>());

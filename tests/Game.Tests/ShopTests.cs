@@ -156,7 +156,7 @@ public class ShopTests
 			UIPrizeAwardItem code = UnityEngine.Object.FindObjectsOfType(typeof(UIPrizeAwardItem)).Cast<UIPrizeAwardItem>().First(i => i.m_input != null);
 			game.Tap(code, "PrizeAwardGet", code.gameObject);
 			Assert.True(game.Shows("请输入激活码"));
-			code.m_input.text = "FRIEND42";
+			game.Type(code.m_input, "FRIEND42");
 			game.Tap(code, "PrizeAwardGet", code.gameObject);
 			Assert.True(game.RunUntil(() => game.Sent<ExchangeInvitationReq>().Count == 1));
 			Assert.Equal("FRIEND42", game.Sent<ExchangeInvitationReq>()[0].invitationCode);

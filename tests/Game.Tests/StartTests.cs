@@ -23,8 +23,8 @@ public class StartTests
 
 	static void Login(GameRun game, UserLogin login, string account, string password)
 	{
-		login.accountInput.text = account;
-		login.passwordInput.text = password;
+		game.Type(login.accountInput, account);
+		game.Type(login.passwordInput, password);
 		game.Tap(login, "OnLogin");
 		game.Frames(1);
 	}
