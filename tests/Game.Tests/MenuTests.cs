@@ -187,7 +187,7 @@ public class MenuTests
 			Assert.Equal(2, layer.m_bannerObj.GetComponent<BannerLayer>().m_picGrid.transform.childCount);
 			Assert.False(AnnouncementData.getInstance().IsNeedTip());
 			Assert.True(Active(layer.m_updateFlag.UI_NewRequestIcon));
-			game.Tap(layer, "OnTabSelect", 1);
+			game.Tap(layer.transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
 			Assert.False(Active(layer.m_updateFlag.UI_NewRequestIcon) || Active(menu.UI_AnnouncementBtn.UI_NewRequestIcon));
 		}
 	}

@@ -285,7 +285,7 @@ public class PlantTests
 			Assert.True(game.Shows("哎呀,你当前等级只能出战2个宠物"));
 			Assert.Equal(2, team.m_managePlantArrayEx.getPlantArrayInfo().Count);
 			// on the platforms tab it lands on an open one (platforms 1-3), never on the closed 4
-			game.Tap(team, "OnTabSelect", 1);
+			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
 			Drag(game, team, "p4");
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
