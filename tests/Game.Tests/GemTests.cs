@@ -322,8 +322,9 @@ public class GemTests
 			Assert.Contains("LV.2", game.Labels());
 			game.Tap(scene, "OnPlantSelected", 2);
 			Assert.Equal("o,o,LV5开启,LV7开启,LV9开启,LV10开启", Slots(layer));
-			// the locked slot 3 hides the labels of p1's gem with the gem
+			// the locked slot 3 hides the labels of p1's gem with the gem, and the detail hides its own
 			Assert.DoesNotContain("LV.2", game.Labels());
+			Assert.False(game.Shows("LV.2红宝石") || game.Shows("生命+200"));
 			game.Tap(scene, "OnPlantSelected", 1);
 			Assert.Equal("o,o,o,o,o,m", Slots(layer));
 		}
