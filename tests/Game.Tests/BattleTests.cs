@@ -104,7 +104,7 @@ public class BattleTests
 			Assert.True(stages.UI_StageBtns[1].GetComponent<MenuGroupItem>().mNoPress);
 			Assert.False(stages.UI_StageBtns[2].gameObject.activeSelf);
 
-			game.Tap(stages, "onStageChange", 1);
+			game.Tap(stages.m_stageList, "SelectItem", 1);
 			Assert.True(game.Shows("1-2") && game.Shows("向日葵王") && game.Shows("20%"));
 			game.Tap(stages, "onNormalBattleClicked");
 			game.Frames(2);
@@ -152,7 +152,7 @@ public class BattleTests
 		{
 			StageMap stages = OpenInstance(game, EnterInstances(game, Progress(1, 1, 1, 1, 3)), 0);
 			Assert.False(stages.UI_QuickBattleBtn.gameObject.activeSelf);
-			game.Tap(stages, "onStageChange", 0);
+			game.Tap(stages.m_stageList, "SelectItem", 0);
 			Assert.True(stages.UI_QuickBattleBtn.gameObject.activeSelf);
 			game.Tap(stages, "onQuickBattleClicked");
 			QuickChallenge quick = game.Find<QuickChallenge>();

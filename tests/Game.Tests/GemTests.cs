@@ -276,7 +276,7 @@ public class GemTests
 		{
 			PlantScene scene = OpenPlants(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "," + Plant("p2", 2001, 3) + "," + Plant("p3", 4001, 1) + "]}");
 			game.Tap(scene.tabManager, "SelectItem", 0);
-			game.Tap(scene, "OnPlantSelected", 0);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 0);
 			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
 			game.Frames(1);
 			UIPartnerListLayerItem item = Assert.Single(All<UIPartnerListLayerItem>());
@@ -289,7 +289,7 @@ public class GemTests
 			Assert.True(game.Shows("宠物需要进化到2星才可以开启组合！"));
 			// a plant with no partner rows: the tip alone
 			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);
-			game.Tap(scene, "OnPlantSelected", 2);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
 			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
 			game.Frames(2);
 			Assert.Empty(All<UIPartnerListLayerItem>());
@@ -320,12 +320,12 @@ public class GemTests
 			PlantScene scene = game.Find<PlantScene>();
 			Assert.Equal("o,o,o,o,o,o", Slots(layer));
 			Assert.Contains("LV.2", game.Labels());
-			game.Tap(scene, "OnPlantSelected", 2);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
 			Assert.Equal("o,o,LV5开启,LV7开启,LV9开启,LV10开启", Slots(layer));
 			// the locked slot 3 hides the labels of p1's gem with the gem, and the detail hides its own
 			Assert.DoesNotContain("LV.2", game.Labels());
 			Assert.False(game.Shows("LV.2红宝石") || game.Shows("生命+200"));
-			game.Tap(scene, "OnPlantSelected", 1);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 1);
 			Assert.Equal("o,o,o,o,o,m", Slots(layer));
 		}
 	}

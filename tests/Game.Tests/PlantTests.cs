@@ -86,7 +86,7 @@ public class PlantTests
 			PlantBaseInfo info = scene.plantBaseInfoManager;
 			Assert.Equal(("[ffffff]Np1[-]", "12", "20.0%", 0.2f), (info.plantName.text, info.plantLv.text, info.plantExp.text, info.plantExpBar.sliderValue));
 			// a plant at its level cap shows no bar
-			game.Tap(scene, "OnPlantSelected", 2);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
 			Assert.Equal(("等级已达上限", ""), (info.plantExpMax.text, info.plantExp.text));
 		}
 	}
@@ -97,7 +97,7 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			PlantScene scene = OpenPlants(game, 0);
-			game.Tap(scene, "OnPlantSelected", 3);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 3);
 			game.Answer(new PlantLockedResp { errorCode = 3, errorMessage = "宠物不存在" });
 			game.Answer(new PlantLockedResp());
 			for (int i = 1; i <= 2; i++)
@@ -203,7 +203,7 @@ public class PlantTests
 			Assert.Equal(("p1", "p4", (byte)1), (req.playerPlantId, string.Join(",", req.consumePlantIds.Select(s => s.m_str)), req.payType));
 			Assert.Equal(new[] { "p1", "p2", "p3" }, SpriteHouseData.GetInstance().GetPlantList().Select(p => p.plantInfo.playerPlantId));
 			Assert.Equal((10800u, "13"), (UserData.GetInstance().GetPlayerInfo().billingMoney, scene.plantBaseInfoManager.plantLv.text));
-			game.Tap(scene, "OnPlantSelected", 2);
+			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
 			game.Tap(mix, "OnPlantAdd", mix.gameObject);
 			Assert.True(game.Shows("等级已达上限，请先进化再融合"));
 		}
@@ -250,7 +250,7 @@ public class PlantTests
 			foreach (string slot in new[] { "OnMainPlantAdd", "OnDeputyPlantAdd" })
 			{
 				game.Tap(adv, slot, adv.gameObject);
-				game.Tap(adv.selectListManager, "OnItemClicked", 0);
+				game.Tap(adv.selectListManager.listGrid.GetComponent<MenuGroup>(), "SelectItem", 0);
 				game.Tap(adv.selectListManager, "OnOk");
 			}
 			Assert.Equal(("提升比例:10%", "提升比例:5%"), (adv.m_MainPetPointLabel.text, adv.m_DeputyPetPointLabel.text));

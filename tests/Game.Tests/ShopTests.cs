@@ -40,7 +40,7 @@ public class ShopTests
 			game.Tap(shop, "Purchase", shop.gameObject);
 			game.Tap(shop.m_uiPurchase, "PurchaseClick", shop.gameObject);
 			Assert.True(game.Shows("已经卖光了"));
-			game.Tap(shop, "ShopTypeChange", 1);
+			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 1);
 			Assert.True(game.RunUntil(() => game.Shows("Potion") && !Waiting.IsInWaiting()));
 			Assert.Equal(3, game.Sent<GetProductReq>()[0].productType);
 			game.Tap(shop, "Purchase", shop.gameObject);
@@ -348,7 +348,7 @@ public class ShopTests
 			Assert.Equal((3, 1), (game.Sent<SubmitTaskAwardReq>()[0].taskId, (int)game.Sent<SubmitTaskAwardReq>()[0].taskType));
 			Assert.Equal(new[] { 2, 3 }, UserTaskData.GetInstance().getRiskTaskList().Select(t => t.taskId));
 			Assert.Equal((12100u, 400), (UserData.GetInstance().GetPlayerInfo().billingMoney, UserData.GetInstance().GetPlayerInfo().exp));
-			game.Tap(game.Find<QuestTask>(), "TaskTypeChange", 1);
+			game.Tap(game.Find<QuestTask>().transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
 			Assert.True(game.Shows("当前暂无任务信息"));
 			NoErrors();
 		}
