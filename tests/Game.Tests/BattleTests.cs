@@ -186,7 +186,9 @@ public class BattleTests
 				tabId = "t1", tabName = "周末狂欢", instancesName = "金币副本", endTime = "12-31",
 				activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
 					new ActivityInstancesTabBasicInfo { instancesId = 101, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 0, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() },
-					new ActivityInstancesTabBasicInfo { instancesId = 102, instancesMode = 3, instancesStageId = 2, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } } } });
+					new ActivityInstancesTabBasicInfo { instancesId = 102, instancesMode = 3, instancesStageId = 2, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } },
+				new ActivityInstancesTabInfo { tabId = "t2", tabName = "宝石周", instancesName = "宝石副本", endTime = "12-31", activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
+					new ActivityInstancesTabBasicInfo { instancesId = 103, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } } } });
 			game.Tap(game.Find<InstanceSceneManager>(), "showActivityInstance");
 			ActivityInstance activity = game.Find<ActivityInstance>();
 			Assert.True(game.RunUntil(() => game.Shows("金币副本"), 200));
@@ -211,6 +213,9 @@ public class BattleTests
 			Assert.Single(game.Sent<GetActivityInstancesReq>());
 			Assert.Equal("2", game.Find<ActivityInstance>().DragGrid.GetComponentsInChildren<ActivityInstanceItem>()[1].m_challengeNum.text);
 			Assert.Equal(38, UserData.GetInstance().GetPlayerInfo().physical);
+			// the second activity's tab shows its own instances
+			game.Tap(game.Find<ActivityInstance>().m_tabMenu, "SelectItem", 1);
+			Assert.True(game.Shows("宝石副本") && !game.Shows("金币副本"));
 		}
 	}
 

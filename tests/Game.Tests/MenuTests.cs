@@ -328,6 +328,12 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChatListByType(2).Last().playerId == 77));
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
+			// or picked from the online friends: the list opens the private channel again
+			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
+			game.Tap(room, "OnFriend", room.gameObject);
+			game.Frames(1);
+			game.Tap(game.Find<UIChatroomFriendListLayer>().m_FriendListParent.GetComponent<MenuGroup>(), "SelectItem", 0);
+			Assert.Equal(UIChatRoomLayer.CHAT_CHANNEL_PRIVATE, room.m_parent.GetSelectItem());
 
 			game.Server.Push("GmNotify");
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
