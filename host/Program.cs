@@ -46,9 +46,10 @@ public static class Program
 					Console.WriteLine("! " + e.Message);
 				}
 			}
+			// the game's connection threads are foreground threads, as on the phone: end them with the program,
+			// before the servers close under them
+			Environment.Exit(0);
 		}
-		// the game's connection threads are foreground threads, as on the phone: end them with the program
-		Environment.Exit(0);
 		return 0;
 	}
 
