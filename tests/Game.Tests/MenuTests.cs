@@ -183,11 +183,12 @@ public class MenuTests
 			game.Tap(menu, "onNoticeClicked", menu.gameObject);
 			game.Frames(1);
 			AnnouncementLayer layer = game.Find<AnnouncementLayer>();
-			Assert.True(game.Shows("Double gold this week") && game.Shows("5.1-5.7") && game.Shows("Version 1.2: gems"));
+			Assert.True(game.Shows("Double gold this week") && game.Shows("5.1-5.7") && !game.Shows("Version 1.2: gems"));
 			Assert.Equal(2, layer.m_bannerObj.GetComponent<BannerLayer>().m_picGrid.transform.childCount);
 			Assert.False(AnnouncementData.getInstance().IsNeedTip());
 			Assert.True(Active(layer.m_updateFlag.UI_NewRequestIcon));
-			game.Tap(layer.transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(layer, "SelectItem", 1);
+			Assert.True(game.Shows("Version 1.2: gems") && !game.Shows("Double gold this week"));
 			Assert.False(Active(layer.m_updateFlag.UI_NewRequestIcon) || Active(menu.UI_AnnouncementBtn.UI_NewRequestIcon));
 		}
 	}
