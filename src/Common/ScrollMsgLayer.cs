@@ -10,7 +10,7 @@ public class ScrollMsgLayer : MonoBehaviour {
     private int m_AnnouncementIndex = 0;
     private Vector3 m_textOriginalPos;
 
-    void Aweak()
+    void Awake()
     {
         DontDestroyOnLoad(gameObject);
     }

@@ -213,13 +213,15 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Shows("[System]Boss at 20:00")));
 			Assert.False(game.Shows("never shown"));
 			Assert.Equal(2, ScrollMsgData.getInstance().getScrollMsgDataList().Count);
-			Assert.True(game.RunUntil(() => game.Shows("[Rank]Rose is first"), 3000));
-			Assert.True(game.RunUntil(() => game.Find<ScrollMsgLayer>() == null, 3000));
 
 			game.Tap(game.Find<UIChatRoomJustShowLayer>(), "ChatroomShow", game.Find<MainMenu>().gameObject);
 			game.Frames(1);
 			Assert.Equal(2, game.Find<UISystemPanel>().m_table.transform.childCount);
-			Assert.True(game.Shows("Boss at 20:00") && game.Shows(ScrollMsgData.getInstance().getScrollMsgDataList()[1].recvTime + "Rose is first"));
+			Assert.True(game.Shows(ScrollMsgData.getInstance().getScrollMsgDataList()[1].recvTime + "Rose is first"));
+			// the marquee runs on over the next screen
+			game.Tap(game.Find<MainMenu>(), "onPetClicked", game.Find<MainMenu>().gameObject);
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "PlantScene" && game.Shows("[Rank]Rose is first"), 3000));
+			Assert.True(game.RunUntil(() => game.Find<ScrollMsgLayer>() == null, 3000));
 		}
 	}
 
