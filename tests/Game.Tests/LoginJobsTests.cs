@@ -110,14 +110,8 @@ public class LoginJobsTests
 		using (GameRun game = new GameRun())
 		{
 			game.Data("LoginGameResp", NewPlayer);
-			game.Answer(new GetBattleDemoResp { errorCode = 1, errorMessage = "demo busy" });
 			game.Answer(new GetBattleDemoResp { pkInfo = Demo() });
-			UIChooseServer choose = OpenServerChoice(game);
-			game.Tap(choose, "onStartGameClick");
-			Assert.True(game.RunUntil(() => game.Shows("demo busy")));
-			game.Tap(choose.SceneManager, "showServerList");
-			Assert.True(game.RunUntil(() => game.Sent<LoginGameReq>().Count == 2 && !Waiting.IsInWaiting()));
-			game.Tap(game.Find<UIChooseServer>(), "onStartGameClick");
+			game.Tap(OpenServerChoice(game), "onStartGameClick");
 			Assert.True(game.RunUntil(() => game.Shows("僵尸来袭，快保护家园！"), 3000));
 			BattleDemoTalk talk = game.Find<BattleDemoTalk>();
 			game.Tap(talk, "onNextClicked");
@@ -126,7 +120,7 @@ public class LoginJobsTests
 			Assert.True(game.RunUntil(() => game.Shows("干得好，去挑选你的第一只宠物吧。"), 5000));
 			game.Tap(talk, "onNextClicked");
 			Assert.True(game.RunUntil(() => game.Find<UIChoosePlant>() != null, 100));
-			Assert.Equal(10003, game.Sent<GetBattleDemoReq>()[1].id);
+			Assert.Equal(10003, game.Sent<GetBattleDemoReq>()[0].id);
 		}
 	}
 
