@@ -328,6 +328,14 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChatListByType(2).Last().playerId == 77));
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
+			// an emotion of the world panel's grid (row 2, column 3) is the line "/8"
+			Later();
+			game.Answer(new ChatResp { balanceInfoList = new List<BalanceInfo>() });
+			game.Tap(world, "ShowEmotion", world.gameObject);
+			game.Tap(world.m_emotionPanel.transform, "OnEmotionClick", GameObject.Find("2_3"));
+			Assert.True(game.RunUntil(() => game.Sent<ChatReq>().Count == 3));
+			Assert.Equal((11, "/8"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
+			Assert.False(world.m_emotionPanel.activeSelf);
 			// or picked from the online friends: the list opens the private channel again
 			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
 			game.Tap(room, "OnFriend", room.gameObject);
@@ -341,7 +349,7 @@ public class MenuTests
 			game.Type(world.m_input, "why");
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("您已经被禁言,请联系GM") && game.Shows("Muted by GM")));
-			Assert.Equal(2, game.Sent<ChatReq>().Count);
+			Assert.Equal(3, game.Sent<ChatReq>().Count);
 		}
 	}
 
