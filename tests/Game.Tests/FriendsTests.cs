@@ -285,10 +285,10 @@ public class FriendsTests
 			Rank rank = OpenRank(game, "OnLevelClicked");
 			Until(game, () => game.Shows("Bud"));
 			Assert.True(game.Shows("等级飞升榜") && game.Shows("LV.50") && game.Shows(StringInfo.getString(StringInfo.STR_LOADMORE)));
-			rank.OnMoreClicked(null);
+			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
 			Until(game, () => game.Shows("Cy"));
 			Assert.True(rank.rankListManager.loadMore != null);
-			rank.OnMoreClicked(null);
+			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_NO_MORE_INFO)));
 			game.Frames(1);
 			Assert.True(rank.rankListManager.loadMore == null);

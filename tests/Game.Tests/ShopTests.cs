@@ -92,9 +92,9 @@ public class ShopTests
 			Assert.Equal(("201", 4, 2), (sell.goodsId, (int)sell.goodsType, sell.goodsNum));
 			Assert.Equal(1, WarehouseMagicData.GetInstance().GetPlayerMagicList()[0].magicInfo.magicNum);
 			Assert.Equal("12020", wh.m_warehouseBalance.m_coinNum.text);
-			wh.m_tabGroup.SelectItem(2);
+			game.Tap(wh.m_tabGroup, "SelectItem", 2);
 			Assert.True(game.RunUntil(() => game.Shows("Seed 12") && !Waiting.IsInWaiting()));
-			wh.m_listGroup.SelectItem(11);
+			game.Tap(wh.m_listGroup, "SelectItem", 11);
 			game.Answer(new ReceiveTempGoodsResp { residualNum = 0 });
 			game.Tap(wh, "Take", wh.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("领取成功")));
@@ -102,8 +102,8 @@ public class ShopTests
 			Assert.Equal("t11", WarehouseTempleteData.GetInstance().GetTempList().Last().tempGoodsId);
 			List<string> shown = wh.m_listGroup.m_MenuGroup.Select(g => g.GetComponent<WarehouseItem>().m_itemName.text).ToList();
 			Assert.Equal(("Seed 11", ""), (shown[10], shown[11]));
-			wh.m_tabGroup.SelectItem(0);
-			wh.m_listGroup.SelectItem(29);
+			game.Tap(wh.m_tabGroup, "SelectItem", 0);
+			game.Tap(wh.m_listGroup, "SelectItem", 29);
 			Assert.True(game.Shows("将解锁10格，需支付440钻石。"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.Shows("钻石不足"));
@@ -125,7 +125,7 @@ public class ShopTests
 
 	static void Tab(GameRun game, int idx)
 	{
-		game.Find<UIListLayer>().m_group.SelectItem(idx);
+		game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", idx);
 		game.Frames(1);
 	}
 
@@ -415,15 +415,15 @@ public class ShopTests
 		{
 			game.Answer(new UnlockGridResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 330 } });
 			UIWarehouse wh = Warehouse(game);
-			wh.m_listGroup.SelectItem(22);
+			game.Tap(wh.m_listGroup, "SelectItem", 22);
 			Assert.True(game.Shows("将解锁3格，需支付20钻石。"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.RunUntil(() => WarehouseMagicData.GetInstance().GetUnlockGridsNum() == 23));
 			Assert.Equal((3, 2), ((int)game.Sent<UnlockGridReq>()[0].unlockNum, game.Sent<UnlockGridReq>()[0].repoType));
 			Assert.Equal(330u, UserData.GetInstance().GetPlayerInfo().diamond);
 			game.Frames(1);
-			wh.m_tabGroup.SelectItem(1);
-			wh.m_listGroup.SelectItem(25);
+			game.Tap(wh.m_tabGroup, "SelectItem", 1);
+			game.Tap(wh.m_listGroup, "SelectItem", 25);
 			Assert.True(game.Shows("将解锁6格，需支付60钻石。"));
 			NoErrors();
 		}
