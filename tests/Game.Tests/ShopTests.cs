@@ -343,7 +343,7 @@ public class ShopTests
 			Assert.True(game.Shows("Gold x100 ;  "));
 			TaskItem stamina = UnityEngine.Object.FindObjectsOfType(typeof(TaskItem)).Cast<TaskItem>().First(t => t.taskName.text == "Buy stamina");
 			Assert.Equal("1", stamina.No.text);
-			game.Tap(stamina, "OnGetReward");
+			game.Tap(stamina.optionButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("任务提交成功")));
 			Assert.Equal((3, 1), (game.Sent<SubmitTaskAwardReq>()[0].taskId, (int)game.Sent<SubmitTaskAwardReq>()[0].taskType));
 			Assert.Equal(new[] { 2, 3 }, UserTaskData.GetInstance().getRiskTaskList().Select(t => t.taskId));
