@@ -292,6 +292,7 @@ public class FriendsTests
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_NO_MORE_INFO)));
 			game.Frames(1);
 			Assert.True(rank.rankListManager.loadMore == null);
+			Assert.False(game.Shows(StringInfo.getString(StringInfo.STR_LOADMORE)));
 			Assert.Equal(new[] { 0, 1, 2 }, game.Sent<GetPlayerLevelListReq>().Select(r => (int)r.pageNo));
 
 			game.Tap(rank, "OnExitClicked", rank.gameObject);

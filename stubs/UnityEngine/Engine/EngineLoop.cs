@@ -211,11 +211,13 @@ namespace UnityEngine
 					if (digits != "") f.SetValue(owner, Convert.ChangeType(int.Parse(digits) + int.Parse(value.Substring(1)), f.FieldType));
 				}
 				// "Class.field <group": the field's object, wired under the script's object, sits under the object of the
-				// script's field group instead (a script with no such field: under its blank child of that name)
+				// script's field group (or group.sub, a field of that field's script) instead (a script with no such field:
+				// under its blank child of that name)
 				else if (value.StartsWith("<"))
 				{
 					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
-					object g = owner.GetType().GetField(value.Substring(1), all)?.GetValue(owner);
+					object g = owner;
+					foreach (string step in value.Substring(1).Split('.')) g = g?.GetType().GetField(step, all)?.GetValue(g);
 					Transform group = (g as GameObject)?.transform ?? (g as Component)?.transform;
 					if (group == null) group = own.children.Find(c => c.name == value.Substring(1)) ?? NewBlank(value.Substring(1), own).transform;
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
