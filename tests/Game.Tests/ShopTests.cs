@@ -257,7 +257,7 @@ public class ShopTests
 			Assert.Equal(1, game.Sent<BuyCornucopiaReq>()[0].cornucopiaId);
 			Assert.Equal((2, 1), (ActivityData.getInstance().getTreasure().active, ActivityData.getInstance().getTreasure().purchasedCornucopia));
 			Assert.True(game.Shows("领取时间截止") && game.Shows("x200"));
-			game.Tap(game.Find<BizDayGoodItem>(), "getAward");
+			game.Tap(game.Find<BizDayGoodItem>().m_stateButton.transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
 			Assert.Equal((1, 1), (game.Sent<AwardCornucopiaPrizeReq>()[0].cornucopiaId, (int)game.Sent<AwardCornucopiaPrizeReq>()[0].awardDay));
 			Assert.Equal(1, ActivityData.getInstance().getTreasure().cornucopiaList[0].bizDayGoodsList[0].awardState);
