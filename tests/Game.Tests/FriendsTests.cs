@@ -333,11 +333,11 @@ public class FriendsTests
 			VIPInfoItem[] items = vip.DragGrid.GetComponentsInChildren<VIPInfoItem>();
 			Assert.False(items[0].takeBtn.isEnabled);
 
-			game.Tap(items[1], "OnTake");
+			game.Tap(items[1].takeBtn, "OnClick");
 			Until(game, () => game.Shows("领取成功"));
 			Assert.Equal(2, game.Sent<ReceiveVipPrizeReq>().Single().vipLevel);
 			Assert.False(items[1].takeBtn.isEnabled);
-			game.Tap(items[2], "OnTake");
+			game.Tap(items[2].takeBtn, "OnClick");
 			Assert.True(game.Shows("你需再充值[00ff00]【400钻石】[-]就可以领取该礼包"));
 			game.Frames(5);
 			Assert.Single(game.Sent<ReceiveVipPrizeReq>());
