@@ -150,14 +150,14 @@ public class ShopTests
 			Tab(game, 3);
 			Assert.True(game.RunUntil(() => game.Shows("Starter pack") && !Waiting.IsInWaiting()));
 			UIPrizeAwardItem gift = UnityEngine.Object.FindObjectsOfType(typeof(UIPrizeAwardItem)).Cast<UIPrizeAwardItem>().First(i => i.m_prizeId == "g1");
-			game.Tap(gift, "PrizeAwardGet", gift.gameObject);
+			game.Tap(gift.m_awardBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("已领取")));
 			Assert.Equal("g1", game.Sent<GetSysGiftBagReq>()[0].playerPrizeId);
 			UIPrizeAwardItem code = UnityEngine.Object.FindObjectsOfType(typeof(UIPrizeAwardItem)).Cast<UIPrizeAwardItem>().First(i => i.m_input != null);
-			game.Tap(code, "PrizeAwardGet", code.gameObject);
+			game.Tap(code.m_awardBtn, "OnClick");
 			Assert.True(game.Shows("请输入激活码"));
 			game.Type(code.m_input, "FRIEND42");
-			game.Tap(code, "PrizeAwardGet", code.gameObject);
+			game.Tap(code.m_awardBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Sent<ExchangeInvitationReq>().Count == 1));
 			Assert.Equal("FRIEND42", game.Sent<ExchangeInvitationReq>()[0].invitationCode);
 			NoErrors();
