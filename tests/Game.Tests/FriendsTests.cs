@@ -285,13 +285,14 @@ public class FriendsTests
 			Rank rank = OpenRank(game, "OnLevelClicked");
 			Until(game, () => game.Shows("Bud"));
 			Assert.True(game.Shows("等级飞升榜") && game.Shows("LV.50") && game.Shows(StringInfo.getString(StringInfo.STR_LOADMORE)));
-			rank.OnMoreClicked(null);
+			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
 			Until(game, () => game.Shows("Cy"));
 			Assert.True(rank.rankListManager.loadMore != null);
-			rank.OnMoreClicked(null);
+			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_NO_MORE_INFO)));
 			game.Frames(1);
 			Assert.True(rank.rankListManager.loadMore == null);
+			Assert.False(game.Shows(StringInfo.getString(StringInfo.STR_LOADMORE)));
 			Assert.Equal(new[] { 0, 1, 2 }, game.Sent<GetPlayerLevelListReq>().Select(r => (int)r.pageNo));
 
 			game.Tap(rank, "OnExitClicked", rank.gameObject);
@@ -332,11 +333,11 @@ public class FriendsTests
 			VIPInfoItem[] items = vip.DragGrid.GetComponentsInChildren<VIPInfoItem>();
 			Assert.False(items[0].takeBtn.isEnabled);
 
-			game.Tap(items[1], "OnTake");
+			game.Tap(items[1].takeBtn, "OnClick");
 			Until(game, () => game.Shows("领取成功"));
 			Assert.Equal(2, game.Sent<ReceiveVipPrizeReq>().Single().vipLevel);
 			Assert.False(items[1].takeBtn.isEnabled);
-			game.Tap(items[2], "OnTake");
+			game.Tap(items[2].takeBtn, "OnClick");
 			Assert.True(game.Shows("你需再充值[00ff00]【400钻石】[-]就可以领取该礼包"));
 			game.Frames(5);
 			Assert.Single(game.Sent<ReceiveVipPrizeReq>());
