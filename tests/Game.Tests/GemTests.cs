@@ -287,6 +287,9 @@ public class GemTests
 			Assert.Equal(2001, item.m_plantNameList.GetChild(0).GetComponent<UIPartnerNameClickItem>().m_plantId);
 			Assert.False(item.m_plantNameList.GetChild(2).GetComponent<BoxCollider>().enabled);
 			Assert.True(game.Shows("宠物需要进化到2星才可以开启组合！"));
+			// a partner's name opens its evolution map
+			game.Tap(item, "PlantNameClick", pea.gameObject);
+			Assert.Equal(new[] { "[ffffff]豌豆射手[-]", "[ffffff]火焰射手[-]" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantName.text));
 			// a plant with no partner rows: the tip alone
 			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);
 			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
