@@ -210,6 +210,10 @@ public class GemTests
 			game.Tap(preview, "OnCreatePartners");
 			game.Frames(1);
 			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
+			// the normal plants' tab, then its first plant
+			game.Tap(preview.TabPlantMenu, "SelectItem", 1);
+			game.Tap(preview.NormalPlantMenu, "SelectItem", 0);
+			Assert.Equal("向日葵", preview.m_plantName.text);
 		}
 	}
 
