@@ -297,6 +297,9 @@ public class PlantTests
 			Team layer = game.Find<Team>();
 			Assert.Equal("1260", layer.m_powerNum.text);
 			Drag(game, team, "p4");
+			// the partners tab of the plant shown
+			game.Tap(team.GetComponent<MenuGroup>(), "SelectItem", 1);
+			Assert.True(game.Shows("阳光伙伴") && !team.plantInfoManager.gameObject.activeSelf);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			ResetFightProArrayReq req = game.Sent<ResetFightProArrayReq>()[0];
