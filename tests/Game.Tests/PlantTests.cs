@@ -356,7 +356,7 @@ public class PlantTests
 			SkillStudyAndUpdateLayer layer = game.Find<SkillStudyAndUpdateLayer>();
 			Assert.Equal(new[] { "101:1", "102:", "103:" }, All<StudySkillItem>().Select(i => i.m_cap_plant_skill.skill_id + ":" + i.m_skillLevel.text));
 			// the second skill of the wind family: not studied yet
-			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[1].GetComponent<MenuGroupItem>(), "OnClick");
+			game.Tap(layer.m_parent.GetComponent<MenuGroup>(), "SelectItem", 1);
 			Assert.Equal(("风刃", "学  习"), (layer.m_studySkillDetailInfo.m_skillName.text, layer.m_studySkillDetailInfo.m_studyOrUpgrade.text));
 			game.Answer(new SkillStudyResp { balanceInfo = Gold(11900) });
 			game.Tap(layer, "Upgrade", layer.gameObject);
