@@ -210,6 +210,10 @@ public class GemTests
 			game.Tap(preview, "OnCreatePartners");
 			game.Frames(1);
 			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
+			// the normal plants' tab, then its first plant
+			game.Tap(preview.TabPlantMenu, "SelectItem", 1);
+			game.Tap(preview.NormalPlantMenu, "SelectItem", 0);
+			Assert.Equal("向日葵", preview.m_plantName.text);
 		}
 	}
 
@@ -287,6 +291,9 @@ public class GemTests
 			Assert.Equal(2001, item.m_plantNameList.GetChild(0).GetComponent<UIPartnerNameClickItem>().m_plantId);
 			Assert.False(item.m_plantNameList.GetChild(2).GetComponent<BoxCollider>().enabled);
 			Assert.True(game.Shows("宠物需要进化到2星才可以开启组合！"));
+			// a partner's name opens its evolution map
+			game.Tap(item, "PlantNameClick", pea.gameObject);
+			Assert.Equal(new[] { "[ffffff]豌豆射手[-]", "[ffffff]火焰射手[-]" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantName.text));
 			// a plant with no partner rows: the tip alone
 			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);
 			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
