@@ -164,6 +164,11 @@ public class ModesTests
 			Assert.True(game.RunUntil(() => gold.m_goldItems[0].m_level.text == "LV.1", 300));
 			Assert.Matches("^2[45]分", gold.m_goldItems[1].m_leftTime.text);
 			Assert.Equal((1800000L, "玩家等级20可开启"), (gold.m_goldItems[1].m_info.oreCdLeftTime, gold.m_goldItems[4].m_tipContent.text));
+			// an ore not yet opened shows no level; opened, its tip goes
+			Assert.Equal(2, game.Labels().FindAll(l => l == "LV.1").Count);
+			game.Tap(gold, "OnGoldMine4", gold.gameObject);
+			Assert.True(game.RunUntil(() => game.Labels().FindAll(l => l == "LV.1").Count == 3 && !game.Labels().Contains("开启"), 300));
+			Assert.Equal(4, game.Sent<OpenGoldOreReq>()[0].oreId);
 
 			game.Tap(gold, "OnGoldMine3", gold.gameObject);
 			Assert.True(game.Shows("金矿正在升级"));
@@ -277,7 +282,7 @@ public class ModesTests
 			game.Tap(list, "ShowHistory", list.gameObject);
 			UIHistoryHornorListLayer history = list.m_matchHistoryLayer;
 			Assert.True(game.RunUntil(() => game.Shows("冬季赛") && game.Shows("第2名： Sunny"), 300));
-			Assert.True(game.Shows("历史赛况") && game.Shows("12-01") && !list.m_matchList.activeSelf);
+			Assert.True(game.Shows("历史赛况") && game.Shows("12-01") && !game.Shows("夏季赛"));
 			game.Frames(1);
 			game.Tap(history.m_parentMenuGroup.m_MenuGroup[1].GetComponent<MenuGroupItem>(), "OnClick");
 			Assert.Equal("比赛人数不足，比赛取消", history.m_historyContent.text);
