@@ -186,7 +186,8 @@ public class BattleTests
 				tabId = "t1", tabName = "周末狂欢", instancesName = "金币副本", endTime = "12-31",
 				activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
 					new ActivityInstancesTabBasicInfo { instancesId = 101, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 0, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() },
-					new ActivityInstancesTabBasicInfo { instancesId = 102, instancesMode = 3, instancesStageId = 2, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } },
+					new ActivityInstancesTabBasicInfo { instancesId = 102, instancesMode = 3, instancesStageId = 2, consumePhysical = 10, challengeNum = 3,
+						activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo> { new ActivityInstancesTabDropInfo { goodsIcon = 101, goodsName = "金币袋", goodsDesc = "打开获得金币" } } } } },
 				new ActivityInstancesTabInfo { tabId = "t2", tabName = "宝石周", instancesName = "宝石副本", endTime = "12-31", activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
 					new ActivityInstancesTabBasicInfo { instancesId = 103, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } } } });
 			game.Tap(game.Find<InstanceSceneManager>(), "showActivityInstance");
@@ -203,6 +204,8 @@ public class BattleTests
 			Assert.Empty(game.Sent<PKActivityInstancesReq>());
 
 			game.Tap(activity, "OnInstanceSelect", items[1].gameObject);
+			game.Tap(items[1], "ShowGoods1Detail", items[1].m_dropGoodsList[0].gameObject);
+			Assert.True(game.Shows("金币袋") && game.Shows("打开获得金币"));
 			game.Answer(new PKActivityInstancesResp { pkInfo = Pk(), challengeNum = 2, physicalValue = 38, livePlantLeveInfoList = Exp() });
 			game.Tap(activity, "OnStartChallenge");
 			Assert.True(game.RunUntil(() => game.Sent<PKActivityInstancesReq>().Count == 1, 200));
