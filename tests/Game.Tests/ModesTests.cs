@@ -375,6 +375,18 @@ public class ModesTests
 	}
 
 	[Fact]
+	public void MysteryCaveShowsNoQuickChallengeBeforeStageTen()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new GetMysteryCaveResp { playerMysteryCaveInfo = new PlayerMysteryCaveInfo { passMaxStage = 5, currentStage = 6 } });
+			MysteryCave cave = Open<MysteryCave>(game, "mysterycave", "MysteryCaveScene");
+			Assert.True(game.RunUntil(() => cave.MaxStage.text == "5", 300));
+			Assert.True(game.Shows("挑  战") && !game.Shows("快速战斗"));
+		}
+	}
+
+	[Fact]
 	public void MysteryCaveQuickChallengeGoesPastTheHighestStageAndAWinOnANewStageRaisesIt()
 	{
 		MysteryCaveData cave = MysteryCaveData.GetInstance();
