@@ -151,9 +151,9 @@ public class BattleTests
 		using (GameRun game = new GameRun())
 		{
 			StageMap stages = OpenInstance(game, EnterInstances(game, Progress(1, 1, 1, 1, 3)), 0);
-			Assert.False(stages.UI_QuickBattleBtn.gameObject.activeSelf);
+			Assert.False(game.Shows("快速战斗"));
 			game.Tap(stages.m_stageList, "SelectItem", 0);
-			Assert.True(stages.UI_QuickBattleBtn.gameObject.activeSelf);
+			Assert.True(game.Shows("快速战斗"));
 			game.Tap(stages, "onQuickBattleClicked");
 			QuickChallenge quick = game.Find<QuickChallenge>();
 			Assert.True(game.Shows("快速战斗次数： 1") && game.Shows("当前剩余体力： 48"));
