@@ -216,6 +216,10 @@ public class MenuTests
 
 			game.Tap(game.Find<UIChatRoomJustShowLayer>(), "ChatroomShow", game.Find<MainMenu>().gameObject);
 			game.Frames(1);
+			// the system channel's page, one of the room's three
+			game.Tap(game.Find<UIChatRoomLayer>().m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_SYSTEM);
+			game.Frames(1);
+			Assert.Null(game.Find<UIWorldChatPanel>());
 			Assert.Equal(2, game.Find<UISystemPanel>().m_table.transform.childCount);
 			Assert.True(game.Shows(ScrollMsgData.getInstance().getScrollMsgDataList()[1].recvTime + "Rose is first"));
 			// the marquee runs on over the next screen
@@ -291,7 +295,7 @@ public class MenuTests
 			game.Data("GetFriendResp", """{ "friendInfoList": [ { "playerInfoId": 77, "nickName": "Rose" } ] }""");
 			UIChatRoomLayer room = OpenChatRoom(game);
 			Assert.True(game.Shows("【系统公告】[-]Be kind"));
-			UIWorldChatPanel world = room.GetComponent<UIWorldChatPanel>();
+			UIWorldChatPanel world = room.GetComponentInChildren<UIWorldChatPanel>();
 			game.Tap(world, "Send", world.gameObject);
 			Assert.True(game.Shows("请输入需要发送的内容。"));
 
@@ -331,7 +335,8 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChatListByType(2).Last().playerId == 77));
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
-			// an emotion of the world panel's grid (row 2, column 3) is the line "/8"
+			// back on the world channel, an emotion of the world panel's grid (row 2, column 3) is the line "/8"
+			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
 			Later();
 			game.Answer(new ChatResp { balanceInfoList = new List<BalanceInfo>() });
 			game.Tap(world, "ShowEmotion", world.gameObject);
@@ -340,7 +345,6 @@ public class MenuTests
 			Assert.Equal((11, "/8"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
 			Assert.False(world.m_emotionPanel.activeSelf);
 			// or picked from the online friends: the list opens the private channel again
-			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
 			game.Tap(room, "OnFriend", room.gameObject);
 			game.Frames(1);
 			game.Tap(game.Find<UIChatroomFriendListLayer>().m_FriendListParent.GetComponent<MenuGroup>(), "SelectItem", 0);
@@ -348,6 +352,7 @@ public class MenuTests
 
 			game.Server.Push("GmNotify");
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
+			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
 			Later();
 			game.Type(world.m_input, "why");
 			game.Tap(world, "Send", world.gameObject);

@@ -229,10 +229,10 @@ namespace UnityEngine
 			List<object> items = new List<object>();
 			if (value.StartsWith("="))
 			{
-				// "=a,b": the elements of the script's list fields, or its single fields, in order
+				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
 				foreach (string name in value.Substring(1).Split(','))
 				{
-					object got = mb.GetType().GetField(name, all).GetValue(mb);
+					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? mb.transform.Find(name).gameObject;
 					foreach (object o in got as IList ?? new[] { got })
 						items.Add(et == typeof(GameObject) ? (o as GameObject ?? ((Component)o).gameObject) : o is GameObject g ? g.GetComponent(et) : o);
 				}
