@@ -179,13 +179,19 @@ namespace UnityEngine
 				if (e.Key.StartsWith(mb.GetType().Name + ".") && e.Value.Length > 0) Wire(mb, e.Key.Split('.')[1..], e.Value[0], levels);
 		}
 
+		// one step of a map path: the field of that name, or, where there is none, that script on the object reached so far
+		static object Follow(object at, string step)
+		{
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			return at?.GetType().GetField(step, all) is FieldInfo f ? f.GetValue(at) : FindType(step) is Type st ? (at as GameObject ?? (at as Component)?.gameObject)?.GetComponent(st) : null;
+		}
+
 		static void Wire(MonoBehaviour mb, string[] path, string value, int levels)
 		{
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			object owner = mb;
-			// a step that names no field but a script class: that script on the object reached so far
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
-				owner = owner.GetType().GetField(path[i], all) is FieldInfo step ? step.GetValue(owner) : FindType(path[i]) is Type st ? (owner as GameObject ?? (owner as Component)?.gameObject)?.GetComponent(st) : null;
+				owner = Follow(owner, path[i]);
 			FieldInfo f = owner?.GetType().GetField(path[^1], all);
 			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
 			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
@@ -217,7 +223,7 @@ namespace UnityEngine
 				{
 					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
 					object g = owner;
-					foreach (string step in value.Substring(1).Split('.')) g = g?.GetType().GetField(step, all)?.GetValue(g);
+					foreach (string step in value.Substring(1).Split('.')) g = Follow(g, step);
 					Transform group = (g as GameObject)?.transform ?? (g as Component)?.transform;
 					if (group == null) group = own.children.Find(c => c.name == value.Substring(1)) ?? NewBlank(value.Substring(1), own).transform;
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
