@@ -3,7 +3,7 @@
 //   tap <object> <method> [argument]   SendMessage to a named object (a tap on a button); @name, #n: see Run;
 //                                      an object X[n] is the n-th active object named X
 //   type <object> <text>               types text into the UIInput on that object, ended by the keyboard's done
-//   drag <object> <dx> <dy>            a finger pressed on the object, moved by (dx, dy) and lifted
+//   drag <object> <dx> <dy>|@<onto>    a finger pressed on the object, moved by (dx, dy) or onto another object's point, and lifted
 //   key <KeyCode>                      presses a key (Escape: the phone's back key)
 //   touch <object> [<under>]           a finger down and up on an object: see Touch
 //   push <NotifyClass>                 the chat server pushes the next notify of <NotifyClass>.json in the data folder
@@ -61,18 +61,19 @@ public static class Program
 			GameObject target = Named(words[1]);
 			string[] call = words[2].Split(' ', 2);
 			// an argument "@name" is the active object of that name, "#n" the number n (NGUI's senders pass these)
-			if (call.Length > 1 && call[1].StartsWith("@")) target.SendMessage(call[0], Named(call[1].Substring(1)));
-			else if (call.Length > 1 && call[1].StartsWith("#")) target.SendMessage(call[0], int.Parse(call[1].Substring(1)));
-			else if (call.Length > 1) target.SendMessage(call[0], call[1]);
-			else target.SendMessage(call[0]);
+			if (!Tap(target, call[0], call.Length < 2 ? null : call[1].StartsWith("@") ? Named(call[1].Substring(1))
+				: call[1].StartsWith("#") ? int.Parse(call[1].Substring(1)) : (object)call[1])) Console.WriteLine("! " + words[1] + ": its collider is off");
 			Frames(10);
 			break;
 		case "type":
 			Type(Named(words[1]).GetComponent<UIInput>(), words.Length > 2 ? words[2] : string.Empty);
 			break;
 		case "drag":
+			// "@name" for the move: onto the point of that object (a team place)
 			string[] by = words[2].Split(' ');
-			Drag(Named(words[1]), new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
+			GameObject dragged = Named(words[1]);
+			Drag(dragged, by[0].StartsWith("@") ? (Vector2)(Named(by[0].Substring(1)).transform.position - dragged.transform.position)
+				: new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
 			break;
 		case "key":
 			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
@@ -121,6 +122,21 @@ public static class Program
 		return go;
 	}
 
+	/// a tap on an object: NGUI's ray reaches none whose collider is off
+	public static bool Tap(GameObject target, string method, object arg = null)
+	{
+		if (!Reachable(target)) return false;
+		if (arg == null) target.SendMessage(method);
+		else target.SendMessage(method, arg);
+		return true;
+	}
+
+	static bool Reachable(GameObject go)
+	{
+		Collider c = go.GetComponent<Collider>();
+		return c == null || c.enabled;
+	}
+
 	/// typed text goes into the input, and the keyboard's done hands it on (UIInput.Submit)
 	public static void Type(UIInput input, string text)
 	{
@@ -128,13 +144,17 @@ public static class Program
 		input.Submit();
 	}
 
-	/// a drag as NGUI sends it: OnPress(true), OnDrag(delta) a frame later, OnPress(false) a frame after that
+	/// a drag as NGUI sends it: the finger pressed on the object's point (OnPress(true)), a frame later moved by delta
+	/// (OnDrag(delta), UICamera.lastTouchPosition), held there for some frames, then lifted (OnPress(false))
 	public static void Drag(GameObject target, Vector2 delta)
 	{
+		if (!Reachable(target)) return;
+		UICamera.lastTouchPosition = target.transform.position;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
+		UICamera.lastTouchPosition += delta;
 		target.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
-		Frames(1);
+		Frames(10);
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Frames(10);
 	}
@@ -146,6 +166,7 @@ public static class Program
 	{
 		Physics.pointed = on;
 		Input.mousePosition = on.transform.position;
+		if (!Reachable(under)) return;
 		under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -104,12 +104,9 @@ public class BattleTests
 			Assert.True(stages.UI_StageBtns[1].GetComponent<MenuGroupItem>().mNoPress);
 			Assert.False(stages.UI_StageBtns[2].gameObject.activeSelf);
 
-			game.Tap(stages.m_stageList, "SelectItem", 1);
-			Assert.True(game.Shows("1-2") && game.Shows("向日葵王") && game.Shows("20%"));
-			game.Tap(stages, "onNormalBattleClicked");
-			game.Frames(2);
-			Assert.True(game.Shows(StringInfo.getString(StringInfo.STR_CAN_NOT_DO_TASK)));
-			Assert.Empty(game.Sent<PKNPCReq>());
+			// a tap on the locked stage leaves the open one chosen
+			game.Tap(stages.m_stageList.m_MenuGroup[1].transform, "OnClick");
+			Assert.True(game.Shows("草原入口") && !game.Shows("向日葵王"));
 		}
 	}
 
@@ -152,7 +149,7 @@ public class BattleTests
 		{
 			StageMap stages = OpenInstance(game, EnterInstances(game, Progress(1, 1, 1, 1, 3)), 0);
 			Assert.False(game.Shows("快速战斗"));
-			game.Tap(stages.m_stageList, "SelectItem", 0);
+			game.Tap(stages.m_stageList.m_MenuGroup[0].transform, "OnClick");
 			Assert.True(game.Shows("快速战斗"));
 			game.Tap(stages, "onQuickBattleClicked");
 			QuickChallenge quick = game.Find<QuickChallenge>();
@@ -217,7 +214,7 @@ public class BattleTests
 			Assert.Equal("2", game.Find<ActivityInstance>().DragGrid.GetComponentsInChildren<ActivityInstanceItem>()[1].m_challengeNum.text);
 			Assert.Equal(38, UserData.GetInstance().GetPlayerInfo().physical);
 			// the second activity's tab shows its own instances
-			game.Tap(game.Find<ActivityInstance>().m_tabMenu, "SelectItem", 1);
+			game.Tap(game.Find<ActivityInstance>().m_tabMenu.m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("宝石副本") && !game.Shows("金币副本"));
 		}
 	}

@@ -75,7 +75,7 @@ public class FriendsTests
 			Until(game, () => game.Shows("已申请"));
 			Assert.Equal(13, game.Sent<ApplyFriendReq>().Single().dstPlayerInfoId);
 
-			game.Tap(add.m_group, "SelectItem", 1);
+			game.Tap(add.m_group.m_MenuGroup[1].transform, "OnClick");
 			ExactFriendtItem asking = add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>();
 			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友") && game.Shows("♀  Elm  [FFFFFF]加你为好友"));
 			game.Answer(new FriendRequestHandleResp { friendInfo = Pal(12, "Oak", 2, 5) });
@@ -103,7 +103,7 @@ public class FriendsTests
 			Assert.True(game.Shows("好友已达上限！"));
 			Assert.Single(game.Sent<RecommendFriendReq>());
 
-			game.Tap(friend.m_friendListGroup, "SelectItem", 1);
+			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(friend, "OnDelFriend");
 			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
 			Until(game, () => game.Shows("29/30"));
@@ -147,7 +147,7 @@ public class FriendsTests
 				rewardGoodsList = new List<RewardGoodsInfo> { Roses(1, 9, 9) } });
 			Assert.True(game.Shows("向他索要玫瑰") && game.Shows("今日你向他领取玫瑰："));
 
-			game.Tap(friend.m_exchangeRoseGroup, "SelectItem", 0);
+			game.Tap(friend.m_exchangeRoseGroup.m_MenuGroup[0].transform, "OnClick");
 			Until(game, () => game.Shows("已向他发送索要请求！"));
 			GoodsTradeReq ask = game.Sent<GoodsTradeReq>().Single();
 			Assert.Equal((8, 3, 1, ""), (ask.dsPlayerInfoId, (int)ask.tradeType, ask.rewardId, ask.tradeId));
@@ -196,7 +196,7 @@ public class FriendsTests
 				rewardGoodsList = new List<RewardGoodsInfo> { Roses(1, 9, 9), Roses(2, 999, 999), Roses(3, 3, 3) } });
 			Action<int> give = i =>
 			{
-				game.Tap(friend.m_exchangeRoseGroup, "SelectItem", i);
+				game.Tap(friend.m_exchangeRoseGroup.m_MenuGroup[i].transform, "OnClick");
 				Assert.True(game.Shows("确定赠送玫瑰？"));
 				game.Tap(game.Find<DialogText>(), "onOneClicked");
 				game.Frames(1);

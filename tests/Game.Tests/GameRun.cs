@@ -140,12 +140,8 @@ public sealed class GameRun : IDisposable
 		return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
 	}
 
-	/// a tap: SendMessage to the object the component sits on
-	public void Tap(Component on, string method, object arg = null)
-	{
-		if (arg == null) on.gameObject.SendMessage(method);
-		else on.gameObject.SendMessage(method, arg);
-	}
+	/// a tap, as the host's tap: SendMessage to the object the component sits on, unless its collider is off
+	public void Tap(Component on, string method, object arg = null) { Program.Tap(on.gameObject, method, arg); }
 
 	/// typed text, as the host's type: into the input, ended by the keyboard's done
 	public void Type(UIInput input, string text) { Program.Type(input, text); }

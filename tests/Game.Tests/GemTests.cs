@@ -99,7 +99,7 @@ public class GemTests
 			game.Tap(cut, "UpgradeGem");
 			Assert.True(game.Shows("经验宝石无法升级!"));
 			Assert.Null(game.Find<UIUpgradeGemLayer>());
-			game.Tap(cut.m_parentGrid.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(cut.m_parentGrid.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("LV.1 绿宝石"));
 			game.Tap(cut, "UpgradeGem");
 			UIUpgradeGemLayer layer = game.Find<UIUpgradeGemLayer>();
@@ -150,12 +150,12 @@ public class GemTests
 			Assert.Equal("1:g2", string.Join(",", save.playerPlantEquipList.PlayerPlantEquipList.Select(e => e.equipPos + ":" + e.refId)));
 			Assert.Equal(("p1", ""), (UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[1].m_PlayerGemstoneDetailInfo.playerPlantId, UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[0].m_PlayerGemstoneDetailInfo.playerPlantId));
 			// g1, g3 and 97 exp gems: no room to take g2 off
-			game.Tap(layer.m_SlotMenuGroup, "SelectItem", 0);
+			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[0].transform, "OnClick");
 			game.Tap(layer, "Equip");
 			Assert.True(game.Shows("你的宝石背包已满，不可卸下宝石！"));
 			Assert.Equal("g2,,,,,x", slots());
 			// slot 6 at level 12 opens with the one 开孔钻 the player holds
-			game.Tap(layer.m_SlotMenuGroup, "SelectItem", 5);
+			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[5].transform, "OnClick");
 			Assert.True(game.Shows("确认使用1个开孔钻开启?"));
 			game.Answer(new OpenPlantGemGridResp { balanceInfoList = new List<BalanceInfo>() });
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
@@ -211,8 +211,8 @@ public class GemTests
 			game.Frames(1);
 			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
 			// the normal plants' tab, then its first plant
-			game.Tap(preview.TabPlantMenu, "SelectItem", 1);
-			game.Tap(preview.NormalPlantMenu, "SelectItem", 0);
+			game.Tap(preview.TabPlantMenu.m_MenuGroup[1].transform, "OnClick");
+			game.Tap(preview.NormalPlantMenu.m_MenuGroup[0].transform, "OnClick");
 			Assert.Equal("向日葵", preview.m_plantName.text);
 		}
 	}
@@ -226,7 +226,7 @@ public class GemTests
 				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
 			PetShopUI shop = OpenPetShop(game);
 			Assert.True(shop.m_newRequest.activeSelf);
-			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
@@ -248,26 +248,26 @@ public class GemTests
 		{
 			game.Data("GetPetProductResp", "{\"totalPage\":1,\"petProductInfoList\":[{\"plantId\":1001,\"price\":3,\"plantHp\":900},{\"plantId\":2001,\"price\":8,\"plantHp\":800}]}");
 			PetShopUI shop = OpenPetShop(game);
-			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 2);
+			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[2].transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("900")));
 			GetPetProductReq list = Assert.Single(game.Sent<GetPetProductReq>());
 			Assert.Equal((1, Globe.SHOP_ITEMS_GET), (list.pageNo, list.pageSize));
 			Assert.Equal(2, All<UIPetShopItem>().Length);
 			Assert.True(game.Shows("向日葵") && shop.m_playerExchangeCard.text == "5" && shop.uiPlantExchange.m_needExchangeCard.text == "3");
 			// 5 cards for 8
-			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("豌豆射手") && game.Shows("800"));
 			game.Tap(shop.uiPlantExchange, "ExchangePlant");
 			Assert.True(game.Shows("您的宠物卡余额不足，请参加竞技场争霸赛以获得更多宠物卡"));
 			Assert.Empty(game.Sent<ExchangePetReq>());
-			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>(), "SelectItem", 0);
+			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>().m_MenuGroup[0].transform, "OnClick");
 			game.Answer(new ExchangePetResp { balanceInfo = new BalanceInfo { balanceType = 4, balance = 2 } });
 			game.Tap(shop.uiPlantExchange, "ExchangePlant");
 			Assert.True(game.RunUntil(() => game.Shows("宠物兑换成功")));
 			ExchangePetReq req = Assert.Single(game.Sent<ExchangePetReq>());
 			Assert.Equal((1001, 1), (req.plantId, req.plantNum));
 			Assert.Equal(("2", 2u), (shop.m_playerExchangeCard.text, UserData.GetInstance().GetPlayerInfo().petCard));
-			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 0);
+			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[0].transform, "OnClick");
 			// the lucky eggs tab hides the plant's details with their group, and the exchange page
 			Assert.False(game.Shows("向日葵") || game.Shows("风系的小战士") || shop.uiPlantExchange.gameObject.activeInHierarchy);
 		}
@@ -279,8 +279,8 @@ public class GemTests
 		using (GameRun game = new GameRun())
 		{
 			PlantScene scene = OpenPlants(game, "{\"plantInfoList\":[" + Plant("p1", 1001, 12) + "," + Plant("p2", 2001, 3) + "," + Plant("p3", 4001, 1) + "]}");
-			game.Tap(scene.tabManager, "SelectItem", 0);
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 0);
+			game.Tap(scene.tabManager.m_MenuGroup[0].transform, "OnClick");
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[0].transform, "OnClick");
 			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
 			game.Frames(1);
 			UIPartnerListLayerItem item = Assert.Single(All<UIPartnerListLayerItem>());
@@ -296,7 +296,7 @@ public class GemTests
 			Assert.Equal(new[] { "[ffffff]豌豆射手[-]", "[ffffff]火焰射手[-]" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantName.text));
 			// a plant with no partner rows: the tip alone
 			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[2].transform, "OnClick");
 			game.Tap(scene.plantDetailInfoManager, "OnPartnerClick");
 			game.Frames(2);
 			Assert.Empty(All<UIPartnerListLayerItem>());
@@ -307,7 +307,7 @@ public class GemTests
 	// the plant scene as the main menu opens it, on the gem tab
 	static UIPlantEquipGemLayer OpenGemTab(GameRun game, string init, params string[] gems)
 	{
-		game.Tap(OpenPlants(game, init, gems).tabManager, "SelectItem", 3);
+		game.Tap(OpenPlants(game, init, gems).tabManager.m_MenuGroup[3].transform, "OnClick");
 		return game.Find<UIPlantEquipGemLayer>();
 	}
 
@@ -327,12 +327,12 @@ public class GemTests
 			PlantScene scene = game.Find<PlantScene>();
 			Assert.Equal("o,o,o,o,o,o", Slots(layer));
 			Assert.Contains("LV.2", game.Labels());
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[2].transform, "OnClick");
 			Assert.Equal("o,o,LV5开启,LV7开启,LV9开启,LV10开启", Slots(layer));
 			// the locked slot 3 hides the labels of p1's gem with the gem, and the detail hides its own
 			Assert.DoesNotContain("LV.2", game.Labels());
 			Assert.False(game.Shows("LV.2红宝石") || game.Shows("生命+200"));
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 1);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal("o,o,o,o,o,m", Slots(layer));
 		}
 	}
@@ -348,21 +348,24 @@ public class GemTests
 			MenuGroup gems = layer.m_GemItemParent.GetComponent<MenuGroup>();
 			Func<string> slots = () => string.Join(",", layer.m_UIPlantGemSlotList.Take(2).Select(sl => sl.m_UserGemInfo.m_PlayerGemstoneDetailInfo.playerGemId));
 			// the list (quality, level, exp downward): g1, b2, r1; a weaker red asks first
-			game.Tap(gems, "SelectItem", 2);
+			game.Tap(gems.m_MenuGroup[2].transform, "OnClick");
 			game.Tap(layer, "Equip");
 			Assert.True(game.Shows("你确定要将1级红宝石替换已装备的2级红宝石"));
 			Assert.Equal("r2,b1", slots());
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.Equal("r1,b1", slots());
 			// a stronger blue replaces at once
-			game.Tap(gems, "SelectItem", 1);
+			game.Tap(gems.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(layer, "Equip");
 			Assert.Equal("r1,b2", slots());
 			// green: a type not worn, no free slot
-			game.Tap(gems, "SelectItem", 0);
+			game.Tap(gems.m_MenuGroup[0].transform, "OnClick");
 			game.Tap(layer, "Equip");
 			Assert.True(game.Shows("宠物插槽已满，请先卸下宝石再装备。"));
 			Assert.Equal("r1,b2", slots());
+			// the change unsaved, a tap on another tab asks to save first and stays on the gems
+			game.Tap(game.Find<PlantScene>().tabManager.m_MenuGroup[0].transform, "OnClick");
+			Assert.True(game.Shows("您是否确认装备这些宝石?") && layer.gameObject.activeInHierarchy);
 		}
 	}
 

@@ -75,7 +75,7 @@ public class LoginJobsTests
 			game.Frames(1);
 			UINewRole role = game.Find<UINewRole>();
 			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rowan"));
-			game.Tap(role.m_playerGroup, "SelectItem", 4);
+			game.Tap(role.m_playerGroup.m_MenuGroup[4].transform, "OnClick");
 			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rosa"));
 			Assert.Equal(2, game.Sent<GenNickNameReq>()[1].gender);
 			game.Type(role.UI_NickInput, "玫瑰花园里");
@@ -149,10 +149,10 @@ public class LoginJobsTests
 			Assert.True(game.Shows("向日葵") && game.Shows("风系"));
 			game.Drag(choose, new Vector2(-450, 0));
 			Assert.True(game.Shows("金盏花（10级可进化成该形态）"));
-			game.Tap(choose.m_plantGroup, "SelectItem", 1);
+			game.Tap(choose.m_plantGroup.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(choose, "StartGame", choose.gameObject);
 			Assert.True(game.Shows("请重新选择初始宠物！"));
-			game.Tap(choose.m_plantGroup, "SelectItem", 0);
+			game.Tap(choose.m_plantGroup.m_MenuGroup[0].transform, "OnClick");
 			game.Tap(choose, "StartGame", choose.gameObject);
 			Assert.True(game.Shows("是否选择向日葵为你的第一只宠物？"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
@@ -180,7 +180,7 @@ public class LoginJobsTests
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			ChooseRoleLayer roles = null;
 			Assert.True(game.RunUntil(() => (roles = game.Find<ChooseRoleLayer>()) != null && game.Shows("East Garden")));
-			game.Tap(roles.m_group, "SelectItem", 1);
+			game.Tap(roles.m_group.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(roles, "OnSelectRole");
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			PlayerAttachPlantLayer plants = game.Find<PlayerAttachPlantLayer>();

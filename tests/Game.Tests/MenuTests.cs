@@ -187,7 +187,7 @@ public class MenuTests
 			Assert.Equal(2, layer.m_bannerObj.GetComponent<BannerLayer>().m_picGrid.transform.childCount);
 			Assert.False(AnnouncementData.getInstance().IsNeedTip());
 			Assert.True(Active(layer.m_updateFlag.UI_NewRequestIcon));
-			game.Tap(layer, "SelectItem", 1);
+			game.Tap(layer.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("Version 1.2: gems") && !game.Shows("Double gold this week"));
 			Assert.False(Active(layer.m_updateFlag.UI_NewRequestIcon) || Active(menu.UI_AnnouncementBtn.UI_NewRequestIcon));
 		}
@@ -217,7 +217,7 @@ public class MenuTests
 			game.Tap(game.Find<UIChatRoomJustShowLayer>(), "ChatroomShow", game.Find<MainMenu>().gameObject);
 			game.Frames(1);
 			// the system channel's page, one of the room's three
-			game.Tap(game.Find<UIChatRoomLayer>().m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_SYSTEM);
+			game.Tap(game.Find<UIChatRoomLayer>().m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_SYSTEM].transform, "OnClick");
 			game.Frames(1);
 			Assert.Null(game.Find<UIWorldChatPanel>());
 			Assert.Equal(2, game.Find<UISystemPanel>().m_table.transform.childCount);
@@ -336,7 +336,7 @@ public class MenuTests
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
 			// back on the world channel, an emotion of the world panel's grid (row 2, column 3) is the line "/8"
-			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
+			game.Tap(room.m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_WORLD].transform, "OnClick");
 			Later();
 			game.Answer(new ChatResp { balanceInfoList = new List<BalanceInfo>() });
 			game.Tap(world, "ShowEmotion", world.gameObject);
@@ -347,12 +347,12 @@ public class MenuTests
 			// or picked from the online friends: the list opens the private channel again
 			game.Tap(room, "OnFriend", room.gameObject);
 			game.Frames(1);
-			game.Tap(game.Find<UIChatroomFriendListLayer>().m_FriendListParent.GetComponent<MenuGroup>(), "SelectItem", 0);
+			game.Tap(game.Find<UIChatroomFriendListLayer>().m_FriendListParent.GetComponent<MenuGroup>().m_MenuGroup[0].transform, "OnClick");
 			Assert.Equal(UIChatRoomLayer.CHAT_CHANNEL_PRIVATE, room.m_parent.GetSelectItem());
 
 			game.Server.Push("GmNotify");
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().IsBlocked()));
-			game.Tap(room.m_parent, "SelectItem", UIChatRoomLayer.CHAT_CHANNEL_WORLD);
+			game.Tap(room.m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_WORLD].transform, "OnClick");
 			Later();
 			game.Type(world.m_input, "why");
 			game.Tap(world, "Send", world.gameObject);

@@ -51,7 +51,7 @@ public class PlantTests
 		game.Tap(game.Find<MainMenu>(), "onPetClicked", game.Find<MainMenu>().gameObject);
 		Assert.True(game.RunUntil(() => game.Find<UIPlantListItem>() != null && !Waiting.IsInWaiting()));
 		PlantScene scene = game.Find<PlantScene>();
-		game.Tap(scene.tabManager, "SelectItem", tab);
+		game.Tap(scene.tabManager.m_MenuGroup[tab].transform, "OnClick");
 		return scene;
 	}
 
@@ -86,7 +86,7 @@ public class PlantTests
 			PlantBaseInfo info = scene.plantBaseInfoManager;
 			Assert.Equal(("[ffffff]Np1[-]", "12", "20.0%", 0.2f), (info.plantName.text, info.plantLv.text, info.plantExp.text, info.plantExpBar.sliderValue));
 			// a plant at its level cap shows no bar
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[2].transform, "OnClick");
 			Assert.Equal(("等级已达上限", ""), (info.plantExpMax.text, info.plantExp.text));
 		}
 	}
@@ -97,7 +97,7 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			PlantScene scene = OpenPlants(game, 0);
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 3);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[3].transform, "OnClick");
 			game.Answer(new PlantLockedResp { errorCode = 3, errorMessage = "宠物不存在" });
 			game.Answer(new PlantLockedResp());
 			for (int i = 1; i <= 2; i++)
@@ -203,7 +203,7 @@ public class PlantTests
 			Assert.Equal(("p1", "p4", (byte)1), (req.playerPlantId, string.Join(",", req.consumePlantIds.Select(s => s.m_str)), req.payType));
 			Assert.Equal(new[] { "p1", "p2", "p3" }, SpriteHouseData.GetInstance().GetPlantList().Select(p => p.plantInfo.playerPlantId));
 			Assert.Equal((10800u, "13"), (UserData.GetInstance().GetPlayerInfo().billingMoney, scene.plantBaseInfoManager.plantLv.text));
-			game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", 2);
+			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[2].transform, "OnClick");
 			game.Tap(mix, "OnPlantAdd", mix.gameObject);
 			Assert.True(game.Shows("等级已达上限，请先进化再融合"));
 		}
@@ -230,7 +230,7 @@ public class PlantTests
 			Assert.Equal(1002, SpriteHouseData.GetInstance().GetPlantList()[0].plantInfo.plantId);
 			Assert.Equal((11000u, 340u), (UserData.GetInstance().GetPlayerInfo().billingMoney, UserData.GetInstance().GetPlayerInfo().diamond));
 			// the detail tab hides the evolution tab and the gem tab the screen opened on
-			game.Tap(scene.tabManager, "SelectItem", 0);
+			game.Tap(scene.tabManager.m_MenuGroup[0].transform, "OnClick");
 			Assert.False(evo.gameObject.activeInHierarchy || scene.m_PlantEquipGemLayer.gameObject.activeInHierarchy);
 			game.Tap(scene.plantDetailInfoManager, "OnEvolutionMap");
 			Assert.Equal(new[] { "等级 10 可进化", "" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantDesc.text));
@@ -250,7 +250,7 @@ public class PlantTests
 			foreach (string slot in new[] { "OnMainPlantAdd", "OnDeputyPlantAdd" })
 			{
 				game.Tap(adv, slot, adv.gameObject);
-				game.Tap(adv.selectListManager.listGrid.GetComponent<MenuGroup>(), "SelectItem", 0);
+				game.Tap(adv.selectListManager.listGrid.GetComponent<MenuGroup>().m_MenuGroup[0].transform, "OnClick");
 				game.Tap(adv.selectListManager, "OnOk");
 			}
 			Assert.Equal(("提升比例:10%", "提升比例:5%"), (adv.m_MainPetPointLabel.text, adv.m_DeputyPetPointLabel.text));
@@ -285,7 +285,7 @@ public class PlantTests
 			Assert.True(game.Shows("哎呀,你当前等级只能出战2个宠物"));
 			Assert.Equal(2, team.m_managePlantArrayEx.getPlantArrayInfo().Count);
 			// on the platforms tab it lands on an open one (platforms 1-3), never on the closed 4
-			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Drag(game, team, "p4");
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
@@ -298,7 +298,7 @@ public class PlantTests
 			Assert.Equal("1260", layer.m_powerNum.text);
 			Drag(game, team, "p4");
 			// the partners tab of the plant shown
-			game.Tap(team.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(team.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("阳光伙伴") && !team.plantInfoManager.gameObject.activeSelf);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
@@ -356,7 +356,7 @@ public class PlantTests
 			SkillStudyAndUpdateLayer layer = game.Find<SkillStudyAndUpdateLayer>();
 			Assert.Equal(new[] { "101:1", "102:", "103:" }, All<StudySkillItem>().Select(i => i.m_cap_plant_skill.skill_id + ":" + i.m_skillLevel.text));
 			// the second skill of the wind family: not studied yet
-			game.Tap(layer.m_parent.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal(("风刃", "学  习"), (layer.m_studySkillDetailInfo.m_skillName.text, layer.m_studySkillDetailInfo.m_studyOrUpgrade.text));
 			game.Answer(new SkillStudyResp { balanceInfo = Gold(11900) });
 			game.Tap(layer, "Upgrade", layer.gameObject);
@@ -373,7 +373,7 @@ public class PlantTests
 			Assert.Equal((102, (byte)1), (req.skillId, req.purType));
 			Assert.Equal(2, StudySkillData.getInstance().GetStudyedSkillInfoBySkillId(102).m_skillInfo.skillLevel);
 			// the fire family's tab
-			game.Tap(layer.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(layer.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal("火球术", layer.m_studySkillDetailInfo.m_skillName.text);
 		}
 	}

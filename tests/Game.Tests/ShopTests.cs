@@ -40,7 +40,7 @@ public class ShopTests
 			game.Tap(shop, "Purchase", shop.gameObject);
 			game.Tap(shop.m_uiPurchase, "PurchaseClick", shop.gameObject);
 			Assert.True(game.Shows("已经卖光了"));
-			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Potion") && !Waiting.IsInWaiting()));
 			Assert.Equal(3, game.Sent<GetProductReq>()[0].productType);
 			game.Tap(shop, "Purchase", shop.gameObject);
@@ -92,9 +92,9 @@ public class ShopTests
 			Assert.Equal(("201", 4, 2), (sell.goodsId, (int)sell.goodsType, sell.goodsNum));
 			Assert.Equal(1, WarehouseMagicData.GetInstance().GetPlayerMagicList()[0].magicInfo.magicNum);
 			Assert.Equal("12020", wh.m_warehouseBalance.m_coinNum.text);
-			game.Tap(wh.m_tabGroup, "SelectItem", 2);
+			game.Tap(wh.m_tabGroup.m_MenuGroup[2].transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Seed 12") && !Waiting.IsInWaiting()));
-			game.Tap(wh.m_listGroup, "SelectItem", 11);
+			game.Tap(wh.m_listGroup.m_MenuGroup[11].transform, "OnClick");
 			game.Answer(new ReceiveTempGoodsResp { residualNum = 0 });
 			game.Tap(wh, "Take", wh.gameObject);
 			Assert.True(game.RunUntil(() => game.Shows("领取成功")));
@@ -102,8 +102,8 @@ public class ShopTests
 			Assert.Equal("t11", WarehouseTempleteData.GetInstance().GetTempList().Last().tempGoodsId);
 			List<string> shown = wh.m_listGroup.m_MenuGroup.Select(g => g.GetComponent<WarehouseItem>().m_itemName.text).ToList();
 			Assert.Equal(("Seed 11", ""), (shown[10], shown[11]));
-			game.Tap(wh.m_tabGroup, "SelectItem", 0);
-			game.Tap(wh.m_listGroup, "SelectItem", 29);
+			game.Tap(wh.m_tabGroup.m_MenuGroup[0].transform, "OnClick");
+			game.Tap(wh.m_listGroup.m_MenuGroup[29].transform, "OnClick");
 			Assert.True(game.Shows("将解锁10格，需支付440钻石。"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.Shows("钻石不足"));
@@ -125,7 +125,7 @@ public class ShopTests
 
 	static void Tab(GameRun game, int idx)
 	{
-		game.Tap(game.Find<UIListLayer>().m_group, "SelectItem", idx);
+		game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[idx].transform, "OnClick");
 		game.Frames(1);
 	}
 
@@ -180,7 +180,7 @@ public class ShopTests
 			Tab(game, 1);
 			UILotteryDetailInfo lottery = game.Find<UILotteryDetailInfo>();
 			Assert.True(game.RunUntil(() => lottery.m_tenLotteryButtonLabel.text == "300"));
-			game.Tap(lottery.LotteryItemListParent.GetComponent<MenuGroup>(), "SelectItem", 5);
+			game.Tap(lottery.LotteryItemListParent.GetComponent<MenuGroup>().m_MenuGroup[5].transform, "OnClick");
 			Assert.Equal("Prize 6", lottery.m_lotterySelectItemName.text);
 			game.Tap(lottery, "OnLottery", lottery.gameObject);
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
@@ -348,7 +348,7 @@ public class ShopTests
 			Assert.Equal((3, 1), (game.Sent<SubmitTaskAwardReq>()[0].taskId, (int)game.Sent<SubmitTaskAwardReq>()[0].taskType));
 			Assert.Equal(new[] { 2, 3 }, UserTaskData.GetInstance().getRiskTaskList().Select(t => t.taskId));
 			Assert.Equal((12100u, 400), (UserData.GetInstance().GetPlayerInfo().billingMoney, UserData.GetInstance().GetPlayerInfo().exp));
-			game.Tap(game.Find<QuestTask>().transform.Find("Tab").GetComponent<MenuGroup>(), "SelectItem", 1);
+			game.Tap(game.Find<QuestTask>().transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("当前暂无任务信息"));
 			NoErrors();
 		}
@@ -397,10 +397,10 @@ public class ShopTests
 			game.Tap(manual.m_plantListGridParent.transform.GetChild(1).GetComponent<MenuGroupItem>(), "OnClick");
 			Assert.Equal(("金盏花", "?", "Level_Star_2,Level_Star_2"), (manual.m_uiManualDetailInfo.m_plantName.text, manual.m_uiManualDetailInfo.m_attackValue.text, stars()));
 			MenuGroup families = manual.m_familyGridParent.GetComponent<MenuGroup>();
-			game.Tap(families, "SelectItem", 3);
+			game.Tap(families.m_MenuGroup[3].transform, "OnClick");
 			game.Frames(1);
 			Assert.False(manual.m_uiManualDetailInfo.gameObject.activeSelf);
-			game.Tap(families, "SelectItem", 0);
+			game.Tap(families.m_MenuGroup[0].transform, "OnClick");
 			game.Frames(1);
 			Assert.Equal((4, "向日葵"), (manual.m_plantListGridParent.transform.childCount, manual.m_uiManualDetailInfo.m_plantName.text));
 			Assert.True(manual.m_uiManualDetailInfo.gameObject.activeSelf);
@@ -415,15 +415,15 @@ public class ShopTests
 		{
 			game.Answer(new UnlockGridResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 330 } });
 			UIWarehouse wh = Warehouse(game);
-			game.Tap(wh.m_listGroup, "SelectItem", 22);
+			game.Tap(wh.m_listGroup.m_MenuGroup[22].transform, "OnClick");
 			Assert.True(game.Shows("将解锁3格，需支付20钻石。"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.RunUntil(() => WarehouseMagicData.GetInstance().GetUnlockGridsNum() == 23));
 			Assert.Equal((3, 2), ((int)game.Sent<UnlockGridReq>()[0].unlockNum, game.Sent<UnlockGridReq>()[0].repoType));
 			Assert.Equal(330u, UserData.GetInstance().GetPlayerInfo().diamond);
 			game.Frames(1);
-			game.Tap(wh.m_tabGroup, "SelectItem", 1);
-			game.Tap(wh.m_listGroup, "SelectItem", 25);
+			game.Tap(wh.m_tabGroup.m_MenuGroup[1].transform, "OnClick");
+			game.Tap(wh.m_listGroup.m_MenuGroup[25].transform, "OnClick");
 			Assert.True(game.Shows("将解锁6格，需支付60钻石。"));
 			NoErrors();
 		}

@@ -176,7 +176,7 @@ namespace UnityEngine
 			// map lines "Class.field N": the array or list field holds N wired elements (children field0..);
 			// "Class.field.sub =other": that field takes the elements of the script's field other
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
-				if (e.Key.StartsWith(mb.GetType().Name + ".") && e.Value.Length > 0) Wire(mb, e.Key.Split('.')[1..], e.Value[0], levels);
+				if (e.Key.StartsWith(mb.GetType().Name + ".") && e.Value.Length > 0) Wire(mb, e.Key.Split('.')[1..], e.Value[0], levels, e.Value[1..]);
 		}
 
 		// one step of a map path: the field of that name, or, where there is none, that script on the object reached so far
@@ -186,7 +186,7 @@ namespace UnityEngine
 			return at?.GetType().GetField(step, all) is FieldInfo f ? f.GetValue(at) : FindType(step) is Type st ? (at as GameObject ?? (at as Component)?.gameObject)?.GetComponent(st) : null;
 		}
 
-		static void Wire(MonoBehaviour mb, string[] path, string value, int levels)
+		static void Wire(MonoBehaviour mb, string[] path, string value, int levels, string[] more = null)
 		{
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			object owner = mb;
@@ -233,6 +233,9 @@ namespace UnityEngine
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			List<object> items = new List<object>();
+			// "N+A+B", "=a,b+A": each element carries the scripts A and B
+			string[] carried = value.Split('+');
+			value = carried[0];
 			if (value.StartsWith("="))
 			{
 				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
@@ -250,6 +253,20 @@ namespace UnityEngine
 					items.Add(et == typeof(GameObject) ? child : child.AddComponent(et));
 					if (items[i] is MonoBehaviour inner) FillFields(inner, levels);
 				}
+			// a word "<group" after it: each element sits under the object of the script's field group;
+			// words "x,y": the elements' points in the editor's layout, in order
+			Transform Of(object o) { return (o as GameObject)?.transform ?? ((Component)o).transform; }
+			int placed = 0;
+			foreach (string word in more ?? new string[0])
+			{
+				float[] xy = word.StartsWith("<") ? null : Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+				if (xy == null && Follow(mb, word.Substring(1)) is object g)
+					foreach (object o in items) Of(o).SetParentRaw(Of(g));
+				else if (xy != null && placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
+			}
+			foreach (object o in items)
+				foreach (string cls in carried[1..])
+					if (Of(o).gameObject.GetComponents(FindType(cls)).Length == 0) Of(o).gameObject.AddComponent(FindType(cls), true);
 			IList list = ft.IsArray ? Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
