@@ -192,7 +192,7 @@ public class FriendsTests
 		using (GameRun game = new GameRun())
 		{
 			Gender(game, 1);
-			Friend friend = OpenFriends(game, new GetFriendResp { freeNum = 5, friendInfoList = new List<FriendInfo> { Pal(7, "Lily", 2, 9) },
+			Friend friend = OpenFriends(game, new GetFriendResp { freeNum = 5, friendInfoList = new List<FriendInfo> { Pal(7, "Lily", 2, 9), Pal(6, "Oak", 1, 3) },
 				rewardGoodsList = new List<RewardGoodsInfo> { Roses(1, 9, 9), Roses(2, 999, 999), Roses(3, 3, 3) } });
 			Action<int> give = i =>
 			{
@@ -221,6 +221,10 @@ public class FriendsTests
 			Assert.True(game.Shows(StringInfo.getString(StringInfo.STR_DIAMOND_NOT_ENOUGH)));
 			game.Frames(20);
 			Assert.Equal(2, game.Sent<GoodsTradeReq>().Count);
+			// a boy friend chosen, the rose rows are off: a tap on one reaches nothing
+			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
+			game.Tap(friend.m_exchangeRoseGroup.m_MenuGroup[2].transform, "OnClick");
+			Assert.False(game.Shows("确定赠送玫瑰？"));
 		}
 	}
 
