@@ -318,7 +318,7 @@ public class PlantTests
 		{
 			ManagePlantProperty platforms = OpenTeam(game, With(Platforms)).m_managePlantProperty;
 			ManageUpdateProperty upgrade = platforms.m_manageUpdateProperty;
-			game.Tap(platforms, "propertyClick", platforms.cellTransforms[0].gameObject);
+			game.Tap(platforms.cellTransforms[0], "OnClick");
 			game.Tap(platforms, "OnUpdateProperty");
 			Assert.True(upgrade.gameObject.activeSelf);
 			Assert.Equal(("LV.1", "LV.2", "[FFFFFF]1 / [-][FF0000]0[-]"), (upgrade.m_currentPropertyLv.text, upgrade.m_nextPropertyLv.text, upgrade.m_materialProcess.text));
@@ -329,7 +329,7 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			ManagePlantProperty platforms = OpenTeam(game, With(Platforms + ",\"materialInfoList\":[{\"materialNum\":2,\"materiallnfo\":{\"materialId\":103}}]")).m_managePlantProperty;
-			game.Tap(platforms, "propertyClick", platforms.cellTransforms[0].gameObject);
+			game.Tap(platforms.cellTransforms[0], "OnClick");
 			game.Tap(platforms, "OnUpdateProperty");
 			game.Answer(new PlayerPropertyArrayUpgradeResp { balanceInfoList = new List<BalanceInfo> { Gold(11500) } });
 			game.Tap(platforms.m_manageUpdateProperty, "OnUpdate");
