@@ -179,11 +179,20 @@ namespace UnityEngine
 				if (e.Key.StartsWith(mb.GetType().Name + ".") && e.Value.Length > 0) Wire(mb, e.Key.Split('.')[1..], e.Value[0], levels);
 		}
 
-		// one step of a map path: the field of that name, or, where there is none, that script on the object reached so far
+		// one step of a map path: the field of that name; where there is none, that script on the object reached so far
+		// ("Class[n]": its n-th script of that class, 1 the first, which a placeholder takes); else its child of that name
 		static object Follow(object at, string step)
 		{
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			return at?.GetType().GetField(step, all) is FieldInfo f ? f.GetValue(at) : FindType(step) is Type st ? (at as GameObject ?? (at as Component)?.gameObject)?.GetComponent(st) : null;
+			if (at?.GetType().GetField(step, all) is FieldInfo f) return f.GetValue(at);
+			GameObject go = at as GameObject ?? (at as Component)?.gameObject;
+			string[] nth = step.TrimEnd(']').Split('[');
+			if (go == null || !(FindType(nth[0]) is Type st)) return go?.transform.Find(step)?.gameObject;
+			Component first = go.GetComponent(st);
+			int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
+			while (first != null && go.blank && go.GetComponents(st).Length < n) go.AddComponent(st, true);
+			Component[] got = go.GetComponents(st);
+			return n == 1 ? first : got.Length >= n ? got[n - 1] : null;
 		}
 
 		static void Wire(MonoBehaviour mb, string[] path, string value, int levels)
@@ -193,6 +202,8 @@ namespace UnityEngine
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
 				owner = Follow(owner, path[i]);
 			FieldInfo f = owner?.GetType().GetField(path[^1], all);
+			// "Class.Script ~": the editor put no Script on the object, so GetComponent on the placeholder gives none
+			if (f == null && value == "~" && FindType(path[^1]) is Type none && (owner as GameObject ?? (owner as Component)?.gameObject) is GameObject on) { on.lacks.Add(none); return; }
 			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
 			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
 			{

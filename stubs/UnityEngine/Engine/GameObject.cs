@@ -14,6 +14,8 @@ namespace UnityEngine
 		internal bool isPrefab;
 		// a blank placeholder (art, editor wiring): GetComponent and Find give what is asked for
 		internal bool blank;
+		// scripts the editor did not put on this placeholder (a map line "Class.Script ~")
+		internal readonly List<Type> lacks = new List<Type>();
 		Transform trans;
 
 		public int layer;
@@ -74,7 +76,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			if (blank && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+			if (blank && !lacks.Contains(type) && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
 				return AddComponent(type, true);
 			return null;
 		}
@@ -195,6 +197,7 @@ namespace UnityEngine
 			map[trans] = copy.trans;
 			copy.selfActive = parent != null && selfActive;
 			copy.blank = blank;
+			copy.lacks.AddRange(lacks);
 			copy.layer = layer;
 			copy.trans.CopyFrom(trans);
 			copy.trans.SetParentRaw(parent);

@@ -22,13 +22,14 @@ public class UIButtonMessage : MonoBehaviour
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
 
-	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
-	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
+	void OnClick() { if (trigger == Trigger.OnClick) Send(true); }
+	// the release goes to the object pressed, though its collider went off meanwhile
+	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(isPressed); }
 
 	// sends functionName to the target (or this object), with this button's object as argument
-	void Send()
+	void Send(bool hit)
 	{
-		if (!enabled || string.IsNullOrEmpty(functionName) || !UIEventListener.Reachable(gameObject)) return;
+		if (!enabled || string.IsNullOrEmpty(functionName) || hit && !UIEventListener.Reachable(gameObject)) return;
 		GameObject t = target != null ? target : gameObject;
 		t.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
