@@ -198,12 +198,12 @@ public class BattleTests
 			Assert.True(items[0].m_clearSigh.gameObject.activeSelf);
 			Assert.True(items[1].m_selectAnim.gameObject.activeSelf);
 
-			game.Tap(activity, "OnInstanceSelect", items[0].gameObject);
+			game.Tap(items[0], "OnClick");
 			game.Tap(activity, "OnStartChallenge");
 			Assert.True(game.Shows("该副本已通关，请挑战其他副本"));
 			Assert.Empty(game.Sent<PKActivityInstancesReq>());
 
-			game.Tap(activity, "OnInstanceSelect", items[1].gameObject);
+			game.Tap(items[1], "OnClick");
 			game.Tap(items[1], "ShowGoods1Detail", items[1].m_dropGoodsList[0].gameObject);
 			Assert.True(game.Shows("金币袋") && game.Shows("打开获得金币"));
 			game.Answer(new PKActivityInstancesResp { pkInfo = Pk(), challengeNum = 2, physicalValue = 38, livePlantLeveInfoList = Exp() });

@@ -373,7 +373,7 @@ public class FriendsTests
 			ManageChargeCell[] cells = charge.chargeGrid.GetComponentsInChildren<ManageChargeCell>();
 
 			game.Answer(new GetRechargeOrderIdResp { orderId = "o1", sign = "s1" });
-			game.Tap(charge, "OnChargeCellClicked", cells[1].gameObject);
+			game.Tap(cells[1], "OnClick");
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_CHARGE_FAILED)));
 			Assert.Equal(30, game.Sent<GetRechargeOrderIdReq>().Single().requestAmount);
 			Assert.False(Waiting.IsInWaiting());
@@ -383,7 +383,7 @@ public class FriendsTests
 			((PaidHelper)paid).Desktop = helper.GetValue(JR_NativeHelper.getInstance());
 			helper.SetValue(JR_NativeHelper.getInstance(), paid);
 			game.Answer(new GetRechargeOrderIdResp { orderId = "o2", sign = "s2" });
-			game.Tap(charge, "OnChargeCellClicked", cells[0].gameObject);
+			game.Tap(cells[0], "OnClick");
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_CHARGE_REQ_SUC)));
 			JR_NativeRechargeParm order = ((PaidHelper)paid).Order;
 			Assert.Equal(("o2", "60个钻石", 600, "s2", "p6"), (order.appOrderId, order.productName, order.rechargeAmount, order.Sign, order.customParms["appProductId"]));

@@ -108,11 +108,15 @@ public class MenuTests
 			NoviceAwardItem plant = layer.m_awardItemObj[6].GetComponent<NoviceAwardItem>();
 			Assert.True(plant.gameObject.activeInHierarchy && plant.m_manageModel.gameObject.activeInHierarchy && game.Shows("Sunflower"));
 
-			game.Tap(layer, "OnGetAward");
+			// the get button of a day to come is off; that of the day due claims it
+			UIButton[] get = layer.m_awardItemObj.Select(o => o.GetComponent<NoviceAwardItem>().m_stateButton).ToArray();
+			game.Tap(get[2], "OnClick");
+			Assert.False(Waiting.IsInWaiting());
+			game.Tap(get[1], "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Come back tomorrow")));
-			game.Tap(layer, "OnGetAward");
+			game.Tap(get[1], "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
-			Assert.All(game.Sent<AwardNoviceSevenDayPrizeReq>(), r => Assert.Equal(2, r.awardDay));
+			Assert.Equal(new[] { 2, 2 }, game.Sent<AwardNoviceSevenDayPrizeReq>().Select(r => (int)r.awardDay));
 			Assert.Equal(1, NoviceAwardData.getInstance().AwardList[1].awardGetState);
 			Assert.False(layer.m_awardItemObj[1].GetComponent<NoviceAwardItem>().m_stateButton.isEnabled);
 			Assert.Equal(400u, UserData.GetInstance().GetPlayerInfo().diamond);
@@ -150,7 +154,7 @@ public class MenuTests
 			Assert.Equal("Mail_Read", items[2].m_mailFlag.spriteName);
 			Assert.Equal(1, PersistenceUserData.GetInstance().GetUnreadMailCount(10001));
 
-			game.Tap(layer, "DelMail", items[1].m_delMessageTarget.gameObject);
+			game.Tap(items[1].m_delMessageTarget, "OnClick");
 			game.Frames(1);
 			game.Tap(layer.m_dialog, "onOneClicked");
 			game.Frames(1);
@@ -324,7 +328,8 @@ public class MenuTests
 			// Rose's line, tapped: private talk with her
 			UIChatRoomChatListItem rose = UnityEngine.Object.FindObjectsOfType(typeof(UIChatRoomChatListItem)).Cast<UIChatRoomChatListItem>()
 				.First(i => i.m_content.text.Contains("hi all") && i.transform.parent == world.m_worldChatListParent);
-			game.Tap(world, "ChatRoomChatListItemClick", rose.gameObject);
+			Assert.False(world.m_UIPrivateTipPanel.gameObject.activeSelf);
+			game.Tap(rose, "OnClick");
 			game.Tap(world.m_UIPrivateTipPanel, "PrivateTalk", world.gameObject);
 			UIPrivateChatPanel talk = room.m_UIPrivateChatPanel;
 			Assert.Contains("Rose", talk.m_nickName.text);
@@ -340,7 +345,7 @@ public class MenuTests
 			Later();
 			game.Answer(new ChatResp { balanceInfoList = new List<BalanceInfo>() });
 			game.Tap(world, "ShowEmotion", world.gameObject);
-			game.Tap(world.m_emotionPanel.transform, "OnEmotionClick", GameObject.Find("2_3"));
+			game.Tap(world.m_emotionPanel.transform.Find("2_3"), "OnClick");
 			Assert.True(game.RunUntil(() => game.Sent<ChatReq>().Count == 3));
 			Assert.Equal((11, "/8"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
 			Assert.False(world.m_emotionPanel.activeSelf);

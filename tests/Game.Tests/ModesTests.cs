@@ -217,7 +217,7 @@ public class ModesTests
 			MatchLayer arena = game.Find<MatchLayer>();
 			Assert.True(game.RunUntil(() => game.Shows("Rosa") && game.Shows("当前排名 [ffff00]57[-]"), 300));
 			Assert.False(main.contentView.activeSelf);
-			game.Tap(arena, "IfStartPK", arena.m_listParent.GetChild(0).gameObject);
+			game.Tap(arena.m_listParent.GetChild(0), "OnClick");
 			Assert.True(game.Shows("您今天免费挑战次数已用完，继续挑战将消耗【钻石】x20"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
@@ -231,7 +231,7 @@ public class ModesTests
 			game.Tap(main, "OnSoloItem", main.gameObject);
 			arena = game.Find<MatchLayer>();
 			Assert.True(game.RunUntil(() => game.Shows("今日免费挑战次数 [00ff00]3[-]"), 300));
-			game.Tap(arena, "IfStartPK", arena.m_listParent.GetChild(1).gameObject);
+			game.Tap(arena.m_listParent.GetChild(1), "OnClick");
 			game.Answer(Rivals(2, 20));
 			FightAndBack(game, "MatchScene");
 			Assert.True(game.RunUntil(() => game.Shows("今日免费挑战次数 [00ff00]2[-]"), 300));
@@ -337,7 +337,7 @@ public class ModesTests
 
 			game.Answer(new MatchPKResp { pkInfo = Pk(Me, 7) });
 			game.Answer(ranks);
-			game.Tap(players, "IfStartPK", players.m_listParent.GetChild(0).gameObject);
+			game.Tap(players.m_listParent.GetChild(0), "OnClick");
 			FightAndBack(game, "EnrollMatchPlayerListScene");
 			Assert.True(game.RunUntil(() => game.Shows("Rosa"), 300));
 			MatchPKReq pk = game.Sent<MatchPKReq>()[0];

@@ -270,9 +270,9 @@ public class PlantTests
 	static void Drag(GameRun game, ManageArrayAndProperty team, string playerPlantId)
 	{
 		ManagePlantCell cell = All<ManagePlantCell>().First(c => c.GetInOwnedPlantListPos() >= 0 && c.GetPlantInfo().plantInfo.playerPlantId == playerPlantId);
-		game.Tap(team.m_manageOwnedPlant, "OnPlantPressed", cell.gameObject);
+		game.Tap(cell, "OnPress", true);
 		game.Frames(10);
-		game.Tap(team.m_manageOwnedPlant, "OnPlantReleased", cell.gameObject);
+		game.Tap(cell, "OnPress", false);
 	}
 
 	[Fact]

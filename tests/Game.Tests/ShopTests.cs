@@ -143,7 +143,7 @@ public class ShopTests
 			ActivityLayer layer = Activities(game);
 			Assert.True(game.RunUntil(() => game.Shows("Log in 7 days")));
 			Assert.True(game.Shows("领  取") && !game.Shows("进行中") && !game.Shows("未完成") && !game.Shows("已领取"));
-			game.Tap(layer.m_awardLayer.GetComponent<AwardLayer>(), "OnGetPrize", game.Find<AwardItem>().m_notGet);
+			game.Tap(game.Find<AwardItem>().m_notGet.transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Gold×500")));
 			Assert.Equal((5, 1), (game.Sent<ReceivePrizeReq>()[0].bizId, (int)game.Sent<ReceivePrizeReq>()[0].bizType));
 			Assert.Equal(12500u, UserData.GetInstance().GetPlayerInfo().billingMoney);
