@@ -72,14 +72,14 @@ public static class Program
 			// "@name" for the move: onto the point of that object (a team place)
 			string[] by = words[2].Split(' ');
 			GameObject dragged = Named(words[1]);
-			Drag(dragged, by[0].StartsWith("@") ? (Vector2)(Named(by[0].Substring(1)).transform.position - dragged.transform.position)
-				: new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
+			if (!Drag(dragged, by[0].StartsWith("@") ? (Vector2)(Named(by[0].Substring(1)).transform.position - dragged.transform.position)
+				: new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)))) Console.WriteLine("! " + words[1] + ": its collider is off");
 			break;
 		case "key":
 			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			break;
 		case "touch":
-			Touch(Named(words[1]), words.Length > 2 ? Named(words[2]) : Named(words[1]));
+			if (!Touch(Named(words[1]), words.Length > 2 ? Named(words[2]) : Named(words[1]))) Console.WriteLine("! " + words[words.Length - 1] + ": its collider is off");
 			Frames(10);
 			break;
 		case "frames":
@@ -146,9 +146,9 @@ public static class Program
 
 	/// a drag as NGUI sends it: the finger pressed on the object's point (OnPress(true)), a frame later moved by delta
 	/// (OnDrag(delta), UICamera.lastTouchPosition), held there for some frames, then lifted (OnPress(false))
-	public static void Drag(GameObject target, Vector2 delta)
+	public static bool Drag(GameObject target, Vector2 delta)
 	{
-		if (!Reachable(target)) return;
+		if (!Reachable(target)) return false;
 		UICamera.lastTouchPosition = target.transform.position;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
@@ -157,19 +157,21 @@ public static class Program
 		Frames(10);
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Frames(10);
+		return true;
 	}
 
 	/// the pointer goes to the object's point, so that a ray through it hits the object's collider (a 3D building,
 	/// the guide's target); NGUI sends press, release and click to the UI object under the finger: the object
 	/// itself, or another (the main menu's full-screen FingerGesture, the guide's click rect)
-	public static void Touch(GameObject on, GameObject under)
+	public static bool Touch(GameObject on, GameObject under)
 	{
 		Physics.pointed = on;
 		Input.mousePosition = on.transform.position;
-		if (!Reachable(under)) return;
+		if (!Reachable(under)) return false;
 		under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		return true;
 	}
 
 	/// a key held for one frame, then let go

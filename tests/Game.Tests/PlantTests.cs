@@ -266,13 +266,11 @@ public class PlantTests
 		}
 	}
 
-	// a press on an owned plant's cell, then its release over the team (the stand-in's cells all sit at one point: the last cell takes it)
-	static void Drag(GameRun game, ManageArrayAndProperty team, string playerPlantId)
+	// an owned plant's cell dragged by the finger onto a place: a team place (1-9), or a platform on the platforms tab
+	static void Drag(GameRun game, string playerPlantId, Transform place)
 	{
 		ManagePlantCell cell = All<ManagePlantCell>().First(c => c.GetInOwnedPlantListPos() >= 0 && c.GetPlantInfo().plantInfo.playerPlantId == playerPlantId);
-		game.Tap(cell, "OnPress", true);
-		game.Frames(10);
-		game.Tap(cell, "OnPress", false);
+		game.Drag(cell, place.position - cell.transform.position);
 	}
 
 	[Fact]
@@ -281,12 +279,13 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			ManageArrayAndProperty team = OpenTeam(game, With(Platforms), "{\"playerInfo\":{\"level\":3}}");
-			Drag(game, team, "p4");
+			Drag(game, "p4", team.m_managePlantArrayEx.cellTransforms[9]);
 			Assert.True(game.Shows("哎呀,你当前等级只能出战2个宠物"));
 			Assert.Equal(2, team.m_managePlantArrayEx.getPlantArrayInfo().Count);
-			// on the platforms tab it lands on an open one (platforms 1-3), never on the closed 4
+			// on the platforms tab it lands on the open platform it is dropped on (1-3), never on the closed 4
 			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
-			Drag(game, team, "p4");
+			Drag(game, "p4", team.m_managePlantProperty.cellTransforms[3]);
+			Drag(game, "p4", team.m_managePlantProperty.cellTransforms[2]);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			Assert.Equal("1:p3,2:,3:p4,4:,5:", string.Join(",", game.Sent<ResetFightProArrayReq>()[0].propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
@@ -296,14 +295,14 @@ public class PlantTests
 			ManageArrayAndProperty team = OpenTeam(game, With(Platforms));
 			Team layer = game.Find<Team>();
 			Assert.Equal("1260", layer.m_powerNum.text);
-			Drag(game, team, "p4");
+			Drag(game, "p4", team.m_managePlantArrayEx.cellTransforms[4]);
 			// the partners tab of the plant shown
 			game.Tap(team.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("阳光伙伴") && !team.plantInfoManager.gameObject.activeSelf);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			ResetFightProArrayReq req = game.Sent<ResetFightProArrayReq>()[0];
-			Assert.Equal("p1@5,p2@2,p4@9", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
+			Assert.Equal("p1@5,p2@2,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
 			Assert.Equal("1:p3,2:,3:,4:,5:", string.Join(",", req.propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
 			Assert.True(game.Shows("阵型重置成功"));
 			Assert.Equal(3, UserInstanceData.GetInstance().GetPlayerArray().Count);
