@@ -206,13 +206,13 @@ public class GemTests
 			game.Tap(eggs.eggNormal, "OnPlantPreview");
 			PlantPreview preview = game.Find<PlantPreview>();
 			Assert.Equal(("豌豆射手", "350"), (preview.m_plantName.text, preview.m_attackValue.text));
-			Assert.Equal(2, All<PetShopPreviewItem>().Length);
+			Assert.Single(All<PetShopPreviewItem>());
 			game.Tap(preview, "OnCreatePartners");
 			game.Frames(1);
 			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
-			// the normal plants' tab, then its first plant
+			// the normal plants' tab, one list shown at a time, then a tap on its first plant
 			game.Tap(preview.TabPlantMenu, "SelectItem", 1);
-			game.Tap(preview.NormalPlantMenu, "SelectItem", 0);
+			game.Tap(Assert.Single(All<PetShopPreviewItem>()), "OnClick");
 			Assert.Equal("向日葵", preview.m_plantName.text);
 		}
 	}
