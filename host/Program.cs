@@ -68,7 +68,7 @@ public static class Program
 			Frames(10);
 			break;
 		case "type":
-			Type(Named(words[1]).GetComponent<UIInput>(), words.Length > 2 ? words[2] : string.Empty);
+			Type(Named(words[1]), words.Length > 2 ? words[2] : string.Empty);
 			break;
 		case "drag":
 			string[] by = words[2].Split(' ');
@@ -104,28 +104,34 @@ public static class Program
 		}
 	}
 
-	// "X(Clone)[n]": the n-th active object of that name (1 the first), as the screen lists them
+	// "X(Clone)[n]": the n-th active object of that name (1 the first), as the screen lists them; "path/X(Clone)[n]":
+	// the n-th of those whose parent is the object at path
 	static GameObject Named(string name)
 	{
-		GameObject go = GameObject.Find(name);
 		int open = name.LastIndexOf('[');
-		if (go == null && open > 0 && name.EndsWith("]"))
+		if (open > 0 && name.EndsWith("]"))
 		{
 			string plain = name.Substring(0, open);
 			int n = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+			int slash = plain.LastIndexOf('/');
+			Transform parent = slash > 0 ? Named(plain.Substring(0, slash)).transform : null;
 			int seen = 0;
 			foreach (GameObject each in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
-				if (each.name == plain && ++seen == n) return each;
+				if (each.name == plain.Substring(slash + 1) && (parent == null || each.transform.parent == parent) && ++seen == n) return each;
+			throw new ArgumentException("no active object " + name);
 		}
+		GameObject go = GameObject.Find(name);
 		if (go == null) throw new ArgumentException("no active object " + name);
 		return go;
 	}
 
-	/// typed text goes into the input, and the keyboard's done hands it on (UIInput.Submit)
-	public static void Type(UIInput input, string text)
+	/// typed text goes into the input that the object carries, and the keyboard's done hands it on (UIInput.Submit)
+	public static void Type(GameObject on, string text)
 	{
-		input.text = text;
-		input.Submit();
+		UIInput[] inputs = on.GetComponents<UIInput>();
+		if (inputs.Length == 0) throw new ArgumentException("no input on " + on.name);
+		inputs[0].text = text;
+		inputs[0].Submit();
 	}
 
 	/// a drag as NGUI sends it: OnPress(true), OnDrag(delta) a frame later, OnPress(false) a frame after that

@@ -147,8 +147,8 @@ public sealed class GameRun : IDisposable
 		else on.gameObject.SendMessage(method, arg);
 	}
 
-	/// typed text, as the host's type: into the input, ended by the keyboard's done
-	public void Type(UIInput input, string text) { Program.Type(input, text); }
+	/// typed text, as the host's type: into the input that the object carries, ended by the keyboard's done
+	public void Type(Component on, string text) { Program.Type(on.gameObject, text); }
 
 	/// a drag on the object, as the host's drag
 	public void Drag(Component on, Vector2 delta) { Program.Drag(on.gameObject, delta); }

@@ -239,7 +239,7 @@ public class LoginJobsTests
 			game.Tap(id, "ShowBindEmail");
 			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
 			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
-			game.Type(bind.m_unBindEmail.GetComponent<UIInput>(), "sunny@mail.example");
+			game.Type(bind.m_unBindEmail, "sunny@mail.example");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
 			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);
