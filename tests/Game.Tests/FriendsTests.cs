@@ -70,6 +70,7 @@ public class FriendsTests
 			game.Answer(new FindFriendResp { strangePlayerInfo = Stranger(13, "Fern") });
 			game.Tap(content, "OnFindFriend");
 			Until(game, () => game.Shows("♀  Fern"));
+			Assert.False(game.Shows("♀  Ivy"));
 			Assert.Equal("Fern", game.Sent<FindFriendReq>().Single().nickName);
 			game.Tap(content.m_exactFriendtItem, "OnAddFriend");
 			Until(game, () => game.Shows("已申请"));

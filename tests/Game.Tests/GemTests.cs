@@ -190,7 +190,7 @@ public class GemTests
 			Assert.Equal(50u, UserData.GetInstance().GetPlayerInfo().diamond);
 			// 50 diamonds for a 300 egg: the recharge dialog, no request
 			game.Tap(eggs.eggAdvanced, "OnLottery");
-			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
+			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？") && !game.Shows(StringInfo.STR_OK));
 			Assert.Single(game.Sent<LuckyEggLotteryReq>());
 			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
 			game.Answer(new BatchLuckyEggLotteryResp { process = "8/10", balanceInfo = new BalanceInfo { balanceType = 1, balance = 7000 },
@@ -222,12 +222,12 @@ public class GemTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":90061000,\"starPlantId\":4002,"
+			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":30000,\"starPlantId\":4002,"
 				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
 			PetShopUI shop = OpenPetShop(game);
 			Assert.True(shop.m_newRequest.activeSelf);
 			game.Tap(shop.GetComponent<MenuGroup>(), "SelectItem", 1);
-			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
+			Assert.True(game.Shows("夏日活动蛋") && game.Shows("30秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
@@ -238,6 +238,9 @@ public class GemTests
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
 			Assert.Single(game.Sent<ActivityEggLotteryReq>());
+			// a minute on, the activity is over: its name, dates and time left go with it
+			game.Frames(3000);
+			Assert.True(game.Shows("0/20") && !game.Shows("夏日活动蛋") && !game.Shows("7月14日至7月20日") && !game.Shows("30秒"));
 		}
 	}
 

@@ -224,7 +224,7 @@ public class LoginJobsTests
 			game.Tap(head, "ShowIdManager");
 			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
 			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
-			Assert.True(game.Shows("账号:  sunny01"));
+			Assert.True(game.Shows("账号:  sunny01") && !game.Shows("LV.12"));
 			game.Type(modify.m_oldPassword, "secret01");
 			game.Type(modify.m_newPassword, "new");
 			game.Tap(id, "OKButtonClick");

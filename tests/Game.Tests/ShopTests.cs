@@ -157,6 +157,7 @@ public class ShopTests
 			game.Tap(code.m_awardBtn, "OnClick");
 			Assert.True(game.Shows("请输入激活码"));
 			game.Type(code.m_input, "FRIEND42");
+			Assert.NotEqual("FRIEND42", code.m_awardText.text);
 			game.Tap(code.m_awardBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Sent<ExchangeInvitationReq>().Count == 1));
 			Assert.Equal("FRIEND42", game.Sent<ExchangeInvitationReq>()[0].invitationCode);

@@ -222,10 +222,7 @@ namespace UnityEngine
 				else if (value.StartsWith("<"))
 				{
 					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
-					object g = owner;
-					foreach (string step in value.Substring(1).Split('.')) g = Follow(g, step);
-					Transform group = (g as GameObject)?.transform ?? (g as Component)?.transform;
-					if (group == null) group = own.children.Find(c => c.name == value.Substring(1)) ?? NewBlank(value.Substring(1), own).transform;
+					Transform group = Group(owner, value.Substring(1));
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
 				}
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
@@ -233,6 +230,9 @@ namespace UnityEngine
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			List<object> items = new List<object>();
+			// "N<group": the N elements sit under the object of the script's field group (as "<group" above)
+			string[] count = value.Split('<');
+			Transform under = count.Length > 1 ? Group(owner, count[1]) : (owner as Component)?.transform;
 			if (value.StartsWith("="))
 			{
 				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
@@ -244,9 +244,9 @@ namespace UnityEngine
 				}
 			}
 			else
-				for (int i = 0; i < int.Parse(value); i++)
+				for (int i = 0; i < int.Parse(count[0]); i++)
 				{
-					GameObject child = NewBlank(path[^1] + i, ((Component)owner).transform);
+					GameObject child = NewBlank(path[^1] + i, under);
 					items.Add(et == typeof(GameObject) ? child : child.AddComponent(et));
 					if (items[i] is MonoBehaviour inner) FillFields(inner, levels);
 				}
@@ -254,6 +254,16 @@ namespace UnityEngine
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
 			f.SetValue(owner, list);
+		}
+
+		// "<group": the object of the script's field group, or group.sub (a field of that field's script); a script
+		// with no such field: its blank child of that name
+		static Transform Group(object owner, string name)
+		{
+			Transform own = ((Component)owner).transform;
+			object g = owner;
+			foreach (string step in name.Split('.')) g = Follow(g, step);
+			return (g as GameObject)?.transform ?? (g as Component)?.transform ?? own.children.Find(c => c.name == name) ?? NewBlank(name, own).transform;
 		}
 
 		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
