@@ -190,7 +190,7 @@ public class GemTests
 			Assert.Equal(50u, UserData.GetInstance().GetPlayerInfo().diamond);
 			// 50 diamonds for a 300 egg: the recharge dialog, no request
 			game.Tap(eggs.eggAdvanced, "OnLottery");
-			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
+			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？") && !game.Shows(StringInfo.STR_OK));
 			Assert.Single(game.Sent<LuckyEggLotteryReq>());
 			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
 			game.Answer(new BatchLuckyEggLotteryResp { process = "8/10", balanceInfo = new BalanceInfo { balanceType = 1, balance = 7000 },
@@ -206,13 +206,13 @@ public class GemTests
 			game.Tap(eggs.eggNormal, "OnPlantPreview");
 			PlantPreview preview = game.Find<PlantPreview>();
 			Assert.Equal(("豌豆射手", "350"), (preview.m_plantName.text, preview.m_attackValue.text));
-			Assert.Equal(2, All<PetShopPreviewItem>().Length);
+			Assert.Single(All<PetShopPreviewItem>());
 			game.Tap(preview, "OnCreatePartners");
 			game.Frames(1);
 			Assert.True(game.Shows("火力支援     与向日葵同时上阵，魔法攻击提升10%"));
-			// the normal plants' tab, then its first plant
+			// the normal plants' tab, one list shown at a time, then a tap on its first plant
 			game.Tap(preview.TabPlantMenu.m_MenuGroup[1].transform, "OnClick");
-			game.Tap(preview.NormalPlantMenu.m_MenuGroup[0].transform, "OnClick");
+			game.Tap(Assert.Single(All<PetShopPreviewItem>()), "OnClick");
 			Assert.Equal("向日葵", preview.m_plantName.text);
 		}
 	}
@@ -222,12 +222,12 @@ public class GemTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":90061000,\"starPlantId\":4002,"
+			game.Data("GetActivityEggResp", "{\"status\":1,\"activityTime\":\"7月14日至7月20日\",\"leftTime\":30000,\"starPlantId\":4002,"
 				+ "\"eggInfo\":{\"eggId\":7,\"eggName\":\"夏日活动蛋\",\"eggDesc\":\"可开出3-5星高级宠物\",\"lotteryType\":2,\"lotteryFee\":300,\"process\":\"19/20\"}}");
 			PetShopUI shop = OpenPetShop(game);
 			Assert.True(shop.m_newRequest.activeSelf);
 			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
-			Assert.True(game.Shows("夏日活动蛋") && game.Shows("1天1小时1分1秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
+			Assert.True(game.Shows("夏日活动蛋") && game.Shows("30秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
@@ -238,6 +238,9 @@ public class GemTests
 			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
 			Assert.Single(game.Sent<ActivityEggLotteryReq>());
+			// a minute on, the activity is over: its name, dates and time left go with it
+			game.Frames(3000);
+			Assert.True(game.Shows("0/20") && !game.Shows("夏日活动蛋") && !game.Shows("7月14日至7月20日") && !game.Shows("30秒"));
 		}
 	}
 

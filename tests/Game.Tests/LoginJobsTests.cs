@@ -224,7 +224,7 @@ public class LoginJobsTests
 			game.Tap(head, "ShowIdManager");
 			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
 			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
-			Assert.True(game.Shows("账号:  sunny01"));
+			Assert.True(game.Shows("账号:  sunny01") && !game.Shows("LV.12"));
 			game.Type(modify.m_oldPassword, "secret01");
 			game.Type(modify.m_newPassword, "new");
 			game.Tap(id, "OKButtonClick");
@@ -239,7 +239,7 @@ public class LoginJobsTests
 			game.Tap(id, "ShowBindEmail");
 			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
 			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
-			game.Type(bind.m_unBindEmail.GetComponent<UIInput>(), "sunny@mail.example");
+			game.Type(bind.m_unBindEmail, "sunny@mail.example");
 			game.Tap(id, "OKButtonClick");
 			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
 			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);

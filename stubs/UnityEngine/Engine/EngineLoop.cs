@@ -233,10 +233,7 @@ namespace UnityEngine
 				else if (value.StartsWith("<"))
 				{
 					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
-					object g = owner;
-					foreach (string step in value.Substring(1).Split('.')) g = Follow(g, step);
-					Transform group = (g as GameObject)?.transform ?? (g as Component)?.transform;
-					if (group == null) group = own.children.Find(c => c.name == value.Substring(1)) ?? NewBlank(value.Substring(1), own).transform;
+					Transform group = Group(owner, value.Substring(1));
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
 				}
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
@@ -271,9 +268,9 @@ namespace UnityEngine
 			foreach (string word in more ?? new string[0])
 			{
 				float[] xy = word.StartsWith("<") ? null : Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
-				if (xy == null && Follow(mb, word.Substring(1)) is object g)
-					foreach (object o in items) Of(o).SetParentRaw(Of(g));
-				else if (xy != null && placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
+				if (xy == null)
+					foreach (object o in items) Of(o).SetParentRaw(Group(mb, word.Substring(1)));
+				else if (placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
 			}
 			foreach (object o in items)
 				foreach (string cls in carried[1..])
@@ -282,6 +279,16 @@ namespace UnityEngine
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
 			f.SetValue(owner, list);
+		}
+
+		// "<group": the object of the script's field group, or group.sub (a field of that field's script); a script
+		// with no such field: its blank child of that name
+		static Transform Group(object owner, string name)
+		{
+			Transform own = ((Component)owner).transform;
+			object g = owner;
+			foreach (string step in name.Split('.')) g = Follow(g, step);
+			return (g as GameObject)?.transform ?? (g as Component)?.transform ?? own.children.Find(c => c.name == name) ?? NewBlank(name, own).transform;
 		}
 
 		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
