@@ -262,9 +262,11 @@ public class BattleTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			// a new player's guide 1: a dialog, the finger on the team button with its highlight, the team drag,
-			// then the model over the world map's building, each ended by the player's own tap
+			// a new player's guide 1: a dialog, the finger on the team button with its highlight, the team drag of the
+			// second plant (one plant in the team), its save and the close, then the model over the world map's building,
+			// each ended by the player's own tap
 			game.HostData("LoginGameResp", "{\"guideId\":1,\"has_finish_guide_id\":0}");
+			game.HostData("GetPlayerGameInitialInfoResp", "{\"playerArrayInfoList\":[{\"array_pos\":1,\"player_plant_id\":\"p1\"}]}", MergeArrayHandling.Replace);
 			Assert.True(game.EnterMainMenu());
 			GuideManager guide = GuideManager.getInstance();
 			Assert.True(game.RunUntil(() => game.Shows("欢迎来到植物世界，跟我来看看吧。")));
@@ -277,6 +279,14 @@ public class BattleTests
 			game.Touch(GameObject.Find("MainMenu/ArrayBtn"), step.m_clickRect);
 			Assert.True(game.RunUntil(() => game.Find<Team>() != null && game.Find<UITeamGuideLayer>() != null));
 			Assert.Null(game.Find<UIGuideStepLayer>());
+			ManageArrayAndProperty team = game.Find<ManageArrayAndProperty>();
+			ManagePlantCell cell = Array.Find(team.m_manageOwnedPlant.GetComponentsInChildren<ManagePlantCell>(), c => c.GetPlantInfo().plantInfo.playerPlantId == "p2");
+			game.Tap(team.m_manageOwnedPlant, "OnPlantPressed", cell.gameObject);
+			game.Frames(10);
+			game.Tap(team.m_manageOwnedPlant, "OnPlantReleased", cell.gameObject);
+			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
+			Assert.True(game.RunUntil(() => game.Sent<ResetFightProArrayReq>().Count == 1 && !Waiting.IsInWaiting()));
+			Assert.Null(game.Find<UIGuideModelItem>());
 			game.Tap(game.Find<Team>(), "OnExitClicked");
 			game.Frames(2);
 			Assert.NotNull(game.Find<UIGuideModelItem>());

@@ -3,5 +3,7 @@ INSERT INTO const_guide VALUES (1, 1, 0, 4, 1);
 INSERT INTO const_guide VALUES (1, 2, 1, 1, 1);
 INSERT INTO const_guide VALUES (1, 2, 3, 1, 1);
 INSERT INTO const_guide VALUES (1, 3, 2, 0, 1);
-INSERT INTO const_guide VALUES (1, 4, 4, 1, 1);
+INSERT INTO const_guide VALUES (1, 4, 2, 0, 1);
+INSERT INTO const_guide VALUES (1, 5, 2, 0, 1);
+INSERT INTO const_guide VALUES (1, 6, 4, 1, 1);
 INSERT INTO const_guide VALUES (2, 1, 0, 2, 0);
