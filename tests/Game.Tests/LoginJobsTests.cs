@@ -251,34 +251,54 @@ public class LoginJobsTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			// the user center and the zone know a second account, moss02
+			// the user center and the zone know a second account, moss02; logins in the order sunny, moss, moss, sunny
 			game.Data("LoginResp", """
 				[ { "userId": 7, "token": "user-7-token", "nickname": "sunny", "appToken": "user-7-app" },
-				  { "userId": 8, "token": "user-8-token", "nickname": "moss", "appToken": "user-8-app" } ]
+				  { "userId": 8, "token": "user-8-token", "nickname": "moss", "appToken": "user-8-app" },
+				  { "userId": 8, "token": "user-8-token", "nickname": "moss", "appToken": "user-8-app" },
+				  { "userId": 7, "token": "user-7-token", "nickname": "sunny", "appToken": "user-7-app" } ]
 				""");
-			game.Data("ExchangeAppTokenResp", """[ { "joyId": 7, "appToken": "game-7-token" }, { "joyId": 8, "appToken": "game-8-token" } ]""");
+			game.Data("ExchangeAppTokenResp", """
+				[ { "joyId": 7, "appToken": "game-7-token" }, { "joyId": 8, "appToken": "game-8-token" },
+				  { "joyId": 8, "appToken": "game-8-token2" }, { "joyId": 7, "appToken": "game-7-token2" } ]
+				""");
 			PlayerHead head = OpenPlayerHead(game);
 			game.Tap(head, "ChangeIDButton");
 			Assert.True(game.Shows("确定切换账号?"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			InitGame init = null;
-			Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
-			game.Tap(init, "onLoginClicked");
-			game.Frames(1);
-			UserLogin login = game.Find<UserLogin>();
-			Assert.Equal(("sunny01", "secret01"), (login.accountInput.text, login.passwordInput.text));
+			// from the start screen, the account login layer (offering the latest saved account) and a login that reaches
+			// the zone's n-th LoginGameReq
+			void LogIn(string offered, string account, string password, int n)
+			{
+				Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
+				game.Tap(init, "onLoginClicked");
+				game.Frames(1);
+				Assert.Null(game.Find<UIChooseServer>());
+				UserLogin login = game.Find<UserLogin>();
+				Assert.Equal(offered, login.accountInput.text);
+				game.Type(login.accountInput, account);
+				game.Type(login.passwordInput, password);
+				game.Tap(login, "OnLogin");
+				Assert.True(game.RunUntil(() => game.Sent<LoginGameReq>().Count == n));
+			}
 
 			// logged in as moss02: the zone's login asks for moss's game token and logs in with it
-			game.Type(login.accountInput, "moss02");
-			game.Type(login.passwordInput, "secret02");
 			game.Answer(new LoginGameResp { errorCode = 99 });
-			game.Tap(login, "OnLogin");
+			LogIn("sunny01", "moss02", "secret02", 2);
 			Assert.True(game.RunUntil(() => game.Shows("登录超时，请重新登录")));
 			Assert.Equal(("8", "user-8-app"), (game.Sent<ExchangeAppTokenReq>()[1].thirdUserId, game.Sent<ExchangeAppTokenReq>()[1].thirdSessionId));
 			Assert.Equal((8, "game-8-token"), (game.Sent<LoginGameReq>()[1].id, game.Sent<LoginGameReq>()[1].token));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
-			Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
-			Assert.Null(game.Find<UIChooseServer>());
+			// the relogin asks for a new game token, not the expired one
+			LogIn("moss02", "moss02", "secret02", 3);
+			Assert.Equal((3, 8, "game-8-token2"), (game.Sent<ExchangeAppTokenReq>().Count, game.Sent<LoginGameReq>()[2].id, game.Sent<LoginGameReq>()[2].token));
+
+			// the server list's close goes back to the start screen: another account logs in with its own token
+			Assert.True(game.RunUntil(() => !Waiting.IsInWaiting()));
+			game.Tap(game.Find<UIChooseServer>(), "onCloseClicked", game.Find<UIChooseServer>().gameObject);
+			LogIn("moss02", "sunny01", "secret01", 4);
+			Assert.Equal(("7", 7, "game-7-token2"), (game.Sent<ExchangeAppTokenReq>()[3].thirdUserId, game.Sent<LoginGameReq>()[3].id, game.Sent<LoginGameReq>()[3].token));
 		}
 	}
 

@@ -338,6 +338,7 @@ public class UIChooseServer : MonoBehaviour {
 	void onCloseClicked(GameObject item) {
 		SceneManager.showInitGame ();
 		JNIHelper.getInstance().platformLogout();
+		UserAccountData.Destroy();
 		UnityEngine.Object.Destroy (gameObject);
 	}
 

@@ -1102,6 +1102,7 @@ public class CommonFunc : MonoBehaviour {
 	private void onLoginClicked() 
 	{
 		bReloginShow = false;
+		UserAccountData.Destroy();
 		TimeTaskManager.getInstance().clearAllTask();
 		
         LoadNewLevel("LoginScene");
