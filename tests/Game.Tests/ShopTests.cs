@@ -45,7 +45,9 @@ public class ShopTests
 			Assert.Equal(3, game.Sent<GetProductReq>()[0].productType);
 			game.Tap(shop, "Purchase", shop.gameObject);
 			UIPurchase buy = shop.m_uiPurchase;
-			for (int i = 0; i < 9; i++) game.Tap(buy.m_slider, "Add");
+			for (int i = 0; i < 6; i++) game.Tap(buy.m_slider, "Add");
+			Assert.Equal(("数量:  [00ff00]7[-]", "350"), (buy.m_purchaseNum.text, buy.m_productSellPrice.text));
+			for (int i = 0; i < 3; i++) game.Tap(buy.m_slider, "Add");
 			Assert.Equal(("数量:  [00ff00]10[-]", "500"), (buy.m_purchaseNum.text, buy.m_productSellPrice.text));
 			game.Tap(buy, "SendPurchaseRequest");
 			Assert.True(game.Shows("钻石不足"));
@@ -82,8 +84,8 @@ public class ShopTests
 			game.Answer(new GetTempRepositoryResp { totalPage = 1, goodsList = Enumerable.Range(1, 12).Select(i =>
 				new TempGoodsInfo { tempGoodsId = "t" + i, tempGoodsName = "Seed " + i, tempGoodsNum = 1 }).ToList() });
 			UIWarehouse wh = Warehouse(game);
+			// the sell slider of the 3 potions has three steps (0, 1/2, 1): it opens on the middle one, 2
 			game.Tap(wh, "Sell", wh.gameObject);
-			game.Tap(wh.m_uiSell.m_slider, "Add");
 			game.Tap(wh.m_uiSell, "Sell", wh.gameObject);
 			Assert.True(game.Shows("您确定要卖出2个体力药水?"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");

@@ -108,13 +108,15 @@ public class UISlider : MonoBehaviour
 	public string functionName = "OnSliderChange";
 	float mValue = 1f;
 
-	// a changed value is sent to the receiver
+	// a changed value is sent to the receiver; with steps, the value keeps to the nearest of numberOfSteps even
+	// places from 0 to 1
 	public float sliderValue
 	{
 		get { return mValue; }
 		set
 		{
 			float v = Mathf.Clamp01(value);
+			if (numberOfSteps > 1) v = Mathf.Round(v * (numberOfSteps - 1)) / (numberOfSteps - 1);
 			if (v == mValue) return;
 			mValue = v;
 			if (eventReceiver != null) eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
