@@ -20,6 +20,8 @@ public class MenuTests
 			Assert.True(game.EnterMainMenu());
 			MainMenu menu = game.Find<MainMenu>();
 			Assert.True(game.RunUntil(() => game.Shows("The boss sleeps")));
+			// no boss due: the world boss building stays hidden
+			Assert.Null(GameObject.Find("3DButton/worldboss"));
 			Assert.True(game.Shows("Sunny") && game.Shows("350") && game.Shows("48/60"));
 			Assert.False(Active(menu.UI_MailBtn.UI_NewMailIcon));
 			game.Tap(menu, "ShowSystemPanel", menu.gameObject);

@@ -114,7 +114,8 @@ public class ModesTests
 				new WorldBossBasicInfo { bossId = 9002, bossName = "夜魔", appearTime = 36000000, stayTime = 3600000 },
 				new WorldBossBasicInfo { bossId = 9001, bossName = "树妖", appearTime = 20000, stayTime = 3600000 } } });
 			Assert.True(game.EnterMainMenu());
-			Assert.True(game.RunUntil(() => DailyBossInfo.getInstance().GetIsBossShow()));
+			// the building, hidden until the day's bosses are known, shows
+			Assert.True(game.RunUntil(() => GameObject.Find("3DButton/worldboss") != null));
 			WorldBossDetailInfo detail = new WorldBossDetailInfo { basicBossInfo = new WorldBossBasicInfo { bossId = 1001, bossName = "树妖", appearTime = 20000, stayTime = 3600000 },
 				totalHp = 100000, bossStatus = 2, cd_time = 600000, challenge_num = 7, selfDamage = 1500, damageRate = 0.015f };
 			game.Answer(new GetWorldBossResp { bossDetailInfo = detail, rankList = new List<WorldBossChallengeRank> { new WorldBossChallengeRank { rank = 1, playerNickname = "Rosa", damage = 0.2f } } });

@@ -15,6 +15,8 @@ namespace UnityEngine
 		static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static string pendingLevel;
+		// while a scene's roots are made: the wirings that name an object under another root, made once all are there
+		static List<Action> sceneLinks;
 		static AsyncOperation pendingOp;
 		static bool inFrame;
 
@@ -233,12 +235,14 @@ namespace UnityEngine
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			List<object> items = new List<object>();
+			// "=Root/child": an object under another root of the scene, taken once the scene's roots are all made
+			if (value.StartsWith("=") && value.Contains('/') && sceneLinks != null) { sceneLinks.Add(() => Wire(mb, path, value, levels)); return; }
 			if (value.StartsWith("="))
 			{
 				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
 				foreach (string name in value.Substring(1).Split(','))
 				{
-					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? mb.transform.Find(name).gameObject;
+					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? (name.Contains('/') ? UnderRoot(name) : mb.transform.Find(name).gameObject);
 					foreach (object o in got as IList ?? new[] { got })
 						items.Add(et == typeof(GameObject) ? (o as GameObject ?? ((Component)o).gameObject) : o is GameObject g ? g.GetComponent(et) : o);
 				}
@@ -254,6 +258,14 @@ namespace UnityEngine
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
 			f.SetValue(owner, list);
+		}
+
+		static GameObject UnderRoot(string path)
+		{
+			string[] parts = path.Split('/', 2);
+			foreach (GameObject go in AllObjects())
+				if (go.transform.parent == null && go.name == parts[0]) return go.transform.Find(parts[1]).gameObject;
+			return null;
 		}
 
 		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
@@ -277,7 +289,9 @@ namespace UnityEngine
 				{
 					GameObject child = NewBlank(e.Key.Substring(name.Length + 1), go.transform);
 					foreach (string cls in e.Value)
-						if (cls.Contains('=')) values.Add((child, cls));
+						// "~": the child is no placeholder: GetComponent gives only the scripts named
+						if (cls == "~") child.blank = false;
+						else if (cls.Contains('=')) values.Add((child, cls));
 						else wired.Add(child.AddComponent(FindType(cls)));
 				}
 			foreach (Component c in wired)
@@ -322,9 +336,13 @@ namespace UnityEngine
 			Application.loadedLevelName = name;
 			List<GameObject> roots = new List<GameObject>();
 			SceneMap.EnsureLoaded();
+			sceneLinks = new List<Action>();
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
 				if (e.Key.Equals(name, StringComparison.OrdinalIgnoreCase) || e.Key.StartsWith(name + "/", StringComparison.OrdinalIgnoreCase) && !e.Key.Contains('>'))
 					roots.Add(CreateFromMap(e.Key, e.Value, false));
+			List<Action> links = sceneLinks;
+			sceneLinks = null;
+			foreach (Action link in links) link();
 			if (roots.Count == 0) Debug.LogWarning("scene map: no scene " + name);
 			foreach (GameObject go in roots) go.SetActive(true);
 		}
