@@ -27,7 +27,7 @@ public class BattleTests
 
 	static StageMap OpenInstance(GameRun game, WorldMapUI map, int index)
 	{
-		game.Tap(map.UI_InstanceBtns[0], "OnSecondInstanceGroupClick", map.UI_InstanceBtns[0].m_starList[index].gameObject);
+		game.Tap(map.UI_InstanceBtns[0].m_starList[index], "OnClick");
 		game.Frames(2);
 		return game.Find<StageMap>();
 	}

@@ -107,7 +107,7 @@ public class GemTests
 			Assert.True(game.Shows("LV.1绿宝石"));
 			UIUpgradeGemItem[] items = All<UIUpgradeGemItem>();
 			Assert.Equal(new[] { "红宝石 LV.1", "经验宝石 LV.1", "蓝宝石 LV.2" }, items.Select(i => i.m_LVAndName.text).OrderBy(t => t));
-			game.Tap(layer, "OnItemClicked", items.First(i => i.m_LVAndName.text == "红宝石 LV.1").gameObject);
+			game.Tap(items.First(i => i.m_LVAndName.text == "红宝石 LV.1"), "OnClick");
 			UILabel slotLevel = layer.m_UIUpgradeGemSlotManager.m_UIUpgradeGemSlotList[0].m_GemLevel;
 			Assert.True(game.Shows("获得经验  10") && slotLevel.text == "LV.1" && slotLevel.gameObject.activeInHierarchy);
 			game.Answer(new UpgradePlayerGemResp { playerGemstoneDetailInfo = new PlayerGemstoneDetailInfo { playerGemId = "g1", gemId = 3, gemType = 3, gemLevel = 2, playerPlantId = "" } });
@@ -121,7 +121,7 @@ public class GemTests
 			// level 2 is the last row of cap_gemstone_property for gem 3: no more gems to add
 			Assert.True(game.Shows("已达最大等级"));
 			game.Frames(1);
-			game.Tap(layer, "OnItemClicked", All<UIUpgradeGemItem>()[0].gameObject);
+			game.Tap(All<UIUpgradeGemItem>()[0], "OnClick");
 			Assert.True(game.Shows("宝石已达最大等级。"));
 		}
 	}
@@ -295,7 +295,7 @@ public class GemTests
 			Assert.False(item.m_plantNameList.GetChild(2).GetComponent<BoxCollider>().enabled);
 			Assert.True(game.Shows("宠物需要进化到2星才可以开启组合！"));
 			// a partner's name opens its evolution map
-			game.Tap(item, "PlantNameClick", pea.gameObject);
+			game.Tap(pea, "OnClick");
 			Assert.Equal(new[] { "[ffffff]豌豆射手[-]", "[ffffff]火焰射手[-]" }, game.Find<ManageEvolutionMap>().mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantName.text));
 			// a plant with no partner rows: the tip alone
 			game.Tap(game.Find<UIPartnerListLayer>(), "Close", game.Find<UIPartnerListLayer>().gameObject);

@@ -149,10 +149,10 @@ public class PlantTests
 			Assert.Equal(new[] { "[ffff00]旋风斩[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]", "[ff0000]未装备[-]" },
 				detail.skillCells.Select(c => c.GetComponentInChildren<UILabel>().text));
 			Assert.True(detail.skillCells[4].GetComponent<CellIndex>().m_lock.gameObject.activeSelf);
-			game.Tap(detail, "OnSkillSelect", detail.skillCells[1].gameObject);
+			game.Tap(detail.skillCells[1], "OnClick");
 			Assert.Equal("被动技能", detail.selectListManager.title.text);
 			game.Tap(detail.selectListManager, "OnCancel");
-			game.Tap(detail, "OnSkillSelect", detail.skillCells[4].gameObject);
+			game.Tap(detail.skillCells[4], "OnClick");
 			Assert.True(game.Shows("宠物需要进阶到第三阶段，才能开启该被动技能格。"));
 			Assert.False(detail.selectListManager.gameObject.activeSelf);
 		}
@@ -165,14 +165,14 @@ public class PlantTests
 		{
 			ManagePlantDetailInfo detail = OpenPlants(game, 0).plantDetailInfoManager;
 			ManageSelectList list = detail.selectListManager;
-			game.Tap(detail, "OnSkillSelect", detail.skillCells[0].gameObject);
+			game.Tap(detail.skillCells[0], "OnClick");
 			SelectPlantSkillItem[] items = All<SelectPlantSkillItem>();
 			Assert.Equal(new[] { "旋风斩", "风刃", "风暴" }, items.Select(i => i.skillName.text));
-			game.Tap(list, "OnItemClicked", items[2].gameObject);
+			game.Tap(items[2], "OnClick");
 			game.Tap(list, "OnOk");
 			Assert.True(game.Shows("当前宠物无法装备魔法技能"));
-			game.Tap(detail, "OnSkillSelect", detail.skillCells[0].gameObject);
-			game.Tap(list, "OnItemClicked", All<SelectPlantSkillItem>()[1].gameObject);
+			game.Tap(detail.skillCells[0], "OnClick");
+			game.Tap(All<SelectPlantSkillItem>()[1], "OnClick");
 			game.Tap(list, "OnOk");
 			Assert.True(Answered<EquipSkillReq>(game));
 			EquipSkillReq req = Assert.Single(game.Sent<EquipSkillReq>());
@@ -192,7 +192,7 @@ public class PlantTests
 			game.Tap(mix, "OnPlantAdd", mix.gameObject);
 			SelectPlantMixItem[] items = All<SelectPlantMixItem>();
 			// the team plant is refused, the free one taken
-			foreach (SelectPlantMixItem item in items) game.Tap(mix.selectListManager, "OnItemClicked", item.gameObject);
+			foreach (SelectPlantMixItem item in items) game.Tap(item, "OnClick");
 			Assert.True(game.Shows("当前宠物已出战，不能被融合"));
 			game.Tap(mix.selectListManager, "OnOk");
 			Assert.Equal(("[ffff00]145[-]", "1200", "10"), (mix.expMix.text.Split(' ').Last(), mix.moneyCost.text, mix.diamondCost.text));

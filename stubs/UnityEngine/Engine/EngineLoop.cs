@@ -197,12 +197,16 @@ namespace UnityEngine
 			return n == 1 ? first : got.Length >= n ? got[n - 1] : null;
 		}
 
-		static void Wire(MonoBehaviour mb, string[] path, string value, int levels, string[] more = null)
+		static void Wire(MonoBehaviour mb, string[] path, string value, int levels, string[] more = null, object from = null)
 		{
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			object owner = mb;
+			object owner = from ?? mb;
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
+			{
 				owner = Follow(owner, path[i]);
+				// a wired list on the way: the rest of the path for each of its elements
+				if (owner is IList each) { foreach (object o in each) Wire(mb, path[(i + 1)..], value, levels, more, o); return; }
+			}
 			FieldInfo f = owner?.GetType().GetField(path[^1], all);
 			// "Class.Script ~": the editor put no Script on the object, so GetComponent on the placeholder gives none
 			if (f == null && value == "~" && FindType(path[^1]) is Type none && (owner as GameObject ?? (owner as Component)?.gameObject) is GameObject on) { on.lacks.Add(none); return; }
