@@ -79,7 +79,8 @@ public static class Program
 			Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			break;
 		case "touch":
-			if (!Touch(Named(words[1]), words.Length > 2 ? Named(words[2]) : Named(words[1]))) Console.WriteLine("! " + words[words.Length - 1] + ": its collider is off");
+			GameObject on = Named(words[1]);
+			if (!Touch(on, words.Length > 2 ? Named(words[2]) : on)) Console.WriteLine("! " + words[words.Length - 1] + ": its collider is off");
 			Frames(10);
 			break;
 		case "frames":
@@ -129,16 +130,10 @@ public static class Program
 	/// a tap on an object: NGUI's ray reaches none whose collider is off
 	public static bool Tap(GameObject target, string method, object arg = null)
 	{
-		if (!Reachable(target)) return false;
+		if (!UIEventListener.Reachable(target)) return false;
 		if (arg == null) target.SendMessage(method);
 		else target.SendMessage(method, arg);
 		return true;
-	}
-
-	static bool Reachable(GameObject go)
-	{
-		Collider c = go.GetComponent<Collider>();
-		return c == null || c.enabled;
 	}
 
 	/// typed text goes into the input that the object carries, and the keyboard's done hands it on (UIInput.Submit)
@@ -154,7 +149,7 @@ public static class Program
 	/// (OnDrag(delta), UICamera.lastTouchPosition), held there for some frames, then lifted (OnPress(false))
 	public static bool Drag(GameObject target, Vector2 delta)
 	{
-		if (!Reachable(target)) return false;
+		if (!UIEventListener.Reachable(target)) return false;
 		UICamera.lastTouchPosition = target.transform.position;
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
@@ -173,7 +168,7 @@ public static class Program
 	{
 		Physics.pointed = on;
 		Input.mousePosition = on.transform.position;
-		if (!Reachable(under)) return false;
+		if (!UIEventListener.Reachable(under)) return false;
 		under.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		under.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -238,7 +238,7 @@ namespace UnityEngine
 				// under its blank child of that name)
 				else if (value.StartsWith("<"))
 				{
-					Transform own = ((Component)owner).transform, child = (v as GameObject)?.transform ?? (v as Component)?.transform;
+					Transform own = ((Component)owner).transform, child = Of(v);
 					Transform group = Group(owner, value.Substring(1));
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
 				}
@@ -248,7 +248,7 @@ namespace UnityEngine
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			List<object> items = new List<object>();
 			// "=Root/child": an object under another root of the scene, taken once the scene's roots are all made
-			if (value.StartsWith("=") && value.Contains('/') && sceneLinks != null) { sceneLinks.Add(() => Wire(mb, path, value, levels, more)); return; }
+			if (value.StartsWith("=") && value.Contains('/') && sceneLinks != null) { sceneLinks.Add(() => Wire(mb, path, value, levels, more, from)); return; }
 			// "N+A+B", "=a,b+A": each element carries the scripts A and B
 			string[] carried = value.Split('+');
 			value = carried[0];
@@ -271,18 +271,24 @@ namespace UnityEngine
 				}
 			// a word "<group" after it: each element sits under the object of the script's field group;
 			// words "x,y": the elements' points in the editor's layout, in order
-			Transform Of(object o) { return (o as GameObject)?.transform ?? ((Component)o).transform; }
 			int placed = 0;
 			foreach (string word in more ?? new string[0])
 			{
-				float[] xy = word.StartsWith("<") ? null : Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
-				if (xy == null)
-					foreach (object o in items) Of(o).SetParentRaw(Group(mb, word.Substring(1)));
-				else if (placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
+				if (word.StartsWith("<"))
+				{
+					Transform group = Group(mb, word.Substring(1));
+					foreach (object o in items) Of(o).SetParentRaw(group);
+					continue;
+				}
+				float[] xy = Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+				if (placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
 			}
-			foreach (object o in items)
-				foreach (string cls in carried[1..])
-					if (Of(o).gameObject.GetComponents(FindType(cls)).Length == 0) Of(o).gameObject.AddComponent(FindType(cls), true);
+			foreach (string cls in carried[1..])
+			{
+				Type t = FindType(cls);
+				foreach (object o in items)
+					if (Of(o).gameObject.GetComponents(t).Length == 0) Of(o).gameObject.AddComponent(t, true);
+			}
 			IList list = ft.IsArray ? Array.CreateInstance(et, items.Count) : (IList)Activator.CreateInstance(ft);
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
@@ -296,8 +302,11 @@ namespace UnityEngine
 			Transform own = ((Component)owner).transform;
 			object g = owner;
 			foreach (string step in name.Split('.')) g = Follow(g, step);
-			return (g as GameObject)?.transform ?? (g as Component)?.transform ?? own.children.Find(c => c.name == name) ?? NewBlank(name, own).transform;
+			return Of(g) ?? own.children.Find(c => c.name == name) ?? NewBlank(name, own).transform;
 		}
+
+		// the transform of an object or of a component's object
+		static Transform Of(object o) { return (o as GameObject)?.transform ?? (o as Component)?.transform; }
 
 		static GameObject UnderRoot(string path)
 		{

@@ -49,8 +49,8 @@ public class UIEventListener : MonoBehaviour
 	public BoolDelegate onPress;
 	public VectorDelegate onDrag;
 
-	// a tap reaches an object unless its collider is off
-	internal static bool Reachable(GameObject go)
+	// a tap reaches an object unless its collider is off (the host's tap, touch and drag ask it too)
+	public static bool Reachable(GameObject go)
 	{
 		Collider c = go.GetComponent<Collider>();
 		return c == null || c.enabled;
