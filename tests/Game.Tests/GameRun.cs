@@ -186,7 +186,7 @@ public sealed class GameRun : IDisposable
 		Start();
 		InitGame init = Find<InitGame>();
 		Assert.True(RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf), "start button");
-		Tap(init, "onLoginClicked");
+		Tap(init.UI_StartGameBtn, "OnClick");
 		Frames(1);
 		return Find<UserLogin>();
 	}

@@ -272,7 +272,7 @@ public class LoginJobsTests
 			void LogIn(string offered, string account, string password, int n)
 			{
 				Assert.True(game.RunUntil(() => (init = game.Find<InitGame>()) != null && init.UI_StartGameBtn.gameObject.activeSelf));
-				game.Tap(init, "onLoginClicked");
+				game.Tap(init.UI_StartGameBtn, "OnClick");
 				game.Frames(1);
 				Assert.Null(game.Find<UIChooseServer>());
 				UserLogin login = game.Find<UserLogin>();

@@ -62,7 +62,7 @@ public class StartTests
 			Assert.Equal(StringInfo.getString(StringInfo.STR_NET_ERR), layer.UI_Message.text);
 			Assert.False(init.UI_StartGameBtn.gameObject.activeSelf);
 
-			game.Tap(layer, "UpdateRetry", layer.m_retry.gameObject);
+			game.Tap(layer.m_retry, "OnClick");
 			Assert.True(game.RunUntil(() => init.UI_StartGameBtn.gameObject.activeSelf));
 			JR_GetUpdatePlantResReq sent = game.Sent<JR_GetUpdatePlantResReq>()[1];
 			Assert.Equal("com.example.plantwar", sent.identify);
@@ -136,7 +136,7 @@ public class StartTests
 			Assert.Empty(game.Sent<ExchangeAppTokenReq>());
 
 			UIChooseServer choose = game.Find<UIChooseServer>();
-			game.Tap(choose, "OnServerItemSelect", choose.UI_ServerListMenuGroup.m_MenuGroup[1]);
+			game.Tap(choose.UI_ServerListMenuGroup.m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Rosa")));
 			ExchangeAppTokenReq exchange = game.Sent<ExchangeAppTokenReq>()[0];
 			Assert.Equal(new object[] { "7", "a7" }, new object[] { exchange.thirdUserId, exchange.thirdSessionId });
