@@ -413,7 +413,8 @@ namespace UnityEngine
 			else if (obj is Component c)
 			{
 				if (c is Transform) DestroyNow(c.gameObject);
-				else { DestroyComponent(c, c.go.Live); c.go.components.Remove(c); }
+				// a placeholder gives none of it again (GetComponent gives null after a Destroy, as in Unity)
+				else { DestroyComponent(c, c.go.Live); c.go.components.Remove(c); c.go.lacks.Add(c.GetType()); }
 			}
 			else obj.destroyed = true;
 		}

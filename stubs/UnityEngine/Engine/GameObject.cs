@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal bool isPrefab;
 		// a blank placeholder (art, editor wiring): GetComponent and Find give what is asked for
 		internal bool blank;
-		// scripts the editor did not put on this placeholder (a map line "Class.Script ~")
+		// scripts the editor did not put on this placeholder (a map line "Class.Script ~") or that the game destroyed on it
 		internal readonly List<Type> lacks = new List<Type>();
 		Transform trans;
 
@@ -76,11 +76,13 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			if (blank && !lacks.Contains(type) && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+			if (blank && !Lacks(type) && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
 				return AddComponent(type, true);
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return GetComponent(typeof(T)) as T; }
+		// none of that type is on the object though a placeholder would give one: the editor put none, or the game destroyed it
+		internal bool Lacks(Type type) { return lacks.Exists(l => type.IsAssignableFrom(l)); }
 
 		public Component[] GetComponents(Type type)
 		{
