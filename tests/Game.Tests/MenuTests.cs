@@ -73,13 +73,16 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Shows("Diamonds x20")));
 			Assert.Equal("2", layer.mContinueLoginInfo.m_loginDays.text);
 			Assert.True(game.Shows("Gold x1000"));
-			ContinueLoginAwardNode today = UnityEngine.Object.FindObjectsOfType(typeof(ContinueLoginItem)).Cast<ContinueLoginItem>()
-				.Single(i => i.m_goGetAwardButton.gameObject.activeSelf).GetComponent<ContinueLoginAwardNode>();
+			ContinueLoginItem[] days = UnityEngine.Object.FindObjectsOfType(typeof(ContinueLoginItem)).Cast<ContinueLoginItem>().ToArray();
+			ContinueLoginItem today = days.Single(i => i.m_goGetAwardButton.gameObject.activeSelf);
 
-			game.Tap(today, "GetAwardButtonClick");
+			// another day's node lost its collider: it takes no tap
+			game.Tap(days.Single(i => i != today), "OnClick");
+			Assert.False(Waiting.IsInWaiting());
+			game.Tap(today, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Taken today")));
 			Assert.True(layer != null && game.Find<NoviceAwardLayer>() == null);
-			game.Tap(today, "GetAwardButtonClick");
+			game.Tap(today, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<NoviceAwardLayer>() != null));
 			game.Frames(1);
 			Assert.Equal(2, game.Sent<GetContinueLoginAwardReq>().Count);

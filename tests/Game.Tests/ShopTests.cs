@@ -85,7 +85,7 @@ public class ShopTests
 				new TempGoodsInfo { tempGoodsId = "t" + i, tempGoodsName = "Seed " + i, tempGoodsNum = 1 }).ToList() });
 			UIWarehouse wh = Warehouse(game);
 			// the sell slider of the 3 potions has three steps (0, 1/2, 1): it opens on the middle one, 2
-			game.Tap(wh, "Sell", wh.gameObject);
+			game.Tap(wh.m_warehouseItemSimpleInfo.m_magicSellBtn, "OnClick");
 			game.Tap(wh.m_uiSell, "Sell", wh.gameObject);
 			Assert.True(game.Shows("您确定要卖出2个体力药水?"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
@@ -98,7 +98,7 @@ public class ShopTests
 			Assert.True(game.RunUntil(() => game.Shows("Seed 12") && !Waiting.IsInWaiting()));
 			game.Tap(wh.m_listGroup.m_MenuGroup[11].transform, "OnClick");
 			game.Answer(new ReceiveTempGoodsResp { residualNum = 0 });
-			game.Tap(wh, "Take", wh.gameObject);
+			game.Tap(wh.m_warehouseItemSimpleInfo.m_tempTakeBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("领取成功")));
 			Assert.Equal("t12", game.Sent<ReceiveTempGoodsReq>()[0].tempGoodsId);
 			Assert.Equal("t11", WarehouseTempleteData.GetInstance().GetTempList().Last().tempGoodsId);
@@ -137,7 +137,7 @@ public class ShopTests
 		using (GameRun game = new GameRun())
 		{
 			game.Answer(new GetActivitiesInfoResp { activitiesInfoList = new List<ActivitiesInfo> {
-				new ActivitiesInfo { activitiesId = 5, bizType = 1, activitiesName = "Log in 7 days", currentProcess = 7, targetNum = 7, activitiesStatus = 0 } } });
+				new ActivitiesInfo { activitiesId = 5, bizType = 1, activitiesName = "Log in 7 days", activitiesDesc = "Seven days in a row", currentProcess = 7, targetNum = 7, activitiesStatus = 0 } } });
 			game.Answer(new ReceivePrizeResp { goodsInfoList = new List<GoodsInfo> { new GoodsInfo { goodsName = "Gold", goodsNum = 500 } },
 				balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 12500 } }, upgradeInfo = new PlayerUpgradeInfo { level = 12 } });
 			game.Answer(new GetSysGiftBagListResp { systemGiftBagList = new List<SystemGiftBag> { new SystemGiftBag { playerPrizeId = "g1", status = 1, prizeName = "Starter pack" } } });
@@ -145,6 +145,8 @@ public class ShopTests
 			ActivityLayer layer = Activities(game);
 			Assert.True(game.RunUntil(() => game.Shows("Log in 7 days")));
 			Assert.True(game.Shows("领  取") && !game.Shows("进行中") && !game.Shows("未完成") && !game.Shows("已领取"));
+			game.Tap(game.Find<AwardItem>(), "OnClick");
+			Assert.True(game.Shows("Seven days in a row"));
 			game.Tap(game.Find<AwardItem>().m_notGet.transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Gold×500")));
 			Assert.Equal((5, 1), (game.Sent<ReceivePrizeReq>()[0].bizId, (int)game.Sent<ReceivePrizeReq>()[0].bizType));
@@ -247,14 +249,14 @@ public class ShopTests
 			Tab(game, 4);
 			Assert.True(game.RunUntil(() => game.Shows("Big pot") && !Waiting.IsInWaiting()));
 			TreasureItem[] pots = game.Find<ChooseTreasuerLayer>().m_treasureList.Select(g => g.GetComponent<TreasureItem>()).ToArray();
-			game.Tap(pots[1], "getTreasure");
+			game.Tap(pots[1], "OnClick");
 			Assert.True(game.Shows("确定花费500钻石购买Big pot宝箱？"));
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			game.Frames(1);
 			Assert.True(game.Shows("钻石不足"));
 			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
 			game.Frames(1);
-			game.Tap(pots[0], "getTreasure");
+			game.Tap(pots[0], "OnClick");
 			game.Tap(game.Find<DialogText>(), "onOneClicked");
 			Assert.True(game.RunUntil(() => game.Shows("购买成功")));
 			Assert.Equal(1, game.Sent<BuyCornucopiaReq>()[0].cornucopiaId);
