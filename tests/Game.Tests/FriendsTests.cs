@@ -63,28 +63,37 @@ public class FriendsTests
 			Until(game, () => add.gameObject.activeSelf);
 			Assert.True(game.Shows("♀  Ivy"));
 
+			// a recommended player's add button; 换一批, off during its countdown
 			AddFriendContent content = add.m_addFriendContent;
+			game.Tap(content.m_recommendFriendList[0].m_addFriendButton.transform, "OnClick");
+			Until(game, () => game.Shows("已申请"));
+			game.Answer(new RecommendFriendResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(16, "Yew") } });
+			game.Tap(content.m_recommendBtn, "OnClick");
+			Until(game, () => game.Shows("♀  Yew") && game.Shows("(9)"));
+			game.Tap(content.m_recommendBtn, "OnClick");
 			game.Tap(content, "OnFindFriend");
 			Assert.True(game.Shows("输入不能为空！"));
 			game.Type(content.m_nickInput, "Fern");
 			game.Answer(new FindFriendResp { strangePlayerInfo = Stranger(13, "Fern") });
 			game.Tap(content, "OnFindFriend");
 			Until(game, () => game.Shows("♀  Fern"));
-			Assert.False(game.Shows("♀  Ivy"));
+			Assert.False(game.Shows("♀  Yew"));
 			Assert.Equal("Fern", game.Sent<FindFriendReq>().Single().nickName);
-			game.Tap(content.m_exactFriendtItem, "OnAddFriend");
+			game.Tap(content.m_exactFriendtItem.m_addFriend.transform, "OnClick");
 			Until(game, () => game.Shows("已申请"));
-			Assert.Equal(13, game.Sent<ApplyFriendReq>().Single().dstPlayerInfoId);
+			game.Tap(content.m_exactFriendtItem.m_addFriend.transform, "OnClick");
+			game.Frames(5);
+			Assert.Equal(new[] { 11, 13 }, game.Sent<ApplyFriendReq>().Select(r => r.dstPlayerInfoId));
 
 			game.Tap(add.m_group.m_MenuGroup[1].transform, "OnClick");
 			ExactFriendtItem asking = add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>();
 			Assert.True(game.Shows("♀  Oak  [FFFFFF]加你为好友") && game.Shows("♀  Elm  [FFFFFF]加你为好友"));
 			game.Answer(new FriendRequestHandleResp { friendInfo = Pal(12, "Oak", 2, 5) });
-			game.Tap(asking, "OnAgreeFriend");
+			game.Tap(asking.m_agreeFriend.transform, "OnClick");
 			Until(game, () => game.Shows("29/30"));
 			// the second request, refused once the first has left the list
 			game.Answer(new FriendRequestHandleResp());
-			game.Tap(add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>(), "OnRefuseFriend");
+			game.Tap(add.m_requestFriendContent.m_grid.GetComponentInChildren<ExactFriendtItem>().m_refuseFriend.transform, "OnClick");
 			Until(game, () => game.Shows("已拒绝该好友申请"));
 			Assert.False(game.Shows("加你为好友"));
 			Assert.Equal(new[] { (12, 0), (15, 1) }, game.Sent<FriendRequestHandleReq>().Select(r => (r.dstPlayerInfoId, (int)r.oper_type)));
@@ -102,7 +111,7 @@ public class FriendsTests
 			Assert.True(friend.m_addFriendBtnTip.UI_NewRequestIcon.gameObject.activeSelf);
 			game.Tap(friend, "OnAddFriend");
 			Assert.True(game.Shows("好友已达上限！"));
-			Assert.Single(game.Sent<RecommendFriendReq>());
+			Assert.Equal(2, game.Sent<RecommendFriendReq>().Count);
 
 			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(friend, "OnDelFriend");
@@ -158,7 +167,7 @@ public class FriendsTests
 			ExchangeRoseDetail detail = friend.m_exchangeRoseInfo.GetComponent<ExchangeRoseDetail>();
 			Until(game, () => detail.gameObject.activeSelf);
 			Assert.True(game.Shows("领  取") && game.Shows("Ash[-][FFFFFF] 向你赠送 [-][00FE06]5"));
-			game.Tap(detail, "OnExchangeRoses");
+			game.Tap(detail.m_group.m_MenuGroup[0].transform, "OnClick");
 			Until(game, () => game.Shows("您已成功领取玫瑰！"));
 			Assert.Equal("t1", game.Sent<GetGoodsTradeInfoReq>().Single().tradeId);
 			Assert.Equal("9", friend.m_friendDetail.GetComponent<FriendDetail>().m_exchangeRoseNum.text);
@@ -261,6 +270,9 @@ public class FriendsTests
 			Assert.Equal("2", rank.myRankNum.text);
 			GetCombatPowerDarenListReq sent = game.Sent<GetCombatPowerDarenListReq>().Single();
 			Assert.Equal((0, 20), (sent.pageNo, sent.pageSize));
+			// the second row tapped: its plant and owner in the detail
+			game.Tap(rank.rankListManager.gridView.GetComponentInChildren<ManagePowerRankCell>().transform, "OnClick");
+			Assert.True(game.Shows("[ffff00]主人[-]  Sunny") && !game.Shows("主人[-]  Ash"));
 
 			game.Tap(rank, "OnExitClicked", rank.gameObject);
 			game.Frames(1);
@@ -290,10 +302,12 @@ public class FriendsTests
 			Rank rank = OpenRank(game, "OnLevelClicked");
 			Until(game, () => game.Shows("Bud"));
 			Assert.True(game.Shows("等级飞升榜") && game.Shows("LV.50") && game.Shows(StringInfo.getString(StringInfo.STR_LOADMORE)));
-			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
+			game.Tap(rank.rankListManager.loadMore.transform, "OnClick");
 			Until(game, () => game.Shows("Cy"));
 			Assert.True(rank.rankListManager.loadMore != null);
-			game.Tap(rank, "OnMoreClicked", rank.rankListManager.loadMore);
+			game.Tap(rank.rankListManager.gridView.GetComponentsInChildren<ManageLevelRankCell>()[1].transform, "OnClick");
+			Assert.Equal("Cy", rank.rankListManager.detailManager.playerName.text);
+			game.Tap(rank.rankListManager.loadMore.transform, "OnClick");
 			Until(game, () => game.Shows(StringInfo.getString(StringInfo.STR_NO_MORE_INFO)));
 			game.Frames(1);
 			Assert.True(rank.rankListManager.loadMore == null);

@@ -335,6 +335,7 @@ public class MenuTests
 			game.Tap(world.m_UIPrivateTipPanel, "PrivateTalk", world.gameObject);
 			UIPrivateChatPanel talk = room.m_UIPrivateChatPanel;
 			Assert.Contains("Rose", talk.m_nickName.text);
+			Assert.False(talk.m_UIPrivateTipPanel.gameObject.activeSelf);
 			Later();
 			game.Answer(new ChatResp { dstPlayerInfoId = 77, balanceInfoList = new List<BalanceInfo>() });
 			game.Type(talk.m_input, "see you");
@@ -342,14 +343,14 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChatListByType(2).Last().playerId == 77));
 			ChatReq whisper = game.Sent<ChatReq>()[1];
 			Assert.Equal((12, "Rose", "see you"), (whisper.channelId, whisper.dstNckname, whisper.chatMsg));
-			// back on the world channel, an emotion of the world panel's grid (row 2, column 3) is the line "/8"
+			// back on the world channel, an emotion of the world panel's grid (row 4, column 2) is the line "/17"
 			game.Tap(room.m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_WORLD].transform, "OnClick");
 			Later();
 			game.Answer(new ChatResp { balanceInfoList = new List<BalanceInfo>() });
 			game.Tap(world, "ShowEmotion", world.gameObject);
-			game.Tap(world.m_emotionPanel.transform.Find("2_3"), "OnClick");
+			game.Tap(world.m_emotionPanel.transform.Find("4_2"), "OnClick");
 			Assert.True(game.RunUntil(() => game.Sent<ChatReq>().Count == 3));
-			Assert.Equal((11, "/8"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
+			Assert.Equal((11, "/17"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
 			Assert.False(world.m_emotionPanel.activeSelf);
 			// or picked from the online friends: the list opens the private channel again
 			game.Tap(room, "OnFriend", room.gameObject);

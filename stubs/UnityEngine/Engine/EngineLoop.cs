@@ -200,6 +200,21 @@ namespace UnityEngine
 		static void Wire(MonoBehaviour mb, string[] path, string value, int levels, string[] more = null, object from = null)
 		{
 			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			// a step "{1-5}_{1-5}": the path for each number m to n of a "{m-n}" in it (an emotion grid's cells 1_1 .. 5_5)
+			int at = Array.FindIndex(path, s => s.Contains('{'));
+			if (at >= 0)
+			{
+				string step = path[at];
+				int open = step.IndexOf('{'), close = step.IndexOf('}', open);
+				string[] range = step.Substring(open + 1, close - open - 1).Split('-');
+				for (int n = int.Parse(range[0]); n <= int.Parse(range[1]); n++)
+				{
+					string[] one = (string[])path.Clone();
+					one[at] = step[..open] + n + step[(close + 1)..];
+					Wire(mb, one, value, levels, more, from);
+				}
+				return;
+			}
 			object owner = from ?? mb;
 			for (int i = 0; i < path.Length - 1 && owner != null; i++)
 			{
