@@ -201,7 +201,7 @@ public class BattleTests
 			Assert.Empty(game.Sent<PKActivityInstancesReq>());
 
 			game.Tap(items[1], "OnClick");
-			game.Tap(items[1], "ShowGoods1Detail", items[1].m_dropGoodsList[0].gameObject);
+			game.Tap(items[1].m_dropGoodsList[0], "OnClick");
 			Assert.True(game.Shows("金币袋") && game.Shows("打开获得金币"));
 			game.Answer(new PKActivityInstancesResp { pkInfo = Pk(), challengeNum = 2, physicalValue = 38, livePlantLeveInfoList = Exp() });
 			game.Tap(activity, "OnStartChallenge");
@@ -277,8 +277,7 @@ public class BattleTests
 			Assert.True(game.RunUntil(() => game.Find<Team>() != null && game.Find<UITeamGuideLayer>() != null));
 			Assert.Null(game.Find<UIGuideStepLayer>());
 			ManageArrayAndProperty team = game.Find<ManageArrayAndProperty>();
-			ManagePlantCell cell = Array.Find(team.m_manageOwnedPlant.GetComponentsInChildren<ManagePlantCell>(), c => c.GetPlantInfo().plantInfo.playerPlantId == "p2");
-			game.Drag(cell, team.m_managePlantArrayEx.cellTransforms[5].position - cell.transform.position);
+			PlantTests.Drag(game, "p2", team.m_managePlantArrayEx.cellTransforms[5]);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(game.RunUntil(() => game.Sent<ResetFightProArrayReq>().Count == 1 && !Waiting.IsInWaiting()));
 			Assert.Null(game.Find<UIGuideModelItem>());

@@ -229,18 +229,20 @@ public class GemTests
 			game.Tap(shop.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("夏日活动蛋") && game.Shows("30秒") && game.Shows("19/20") && game.Shows("风神") && game.Shows("5400"));
 			game.Answer(new ActivityEggLotteryResp { lotteryPlantId = 1001, process = "20/20", balanceInfo = new BalanceInfo { balanceType = 2, balance = 50 } });
-			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
+			game.Tap(shop.uiActivityEgg.m_lotteryButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("向日葵")));
 			Assert.Equal(7, Assert.Single(game.Sent<ActivityEggLotteryReq>()).activityId);
 			Assert.True(game.Shows("20/20") && shop.uiActivityEgg.m_fullProcessTip.gameObject.activeSelf);
 			Assert.Equal(("20/20", 50u), (shop.activityEggInfo.eggInfo.process, UserData.GetInstance().GetPlayerInfo().diamond));
 			// 50 diamonds for a 300 egg
-			game.Tap(shop.uiActivityEgg, "EggLotteryButtonClick");
+			game.Tap(shop.uiActivityEgg.m_lotteryButton, "OnClick");
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
 			Assert.Single(game.Sent<ActivityEggLotteryReq>());
 			// a minute on, the activity is over: its name, dates and time left go with it
 			game.Frames(3000);
 			Assert.True(game.Shows("0/20") && !game.Shows("夏日活动蛋") && !game.Shows("7月14日至7月20日") && !game.Shows("30秒"));
+			// and its draw button takes no tap
+			Assert.False(Program.Tap(shop.uiActivityEgg.m_lotteryButton.gameObject, "OnClick"));
 		}
 	}
 

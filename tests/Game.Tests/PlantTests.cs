@@ -58,7 +58,7 @@ public class PlantTests
 	static ManageArrayAndProperty OpenTeam(GameRun game, string init, string login = "{}")
 	{
 		Enter(game, init, login);
-		game.Tap(game.Find<MainMenu>(), "onArrayClicked", game.Find<MainMenu>().gameObject);
+		game.Tap(GameObject.Find("MainMenu/ArrayBtn").transform, "OnClick");
 		game.Frames(2);
 		return game.Find<ManageArrayAndProperty>();
 	}
@@ -266,10 +266,11 @@ public class PlantTests
 		}
 	}
 
-	// an owned plant's cell dragged by the finger onto a place: a team place (1-9), or a platform on the platforms tab
-	static void Drag(GameRun game, string playerPlantId, Transform place)
+	// a plant's cell dragged by the finger onto a place: a team place (1-9), or a platform on the platforms tab; the cell
+	// under the owned plants, or under the team places or platforms (a plant already placed)
+	internal static void Drag(GameRun game, string playerPlantId, Transform place, Component under = null)
 	{
-		ManagePlantCell cell = All<ManagePlantCell>().First(c => c.GetInOwnedPlantListPos() >= 0 && c.GetPlantInfo().plantInfo.playerPlantId == playerPlantId);
+		ManagePlantCell cell = (under ?? game.Find<ManageOwnedPlant>()).GetComponentsInChildren<ManagePlantCell>().First(c => c.GetPlantInfo().plantInfo.playerPlantId == playerPlantId);
 		game.Drag(cell, place.position - cell.transform.position);
 	}
 
@@ -299,10 +300,12 @@ public class PlantTests
 			// the partners tab of the plant shown
 			game.Tap(team.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("阳光伙伴") && !team.plantInfoManager.gameObject.activeSelf);
+			// p2, on place 2, moved to place 8
+			Drag(game, "p2", team.m_managePlantArrayEx.cellTransforms[8], team.m_managePlantArrayEx);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			ResetFightProArrayReq req = game.Sent<ResetFightProArrayReq>()[0];
-			Assert.Equal("p1@5,p2@2,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
+			Assert.Equal("p1@5,p2@8,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
 			Assert.Equal("1:p3,2:,3:,4:,5:", string.Join(",", req.propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
 			Assert.True(game.Shows("阵型重置成功"));
 			Assert.Equal(3, UserInstanceData.GetInstance().GetPlayerArray().Count);
@@ -349,7 +352,7 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			Enter(game, With(",\"skillInfoList\":[{\"skillId\":101,\"skillLevel\":1}],\"materialInfoList\":[{\"materialNum\":1,\"materiallnfo\":{\"materialId\":102}}]"));
-			game.Tap(game.Find<MainMenu>(), "onSkillClicked", game.Find<MainMenu>().gameObject);
+			game.Tap(GameObject.Find("MainMenu/SkillBtn").transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<SkillStudyAndUpdateLayer>() != null));
 			game.Frames(2);
 			SkillStudyAndUpdateLayer layer = game.Find<SkillStudyAndUpdateLayer>();

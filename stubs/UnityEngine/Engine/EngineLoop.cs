@@ -225,7 +225,9 @@ namespace UnityEngine
 					Type want = FindType(value.Substring(1));
 					Transform t = mb.transform;
 					while (t != null && t.gameObject.GetComponents(want).Length == 0) t = t.parent;
-					if (t != null) f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject : (object)t.gameObject.GetComponents(want)[0]);
+					// a component field of another type: that object's component of the field's type (a placeholder takes one)
+					if (t != null) f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject
+						: f.FieldType.IsAssignableFrom(want) ? t.gameObject.GetComponents(want)[0] : t.gameObject.GetComponent(f.FieldType));
 				}
 				// "Class.field #N": an element of a wired list (named field0..) holds its index plus N
 				else if (value.StartsWith("#"))
