@@ -302,13 +302,15 @@ public class PlantTests
 			Assert.True(game.Shows("阳光伙伴") && !team.plantInfoManager.gameObject.activeSelf);
 			// p2, on place 2, moved to place 8
 			Drag(game, "p2", team.m_managePlantArrayEx.cellTransforms[8], team.m_managePlantArrayEx);
+			// p1 dropped on the owned plants' page leaves the team
+			Drag(game, "p1", game.Find<OwnedPlantPage>().celltransforms[0], team.m_managePlantArrayEx);
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			ResetFightProArrayReq req = game.Sent<ResetFightProArrayReq>()[0];
-			Assert.Equal("p1@5,p2@8,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
+			Assert.Equal("p2@8,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
 			Assert.Equal("1:p3,2:,3:,4:,5:", string.Join(",", req.propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
 			Assert.True(game.Shows("阵型重置成功"));
-			Assert.Equal(3, UserInstanceData.GetInstance().GetPlayerArray().Count);
+			Assert.Equal(2, UserInstanceData.GetInstance().GetPlayerArray().Count);
 			Assert.Equal(1, SpriteHouseData.GetInstance().GetUserPlantByPlayerPlantId("p4").plantInfo.isArray);
 		}
 	}

@@ -259,6 +259,8 @@ namespace UnityEngine
 					Transform group = Group(owner, value.Substring(1));
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
 				}
+				// "Class.field x,y": the field's object has that point in the editor's layout
+				else if (Of(v) != null && value.Contains(',')) Of(v).localPosition = Point(value);
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
 				return;
 			}
@@ -297,8 +299,7 @@ namespace UnityEngine
 					foreach (object o in items) Of(o).SetParentRaw(group);
 					continue;
 				}
-				float[] xy = Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
-				if (placed < items.Count) Of(items[placed++]).localPosition = new Vector3(xy[0], xy[1], 0);
+				if (placed < items.Count) Of(items[placed++]).localPosition = Point(word);
 			}
 			foreach (string cls in carried[1..])
 			{
@@ -320,6 +321,13 @@ namespace UnityEngine
 			object g = owner;
 			foreach (string step in name.Split('.')) g = Follow(g, step);
 			return Of(g) ?? own.children.Find(c => c.name == name) ?? NewBlank(name, own).transform;
+		}
+
+		// a point "x,y" of the editor's layout
+		static Vector3 Point(string word)
+		{
+			float[] xy = Array.ConvertAll(word.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+			return new Vector3(xy[0], xy[1], 0);
 		}
 
 		// the transform of an object or of a component's object
