@@ -260,7 +260,7 @@ namespace UnityEngine
 					if (child != null && child.parent == own && group != child) child.SetParentRaw(group);
 				}
 				// "Class.field x,y": the field's object has that point in the editor's layout
-				else if (Of(v) != null && value.Contains(',')) Of(v).localPosition = Point(value);
+				else if (value.Contains(',') && Of(v) is Transform point) point.localPosition = Point(value);
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
 				return;
 			}
