@@ -23,7 +23,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string root = GameDataFiles.FindRoot();
-		string dataDir = args.Length > 0 ? args[0] : Path.Combine(root, "host", "data");
+		string dataDir = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(root, "host", "data");
 		// one working folder for every start, as a phone keeps its storage: the saved accounts (ResData/player_new.db) and PlayerPrefs stay
 		string device = Path.Combine(Path.GetTempPath(), "plantwar-host");
 		Directory.SetCurrentDirectory(GameDataFiles.Prepare(root, device));

@@ -62,10 +62,8 @@ public class GemTests
 		{
 			UICutGemLayer layer = OpenCutGems(game, "{}", Gem("g1", 1, 1));
 			Assert.True(game.Shows("今日免费:1次"));
-			game.Answer(new CuttingOriginalGemResp { originalGemType = 3, playerCuttingFreeTimes = new PlayerCuttingFreeTimes { cutting_type = 1, free_num = 0 },
-				gemstoneInfo = new GemstoneInfo { gemId = 2, gemType = 2, gemName = "蓝宝石", gemIcon = 302 },
-				playerGemstoneDetailInfoList = new List<PlayerGemstoneDetailInfo> { new PlayerGemstoneDetailInfo { playerGemId = "g2", gemId = 2, gemType = 2, gemLevel = 1, playerPlantId = "" } },
-				balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 5000 } } });
+			// the host's cut answer (a blue gem g2), here leading to type 3 with 5000 gold left
+			game.HostData("CuttingOriginalGemResp", "{\"originalGemType\":3,\"balanceInfoList\":[{\"balanceType\":1,\"balance\":5000}]}", MergeArrayHandling.Replace);
 			game.Tap(layer, "NormalCut");
 			Assert.True(game.RunUntil(() => UserData.GetInstance().GetPlayerInfo().billingMoney == 5000));
 			CuttingOriginalGemReq req = Assert.Single(game.Sent<CuttingOriginalGemReq>());
@@ -309,11 +307,16 @@ public class GemTests
 		}
 	}
 
-	// the plant scene as the main menu opens it, on the gem tab
+	// the plant scene as the main menu opens it, on the gem tab; the evolution tab and back to the gems
 	static UIPlantEquipGemLayer OpenGemTab(GameRun game, string init, params string[] gems)
 	{
-		game.Tap(OpenPlants(game, init, gems).tabManager.m_MenuGroup[3].transform, "OnClick");
-		return game.Find<UIPlantEquipGemLayer>();
+		PlantScene scene = OpenPlants(game, init, gems);
+		UIPlantEquipGemLayer layer = game.Find<UIPlantEquipGemLayer>();
+		game.Tap(scene.tabManager.m_MenuGroup[2].transform, "OnClick");
+		Assert.True(game.Shows("进化前") && !layer.gameObject.activeInHierarchy);
+		game.Tap(scene.tabManager.m_MenuGroup[3].transform, "OnClick");
+		Assert.True(layer.gameObject.activeInHierarchy && !scene.plantBaseInfoManager.gameObject.activeSelf);
+		return layer;
 	}
 
 	// each slot: o open, m opens with material, else its lock text

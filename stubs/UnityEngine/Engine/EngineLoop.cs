@@ -276,7 +276,8 @@ namespace UnityEngine
 				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
 				foreach (string name in value.Substring(1).Split(','))
 				{
-					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? (name.Contains('/') ? UnderRoot(name) : mb.transform.Find(name).gameObject);
+					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? (name.Contains('/') ? GameObject.FindPath(name, false) : mb.transform.Find(name)?.gameObject);
+					if (got == null) { Debug.LogWarning("scene map: no object " + name); continue; }
 					foreach (object o in got as IList ?? new[] { got })
 						items.Add(et == typeof(GameObject) ? (o as GameObject ?? ((Component)o).gameObject) : o is GameObject g ? g.GetComponent(et) : o);
 				}
@@ -332,14 +333,6 @@ namespace UnityEngine
 
 		// the transform of an object or of a component's object
 		static Transform Of(object o) { return (o as GameObject)?.transform ?? (o as Component)?.transform; }
-
-		static GameObject UnderRoot(string path)
-		{
-			string[] parts = path.Split('/', 2);
-			foreach (GameObject go in AllObjects())
-				if (go.transform.parent == null && go.name == parts[0]) return go.transform.Find(parts[1]).gameObject;
-			return null;
-		}
 
 		// Makes the root object(s) a map entry names; a prefab stays a template that does not run.
 		internal static GameObject CreateFromMap(string name, string[] classNames, bool prefab)

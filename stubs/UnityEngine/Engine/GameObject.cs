@@ -151,19 +151,22 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-				foreach (GameObject go in EngineLoop.AllObjects())
-					if (go.trans.parent == null && go.name == parts[0] && go.activeInHierarchy)
-					{
-						Transform t = parts.Length > 1 ? go.trans.Find(parts[1]) : go.trans;
-						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-					}
-				return null;
-			}
+			if (name.Contains("/")) return FindPath(name, true);
 			foreach (GameObject go in EngineLoop.AllObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
+			return null;
+		}
+
+		// the object at "Root/child/..." under a root of the scene; active: only an active one (Find), else any (the scene map's wiring)
+		internal static GameObject FindPath(string name, bool active)
+		{
+			string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
+			foreach (GameObject go in EngineLoop.AllObjects())
+				if (go.trans.parent == null && go.name == parts[0] && (go.activeInHierarchy || !active))
+				{
+					Transform t = parts.Length > 1 ? go.trans.Find(parts[1]) : go.trans;
+					if (t != null && (t.gameObject.activeInHierarchy || !active)) return t.gameObject;
+				}
 			return null;
 		}
 
