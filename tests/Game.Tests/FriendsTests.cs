@@ -115,7 +115,7 @@ public class FriendsTests
 
 			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(friend, "OnDelFriend");
-			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
+			game.TapDialog(true);
 			Until(game, () => game.Shows("29/30"));
 			Assert.Equal(8, game.Sent<DeleteFriendReq>().Single().dstPlayerInfoId);
 		}
@@ -208,7 +208,7 @@ public class FriendsTests
 			{
 				game.Tap(friend.m_exchangeRoseGroup.m_MenuGroup[i].transform, "OnClick");
 				Assert.True(game.Shows("确定赠送玫瑰？"));
-				game.Tap(game.Find<DialogText>(), "onOneClicked");
+				game.TapDialog();
 				game.Frames(1);
 			};
 			give(2);
@@ -219,14 +219,14 @@ public class FriendsTests
 
 			give(0);
 			Assert.True(game.Shows("您的免费赠送朵数不足，将花费7钻石支付剩余的玫瑰"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Until(game, () => game.Sent<GoodsTradeReq>().Count == 2);
 			Assert.Equal(new[] { (7, 1, 3), (7, 1, 1) }, game.Sent<GoodsTradeReq>().Select(r => (r.dsPlayerInfoId, (int)r.tradeType, r.rewardId)));
 
 			game.Frames(5);
 			give(1);
 			Assert.True(game.Shows("将花费997钻石"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			game.Frames(1);
 			Assert.True(game.Shows(StringInfo.getString(StringInfo.STR_DIAMOND_NOT_ENOUGH)));
 			game.Frames(20);

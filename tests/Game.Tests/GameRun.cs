@@ -143,6 +143,13 @@ public sealed class GameRun : IDisposable
 	/// a tap, as the host's tap: SendMessage to the object the component sits on, unless its collider is off
 	public void Tap(Component on, string method, object arg = null) { Program.Tap(on.gameObject, method, arg); }
 
+	/// a tap on the shown text dialog's button: the first (OK, the left of two) or the second (the right of two)
+	public void TapDialog(bool second = false)
+	{
+		DialogText dialog = Find<DialogText>();
+		Tap(second ? dialog.UI_TwoBtn_Right : dialog.UI_OneBtn_Group.activeSelf ? dialog.UI_OneBtn_Center : dialog.UI_TwoBtn_Left, "OnClick");
+	}
+
 	/// typed text, as the host's type: into the input that the object carries, ended by the keyboard's done
 	public void Type(Component on, string text) { Program.Type(on.gameObject, text); }
 

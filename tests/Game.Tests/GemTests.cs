@@ -156,7 +156,7 @@ public class GemTests
 			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[5].transform, "OnClick");
 			Assert.True(game.Shows("确认使用1个开孔钻开启?"));
 			game.Answer(new OpenPlantGemGridResp { balanceInfoList = new List<BalanceInfo>() });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => game.Shows("解除封印，开启插槽成功！")));
 			Assert.Equal(("p1", 1), (game.Sent<OpenPlantGemGridReq>()[0].playerPlantId, game.Sent<OpenPlantGemGridReq>()[0].gridNum));
 			Assert.Equal("g2,,,,,", slots());
@@ -190,7 +190,7 @@ public class GemTests
 			game.Tap(eggs.eggAdvanced, "OnLottery");
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？") && !game.Shows(StringInfo.STR_OK));
 			Assert.Single(game.Sent<LuckyEggLotteryReq>());
-			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
+			game.TapDialog(true);
 			game.Answer(new BatchLuckyEggLotteryResp { process = "8/10", balanceInfo = new BalanceInfo { balanceType = 1, balance = 7000 },
 				lotteryPlantIdList = new List<GoodsInfo> { new GoodsInfo { goodsName = "仙人掌", goodsNum = 1 }, new GoodsInfo { goodsName = "豌豆射手", goodsNum = 1 } } });
 			game.Tap(eggs.eggNormal, "OnBatchLottery");
@@ -198,7 +198,7 @@ public class GemTests
 			Assert.Equal(1, game.Sent<BatchLuckyEggLotteryReq>()[0].eggId);
 			Assert.True(game.Shows("仙人掌") && game.Shows("豌豆射手"));
 			Assert.Equal(7000u, UserData.GetInstance().GetPlayerInfo().billingMoney);
-			game.Tap(game.Find<DialogMoreIcon>(), "onBtnClicked");
+			game.Tap(game.Find<DialogMoreIcon>().UI_OK_Btn, "OnClick");
 			game.Frames(1);
 			// the plants of egg 1: the first super plant shown, then its partners
 			game.Tap(eggs.eggNormal, "OnPlantPreview");
@@ -360,7 +360,7 @@ public class GemTests
 			game.Tap(layer, "Equip");
 			Assert.True(game.Shows("你确定要将1级红宝石替换已装备的2级红宝石"));
 			Assert.Equal("r2,b1", slots());
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.Equal("r1,b1", slots());
 			// a stronger blue replaces at once
 			game.Tap(gems.m_MenuGroup[1].transform, "OnClick");

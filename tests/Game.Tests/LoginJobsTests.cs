@@ -155,7 +155,7 @@ public class LoginJobsTests
 			game.Tap(choose.m_plantGroup.m_MenuGroup[0].transform, "OnClick");
 			game.Tap(choose, "StartGame", choose.gameObject);
 			Assert.True(game.Shows("是否选择向日葵为你的第一只宠物？"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene", 3000));
 			CollectPlantsReq req = game.Sent<CollectPlantsReq>()[0];
 			Assert.Equal((10003, 1001), (req.id, req.plantId));
@@ -177,16 +177,16 @@ public class LoginJobsTests
 			game.Answer(new MergeZoneResp { playerInfo = new PlayerInfo { playerInfoId = 301, nickname = "Mira" } });
 			OpenServerChoice(game);
 			Assert.True(game.Shows("角色所在的服务器已经合服"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			ChooseRoleLayer roles = null;
 			Assert.True(game.RunUntil(() => (roles = game.Find<ChooseRoleLayer>()) != null && game.Shows("East Garden")));
 			game.Tap(roles.m_group.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(roles, "OnSelectRole");
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			PlayerAttachPlantLayer plants = game.Find<PlayerAttachPlantLayer>();
 			Assert.True(game.RunUntil(() => plants.m_selectButton.isEnabled) && game.Shows("豌豆射手") && !game.Shows("向日葵"));
 			game.Tap(plants, "OnSelectPlant");
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			RenameLayer rename = game.Find<RenameLayer>();
 			game.Tap(rename, "OnNickRoll");
 			Assert.True(game.RunUntil(() => rename.m_nickInput.text == "Mira"));
@@ -265,7 +265,7 @@ public class LoginJobsTests
 			PlayerHead head = OpenPlayerHead(game);
 			game.Tap(head, "ChangeIDButton");
 			Assert.True(game.Shows("确定切换账号?"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			InitGame init = null;
 			// from the start screen, the account login layer (offering the latest saved account) and a login that reaches
 			// the zone's n-th LoginGameReq
@@ -289,7 +289,7 @@ public class LoginJobsTests
 			Assert.True(game.RunUntil(() => game.Shows("登录超时，请重新登录")));
 			Assert.Equal(("8", "user-8-app"), (game.Sent<ExchangeAppTokenReq>()[1].thirdUserId, game.Sent<ExchangeAppTokenReq>()[1].thirdSessionId));
 			Assert.Equal((8, "game-8-token"), (game.Sent<LoginGameReq>()[1].id, game.Sent<LoginGameReq>()[1].token));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			// the relogin asks for a new game token, not the expired one
 			LogIn("moss02", "moss02", "secret02", 3);
 			Assert.Equal((3, 8, "game-8-token2"), (game.Sent<ExchangeAppTokenReq>().Count, game.Sent<LoginGameReq>()[2].id, game.Sent<LoginGameReq>()[2].token));
@@ -328,7 +328,7 @@ public class LoginJobsTests
 			Assert.Null(game.Find<DialogText>());
 			Assert.False(Application.quitRequested);
 			BackKey(game);
-			game.Tap(game.Find<DialogText>(), "onTwoeClicked");
+			game.TapDialog(true);
 			Assert.True(game.RunUntil(() => Application.quitRequested, 100));
 		}
 	}

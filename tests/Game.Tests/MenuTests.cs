@@ -161,7 +161,7 @@ public class MenuTests
 
 			game.Tap(items[1].m_delMessageTarget, "OnClick");
 			game.Frames(1);
-			game.Tap(layer.m_dialog, "onOneClicked");
+			game.Tap(layer.m_dialog.UI_TwoBtn_Left, "OnClick");
 			game.Frames(1);
 			Assert.Equal(new[] { "Match", "Welcome" }, PersistenceUserData.GetInstance().GetMailListByPlayerId(10001).Select(m => m.title));
 			Assert.Equal(2, layer.m_grid.transform.childCount);

@@ -79,13 +79,13 @@ public class ModesTests
 				balanceInfo = new BalanceInfo { balanceType = 2, balance = 300 } });
 			game.Tap(cave, "OnReset", cave.gameObject);
 			Assert.True(game.Shows("免费重置次数已用完，是否愿意花费50钻石重置？"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => cave.stage_name[0].text == "1", 300));
 			Assert.Single(game.Sent<ResetMysteryCaveReq>());
 			Assert.Equal((300u, "0"), (UserData.GetInstance().GetPlayerInfo().diamond, cave.ResetNum.text));
 			game.Tap(cave, "OnReset", cave.gameObject);
 			Assert.True(game.Shows("今日重置次数已用完，请明日再来！"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.Single(game.Sent<ResetMysteryCaveReq>());
 
 			game.Answer(new QuickChallengeCaveResp { passMaxStage = 12, detalNb = 500, livePlantLeveInfoList = Exp(), prizeInfo = new List<PrizeInfo>(),
@@ -132,14 +132,14 @@ public class ModesTests
 			Assert.True(game.RunUntil(() => game.Shows("距离Boss逃走时间还有"), 2000));
 			game.Answer(new BattleCryResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 340 } });
 			game.Tap(boss, "BattleCry", boss.gameObject);
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => boss.m_uiBattleCry.m_select.gameObject.activeSelf, 300));
 			Assert.Equal(9001, game.Sent<BattleCryReq>()[0].bossId);
 
 			game.Answer(new PkWorldBossResp { pkInfo = Pk(0), balanceInfo = new BalanceInfo { balanceType = 2, balance = 320 } });
 			game.Tap(boss, "OnBattle", boss.gameObject);
 			Assert.True(game.Shows("您确定用20钻石消除CD时间吗?"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			detail.cd_time = 0; detail.selfDamage = 2500;
 			game.Answer(new GetWorldBossResp { bossDetailInfo = detail, rankList = new List<WorldBossChallengeRank>() });
 			FightAndBack(game, "WorldBossScene", false);
@@ -184,7 +184,7 @@ public class ModesTests
 			game.Tap(gold.m_buttonMessage[0], "OnClick");
 			Assert.True(game.Shows("您确定用[08B9AD]【钻石】x3[-],加速金矿吗？"));
 			game.Answer(new FinishCdResp { balancess = new List<BalanceInfo> { new BalanceInfo { balanceType = 2, balance = 2997 } } });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => gold.m_goldItems[1].m_info.oreStatus == 2, 300));
 			Assert.Equal((2, 1), (game.Sent<FinishCdReq>()[0].refId, (int)game.Sent<FinishCdReq>()[0].type));
 
@@ -192,7 +192,7 @@ public class ModesTests
 			game.Tap(gold.m_buttonMessage[1], "OnClick");
 			Assert.True(game.Shows("产量将从100金币提升至200金币。") && game.Shows("【钻石】x2000"));
 			game.Answer(new UpgradeGoldAltarResp { balanceInfo = new List<BalanceInfo> { new BalanceInfo { balanceType = 2, balance = 997 } } });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => gold.m_goldItems[0].m_info.oreStatus == 4, 300));
 			Assert.Matches("^(01时00|59)分", gold.m_goldItems[0].m_leftTime.text);
 			Assert.Equal((3600000L, 997u), (gold.m_goldItems[0].m_info.oreCdLeftTime, UserData.GetInstance().GetPlayerInfo().diamond));
@@ -220,7 +220,7 @@ public class ModesTests
 			Assert.False(main.contentView.activeSelf);
 			game.Tap(arena.m_listParent.GetChild(0), "OnClick");
 			Assert.True(game.Shows("您今天免费挑战次数已用完，继续挑战将消耗【钻石】x20"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.Shows("您所持有的钻石不足，是否立即充值？"));
 			Assert.Empty(game.Sent<PKPvPReq>());
 
@@ -270,7 +270,7 @@ public class ModesTests
 			game.Tap(enroll, "SetPlantArray");
 			Assert.True(game.Shows("同一个宠物不能同时参加单挑竞技场和综合竞技场，是否确认报名?"));
 			game.Answer(new EnrollMatchResp { balanceInfo = new BalanceInfo { balanceType = 1, balance = 11900 } });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(game.RunUntil(() => game.Shows("报名成功！"), 300));
 			EnrollMatchReq sent = game.Sent<EnrollMatchReq>()[0];
 			Assert.Equal(("m2", "p3"), (sent.matchId, sent.palyerArrayInfoList[0].player_plant_id));
@@ -402,11 +402,11 @@ public class ModesTests
 		Assert.Equal(14, cave.CurrentStage);
 	}
 
-	static string CloseDialog(GameRun game, string button = "onCloseClicked")
+	static string CloseDialog(GameRun game, bool ok = false)
 	{
 		DialogText dialog = game.Find<DialogText>();
 		string text = dialog.UI_Context.text;
-		game.Tap(dialog, button);
+		if (ok) game.TapDialog(); else game.Tap(dialog, "onCloseClicked");
 		game.Frames(1);
 		return text;
 	}
@@ -426,7 +426,7 @@ public class ModesTests
 				game.Tap(gold.m_buttonMessage[0], "OnClick");
 				speed[i] = CloseDialog(game);
 				game.Tap(gold.m_buttonMessage[1], "OnClick");
-				upgrade[i] = CloseDialog(game, i == 0 ? "onOneClicked" : "onCloseClicked");
+				upgrade[i] = CloseDialog(game, i == 0);
 				if (i == 0) Assert.Equal("您所持有的钻石不足，是否立即充值？", CloseDialog(game));
 			}
 			Assert.Equal(new[] { "x3[", "x2[", "x1[" }, Array.ConvertAll(speed, t => t.Substring(t.IndexOf("x"), 3)));

@@ -104,7 +104,7 @@ public class PlantTests
 			{
 				game.Tap(scene.plantBaseInfoManager, "OnLock");
 				Assert.True(game.Shows("是否需要锁定该宠物"));
-				game.Tap(game.Find<DialogText>(), "onOneClicked");
+				game.TapDialog();
 				Assert.True(Answered<PlantLockedReq>(game, i));
 				Assert.Equal(i == 2, PlayerPlantLockedData.getInstance().plantBeLocked("p4"));
 			}
@@ -222,7 +222,7 @@ public class PlantTests
 			PlayerPlantDetailInfo evolved = Detail("p1", 1002, 12);
 			evolved.nickName = "金盏花";
 			game.Answer(new EvolutionPlantResp { playerPlantInfo = evolved, nbBbalanceInfo = Gold(11000), diamondBalanceInfo = new BalanceInfo { balanceType = 2, balance = 340 } });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(Answered<EvolutionPlantReq>(game));
 			EvolutionPlantReq req = game.Sent<EvolutionPlantReq>()[0];
 			Assert.Equal(("p1", 1), (req.playerPlantId, req.plantEvolutionId));
@@ -256,7 +256,7 @@ public class PlantTests
 			Assert.Equal(("提升比例:10%", "提升比例:5%"), (adv.m_MainPetPointLabel.text, adv.m_DeputyPetPointLabel.text));
 			game.Tap(adv, "onAdvancedEvent", adv.gameObject);
 			game.Answer(new PlantDoAdvanceResp { advanceNum = 1, additionProperty = 0.15f, playerPlantDetailInfo = Detail("p1", 4001, 62), balanceInfoList = new List<BalanceInfo> { Gold(11900) } });
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(Answered<PlantDoAdvanceReq>(game));
 			PlantDoAdvanceReq req = game.Sent<PlantDoAdvanceReq>()[0];
 			Assert.Equal(("p1", (byte)1, "p3,p2"), (req.mainPlayerPlantId, req.mainCurrentStage, string.Join(",", req.assistPlayerPlantIdList.Select(s => s.m_str))));
@@ -371,7 +371,7 @@ public class PlantTests
 			// level 2 takes two books: the one missing is bought for 500 gold
 			game.Tap(layer, "Upgrade", layer.gameObject);
 			Assert.True(game.Shows("技能材料不足，你愿意花费[11E700]500[-]金币购买[11E700]1[-]个(技能书)升级技能吗？"));
-			game.Tap(game.Find<DialogText>(), "onOneClicked");
+			game.TapDialog();
 			Assert.True(Answered<PurchaseUpgradeSkillReq>(game));
 			PurchaseUpgradeSkillReq req = game.Sent<PurchaseUpgradeSkillReq>()[0];
 			Assert.Equal((102, (byte)1), (req.skillId, req.purType));
