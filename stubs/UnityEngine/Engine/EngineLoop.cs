@@ -153,8 +153,8 @@ namespace UnityEngine
 					// a [HideInInspector] field is not set in the editor, even when serialized: its script's opener sets it
 					bool wired = !f.IsDefined(typeof(HideInInspector), true) && (f.IsDefined(typeof(SerializeField), true)
 						|| (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)));
-					// a map line "Class.field ~": the editor left that field empty; "Class.field ^Other": Wire sets it
-					if (!wired || f.GetValue(mb) != null || SceneMap.Entries.TryGetValue(t.Name + "." + f.Name, out string[] none) && (none[0] == "~" || none[0].StartsWith("^"))) continue;
+					// a map line "Class.field ~": the editor left that field empty; "Class.field ^Other" or a single "=name": Wire sets it
+					if (!wired || f.GetValue(mb) != null || SceneMap.Entries.TryGetValue(t.Name + "." + f.Name, out string[] none) && (none[0] == "~" || none[0].StartsWith("^") || none[0].StartsWith("=") && !f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))) continue;
 					Type ft = f.FieldType;
 					object value = null;
 					if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
@@ -244,6 +244,13 @@ namespace UnityEngine
 					if (t != null) f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject
 						: f.FieldType.IsAssignableFrom(want) ? t.gameObject.GetComponents(want)[0] : t.gameObject.GetComponent(f.FieldType));
 				}
+				// "Class.field =name": the object of the script's field name, or its child of that name (a component
+				// field: that object's component of its type, which a placeholder takes)
+				else if (value.StartsWith("="))
+				{
+					if (Named(mb, value.Substring(1)) is object got)
+						f.SetValue(owner, f.FieldType == typeof(GameObject) ? Of(got).gameObject : f.FieldType.IsInstanceOfType(got) ? got : Of(got).gameObject.GetComponent(f.FieldType));
+				}
 				// "Class.field #N": an element of a wired list (named field0..) holds its index plus N
 				else if (value.StartsWith("#"))
 				{
@@ -276,8 +283,7 @@ namespace UnityEngine
 				// "=a,b": the elements of the script's list fields, or its single fields, or its children of that name, in order
 				foreach (string name in value.Substring(1).Split(','))
 				{
-					object got = mb.GetType().GetField(name, all)?.GetValue(mb) ?? (name.Contains('/') ? GameObject.FindPath(name, false) : mb.transform.Find(name)?.gameObject);
-					if (got == null) { Debug.LogWarning("scene map: no object " + name); continue; }
+					if (!(Named(mb, name) is object got)) continue;
 					foreach (object o in got as IList ?? new[] { got })
 						items.Add(et == typeof(GameObject) ? (o as GameObject ?? ((Component)o).gameObject) : o is GameObject g ? g.GetComponent(et) : o);
 				}
@@ -312,6 +318,15 @@ namespace UnityEngine
 			for (int i = 0; i < items.Count; i++)
 				if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
 			f.SetValue(owner, list);
+		}
+
+		// "=name": the script's field of that name, or its child of that name, or an object "Root/child" under another root
+		static object Named(MonoBehaviour mb, string name)
+		{
+			object got = mb.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(mb)
+				?? (name.Contains('/') && GameObject.FindPath(name, false) is GameObject other ? other : mb.transform.Find(name)?.gameObject);
+			if (got == null) Debug.LogWarning("scene map: no object " + name);
+			return got;
 		}
 
 		// "<group": the object of the script's field group, or group.sub (a field of that field's script); a script
