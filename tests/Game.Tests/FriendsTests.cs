@@ -58,7 +58,7 @@ public class FriendsTests
 
 			game.Answer(new RecommendFriendResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(11, "Ivy") } });
 			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak"), Stranger(15, "Elm") } });
-			game.Tap(friend, "OnAddFriend");
+			game.Tap(friend.m_addFriendBtnTip, "OnClick");
 			AddFriendDetail add = friend.m_addFriendInfo.GetComponent<AddFriendDetail>();
 			Until(game, () => add.gameObject.activeSelf);
 			Assert.True(game.Shows("♀  Ivy"));
@@ -109,15 +109,28 @@ public class FriendsTests
 			Until(game, () => game.Shows("30/30"));
 			Assert.Equal(new[] { "Fern", "Bud", "Lily" }, friend.m_friendList.Take(3).Select(f => f.nickName));
 			Assert.True(friend.m_addFriendBtnTip.UI_NewRequestIcon.gameObject.activeSelf);
-			game.Tap(friend, "OnAddFriend");
+			game.Tap(friend.m_addFriendBtnTip, "OnClick");
 			Assert.True(game.Shows("好友已达上限！"));
 			Assert.Equal(2, game.Sent<RecommendFriendReq>().Count);
 
 			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
-			game.Tap(friend, "OnDelFriend");
+			game.Tap(friend.m_delFriendBtn, "OnClick");
 			game.TapDialog(true);
 			Until(game, () => game.Shows("29/30"));
 			Assert.Equal(8, game.Sent<DeleteFriendReq>().Single().dstPlayerInfoId);
+		}
+	}
+
+	/// with no friend the delete button is off: a tap on it asks nothing
+	[Fact]
+	public void TheDeleteButtonTakesNoTapWithNoFriend()
+	{
+		using (GameRun game = new GameRun())
+		{
+			Friend friend = OpenFriends(game, new GetFriendResp { friendInfoList = new List<FriendInfo>(), rewardGoodsList = new List<RewardGoodsInfo>() });
+			Assert.True(game.Shows("0/30"));
+			game.Tap(friend.m_delFriendBtn, "OnClick");
+			Assert.Null(game.Find<DialogText>());
 		}
 	}
 
@@ -162,18 +175,23 @@ public class FriendsTests
 			GoodsTradeReq ask = game.Sent<GoodsTradeReq>().Single();
 			Assert.Equal((8, 3, 1, ""), (ask.dsPlayerInfoId, (int)ask.tradeType, ask.rewardId, ask.tradeId));
 
-			game.Answer(new GoodsTradeInfoResp { goodsTradeInfoList = new List<GoodsTradeInfo> { Trade("t1", 8, "Bud", 9), Trade("t2", 9, "Ash", 5), Trade("t4", 9, "Ash", 4) } });
-			game.Tap(friend, "OnExchangeInfoClick");
+			game.Answer(new GoodsTradeInfoResp { goodsTradeInfoList = new List<GoodsTradeInfo> { Trade("t2", 9, "Ash", 5), Trade("t1", 8, "Bud", 9), Trade("t4", 9, "Ash", 4) } });
+			game.Tap(friend.m_goodsTradeInfoBtnTip, "OnClick");
 			ExchangeRoseDetail detail = friend.m_exchangeRoseInfo.GetComponent<ExchangeRoseDetail>();
 			Until(game, () => detail.gameObject.activeSelf);
 			Assert.True(game.Shows("领  取") && game.Shows("Ash[-][FFFFFF] 向你赠送 [-][00FE06]5"));
-			game.Tap(detail.m_group.m_MenuGroup[0].transform, "OnClick");
+			game.Tap(detail.m_group.m_MenuGroup[1].transform, "OnClick");
 			Until(game, () => game.Shows("您已成功领取玫瑰！"));
-			Assert.Equal("t1", game.Sent<GetGoodsTradeInfoReq>().Single().tradeId);
 			Assert.Equal("9", friend.m_friendDetail.GetComponent<FriendDetail>().m_exchangeRoseNum.text);
+			// the next row takes the collected one's place, selected (点击领取): a tap on it collects it
+			Assert.Equal(1, detail.m_group.GetSelectItem());
+			Assert.Equal("[7EFD00]点击领取[-]", detail.m_group.m_MenuGroup[1].GetComponent<ExchangeRoseDetailItem>().m_tip.text);
+			game.Tap(detail.m_group.m_MenuGroup[1].transform, "OnClick");
+			Until(game, () => game.Sent<GetGoodsTradeInfoReq>().Count == 2 && !Waiting.IsInWaiting());
+			Assert.Equal(new[] { "t1", "t4" }, game.Sent<GetGoodsTradeInfoReq>().Select(r => r.tradeId));
 			game.Tap(detail, "OnRefuseRose");
 			Until(game, () => game.Shows("全部拒绝成功！"));
-			Assert.Equal(new[] { "t2", "t4" }, game.Sent<BatchRefusedTradeGoodsReq>().Single().tradeIdList.Select(t => t.m_str));
+			Assert.Equal("t2", game.Sent<BatchRefusedTradeGoodsReq>().Single().tradeIdList.Single().m_str);
 
 			game.Data("GoodsTradeNotify", """{ "goodsTradeInfo": [ { "tradeId": "t3", "srcPlayerId": 9, "nickName": "Ash", "goodsNum": 3, "goodsName": "玫瑰", "costDiamond": 3 } ] }""");
 			game.Server.Push("GoodsTradeNotify");

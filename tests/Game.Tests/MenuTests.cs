@@ -223,7 +223,7 @@ public class MenuTests
 			Assert.False(game.Shows("never shown"));
 			Assert.Equal(2, ScrollMsgData.getInstance().getScrollMsgDataList().Count);
 
-			game.Tap(game.Find<UIChatRoomJustShowLayer>(), "ChatroomShow", game.Find<MainMenu>().gameObject);
+			game.Tap(game.Find<UIChatRoomJustShowLayer>().m_Expand.transform, "OnClick");
 			game.Frames(1);
 			// the system channel's page, one of the room's three
 			game.Tap(game.Find<UIChatRoomLayer>().m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_SYSTEM].transform, "OnClick");
@@ -250,7 +250,7 @@ public class MenuTests
 		game.Data("EnterChatRoomResp", Channels);
 		Assert.True(game.EnterMainMenu());
 		Assert.True(game.RunUntil(() => ChatroomData.getInstance().getChannelIdByChannelType(3) == 13));
-		game.Tap(game.Find<UIChatRoomJustShowLayer>(), "ChatroomShow", game.Find<MainMenu>().gameObject);
+		game.Tap(game.Find<UIChatRoomJustShowLayer>().m_Expand.transform, "OnClick");
 		game.Frames(1);
 		return game.Find<UIChatRoomLayer>();
 	}
@@ -322,7 +322,8 @@ public class MenuTests
 			// Rose's doings reach the game as the chat server's notifies (the host's push)
 			game.Data("ChatNotify", """
 				{ "chatMsgList": [ { "channelId": 11, "chatMsgContent": "hi all",
-				  "playerInfo": { "playerInfoId": 77, "nickname": "Rose", "gender": 2, "vipLevel": 2 } } ] }
+				  "playerInfo": { "playerInfoId": 77, "nickname": "Rose", "gender": 2, "vipLevel": 2 } },
+				  { "channelId": 11, "chatMsgContent": "/3", "playerInfo": { "playerInfoId": 77, "nickname": "Rose", "gender": 2, "vipLevel": 2 } } ] }
 				""");
 			game.Data("EnterChatRoomNotify", """{ "playerName": "Rose" }""");
 			game.Data("GmNotify", """{ "action": 2, "message": "Muted by GM" }""");
@@ -355,6 +356,11 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Sent<ChatReq>().Count == 3));
 			Assert.Equal((11, "/17"), (game.Sent<ChatReq>()[2].channelId, game.Sent<ChatReq>()[2].chatMsg));
 			Assert.False(world.m_emotionPanel.activeSelf);
+			// Rose's emotion line takes a tap as her text line did
+			UIChatRoomChatListEmotionItem smile = UnityEngine.Object.FindObjectsOfType(typeof(UIChatRoomChatListEmotionItem)).Cast<UIChatRoomChatListEmotionItem>()
+				.First(i => i.m_content1.text.Contains("Rose") && i.transform.parent == world.m_worldChatListParent);
+			game.Tap(smile, "OnClick");
+			Assert.True(world.m_UIPrivateTipPanel.gameObject.activeSelf);
 			// or picked from the online friends: the list opens the private channel again
 			game.Tap(room, "OnFriend", room.gameObject);
 			game.Frames(1);
