@@ -219,7 +219,8 @@ public sealed class GameRun : IDisposable
 
 	public bool EnterMainMenu(string account = "sunny01", string password = "secret01")
 	{
-		Tap(OpenServerChoice(account, password), "onStartGameClick");
+		// a player with a role continues by the tap on the role's card (its new tour button is hidden)
+		Tap(OpenServerChoice(account, password).UI_UserInfo, "OnClick");
 		bool up = RunUntil(() => Find<MainMenu>() != null && Application.loadedLevelName == "MainMenuScene");
 		Frames(2);
 		return up;

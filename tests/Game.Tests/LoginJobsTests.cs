@@ -24,11 +24,16 @@ public class LoginJobsTests
 			game.Frames(1);
 			UIRegister reg = game.Find<UIRegister>();
 			UserInputContent content = reg.m_userInputContent.GetComponent<UserInputContent>();
+			// the normal tab asks for a user name, the quick tab does not
+			game.Tap(reg.m_tapNormalRegister, "OnClick");
+			Assert.True(content.m_userName.activeSelf && !content.m_quickRegisterTip.activeSelf);
+			game.Tap(reg.m_tapQuickRegister, "OnClick");
+			Assert.True(!content.m_userName.activeSelf && content.m_quickRegisterTip.activeSelf);
 			game.Type(content.m_password.GetComponentInChildren<UIInput>(), "secret12");
-			game.Tap(content, "ProtocolCheckBoxClicked");
+			game.Tap(content.m_protocolCheckBox.transform, "OnClick");
 			game.Tap(reg, "CheckInputRegulation");
 			Assert.True(game.Shows("请阅读服务协议"));
-			game.Tap(content, "ProtocolCheckBoxClicked");
+			game.Tap(content.m_protocolCheckBox.transform, "OnClick");
 			game.Tap(reg, "CheckInputRegulation");
 			Assert.True(game.RunUntil(() => game.Shows("您的账号：u10001")));
 			Assert.Equal(1, game.Sent<RegisterReq>()[0].quick);
@@ -70,8 +75,8 @@ public class LoginJobsTests
 			game.Answer(new CreateRoleResp { playerInfo = new PlayerInfo { playerInfoId = 10002, nickname = "玫瑰ab" } });
 			game.Answer(new GetBattleDemoResp { errorCode = 1, errorMessage = "demo busy" });
 			UIChooseServer choose = OpenServerChoice(game);
-			Assert.True(choose.UI_NewTourButton.activeSelf);
-			game.Tap(choose, "onStartGameClick");
+			Assert.True(choose.UI_NewTourButton.activeSelf && !choose.UI_UserInfo.gameObject.activeSelf);
+			game.Tap(choose.UI_NewTourButton.transform, "OnClick");
 			game.Frames(1);
 			UINewRole role = game.Find<UINewRole>();
 			Assert.True(game.RunUntil(() => role.UI_NickInput.text == "Rowan"));
@@ -111,7 +116,12 @@ public class LoginJobsTests
 		{
 			game.Data("LoginGameResp", NewPlayer);
 			game.Answer(new GetBattleDemoResp { pkInfo = Demo() });
-			game.Tap(OpenServerChoice(game), "onStartGameClick");
+			UIChooseServer choose = OpenServerChoice(game);
+			// a player with a role continues on the role's card: the new tour button is hidden and takes no tap
+			game.Tap(choose.UI_NewTourButton.transform, "OnClick");
+			game.Frames(1);
+			Assert.NotNull(game.Find<UIChooseServer>());
+			game.Tap(choose.UI_UserInfo, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("僵尸来袭，快保护家园！"), 3000));
 			BattleDemoTalk talk = game.Find<BattleDemoTalk>();
 			game.Tap(talk, "onNextClicked");
@@ -143,7 +153,7 @@ public class LoginJobsTests
 		{
 			game.Data("LoginGameResp", NewPlayer.Replace("2001", "4001"));
 			game.Answer(new GetBattleDemoResp { pkInfo = new PKInfo { roundInfoList = new List<RoundInfo>() } });
-			game.Tap(OpenServerChoice(game), "onStartGameClick");
+			game.Tap(OpenServerChoice(game).UI_UserInfo, "OnClick");
 			UIChoosePlant choose = PlayDemo(game);
 			game.Frames(2);
 			Assert.True(game.Shows("向日葵") && game.Shows("风系"));
@@ -170,7 +180,9 @@ public class LoginJobsTests
 			game.Data("LoginGameResp", "{ \"needMergeZone\": 1 }");
 			game.Answer(new GetPlayerMergeZoneResp {
 				mergePlayerList = new List<MergePlayer> { new MergePlayer { playerInfoId = 201, nickName = "Sunny", zoneId = 1, zoneName = "Old Garden", headIcon = 1 },
-					new MergePlayer { playerInfoId = 301, nickName = "Sunny", zoneId = 3, zoneName = "East Garden", headIcon = 6 } },
+					new MergePlayer { playerInfoId = 301, nickName = "Sunny", zoneId = 3, zoneName = "East Garden", headIcon = 6 },
+					new MergePlayer { playerInfoId = 401, nickName = "Sunny", zoneId = 4, zoneName = "West Garden", headIcon = 1 },
+					new MergePlayer { playerInfoId = 501, nickName = "Sunny", zoneId = 5, zoneName = "North Garden", headIcon = 1 } },
 				playerAttachPlantList = new List<PlayerAttachPlant> { new PlayerAttachPlant { playerInfoId = 201, playerPlantId = "p9", plantId = 2001, plantName = "豌豆射手" },
 					new PlayerAttachPlant { playerInfoId = 301, playerPlantId = "p5", plantId = 1001, plantName = "向日葵" } } });
 			game.Answer(new GenNickNameResp { nickName = "Mira" });
@@ -180,12 +192,27 @@ public class LoginJobsTests
 			game.TapDialog();
 			ChooseRoleLayer roles = null;
 			Assert.True(game.RunUntil(() => (roles = game.Find<ChooseRoleLayer>()) != null && game.Shows("East Garden")));
+			// four roles, three a page: on the first page only the right scroll button shows, on the last only the left one
+			Transform page = roles.m_dragPanel.transform;
+			Assert.True(game.RunUntil(() => roles.m_rightScrollBtn.activeSelf && !roles.m_leftScrollBtn.activeSelf, 5));
+			game.Tap(roles.m_leftScrollBtn.transform, "OnClick");
+			game.Frames(2);
+			Assert.Equal(0f, page.localPosition.x);
+			game.Tap(roles.m_rightScrollBtn.transform, "OnClick");
+			Assert.True(game.RunUntil(() => roles.m_leftScrollBtn.activeSelf && !roles.m_rightScrollBtn.activeSelf, 5));
+			Assert.Equal(-225f, page.localPosition.x);
+			game.Tap(roles.m_leftScrollBtn.transform, "OnClick");
+			Assert.True(game.RunUntil(() => roles.m_rightScrollBtn.activeSelf && !roles.m_leftScrollBtn.activeSelf, 5));
+			Assert.Equal(0f, page.localPosition.x);
 			game.Tap(roles.m_group.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(roles, "OnSelectRole");
 			game.TapDialog();
 			PlayerAttachPlantLayer plants = game.Find<PlayerAttachPlantLayer>();
+			// the select button takes no tap until the plants' models are loaded
+			game.Tap(plants.m_selectButton, "OnClick");
+			Assert.False(game.Shows("是否确认选择该该宠物"));
 			Assert.True(game.RunUntil(() => plants.m_selectButton.isEnabled) && game.Shows("豌豆射手") && !game.Shows("向日葵"));
-			game.Tap(plants, "OnSelectPlant");
+			game.Tap(plants.m_selectButton, "OnClick");
 			game.TapDialog();
 			RenameLayer rename = game.Find<RenameLayer>();
 			game.Tap(rename, "OnNickRoll");
@@ -221,28 +248,34 @@ public class LoginJobsTests
 			game.Answer(new TaltaNex.Protocol.Response.UserInfo.Response.BindEmailResp { errorMessage = "绑定成功" });
 			PlayerHead head = OpenPlayerHead(game);
 			Assert.True(game.Shows("Sunny") && game.Shows("LV.12"));
-			game.Tap(head, "ShowIdManager");
+			game.Tap(head.m_idManagerBtn, "OnClick");
 			IdManager id = head.m_idManagePanel.GetComponent<IdManager>();
 			ModifyPassword modify = id.m_modifyPasswordPanel.GetComponent<ModifyPassword>();
 			Assert.True(game.Shows("账号:  sunny01") && !game.Shows("LV.12"));
 			game.Type(modify.m_oldPassword, "secret01");
 			game.Type(modify.m_newPassword, "new");
-			game.Tap(id, "OKButtonClick");
+			game.Tap(id.m_OKButton, "OnClick");
 			Assert.True(game.Shows("新密码为6-12位字母或数字"));
 			game.Type(modify.m_newPassword, "secret02");
-			game.Tap(id, "OKButtonClick");
+			game.Tap(id.m_OKButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("密码修改成功!")));
 			ModifyPwdReq pwd = game.Sent<ModifyPwdReq>()[0];
 			Assert.Equal((7, "user-7-token", "secret01", "secret02"), (pwd.userId, pwd.token, pwd.oldPasswd, pwd.newPasswd));
 			Assert.Equal("secret02", PersistenceUserData.GetInstance().GetAccount("sunny01").password);
 
-			game.Tap(id, "ShowBindEmail");
+			game.Tap(id.m_tapBindEmail, "OnClick");
 			BindEmail bind = id.m_bindEmailPanel.GetComponent<BindEmail>();
-			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf));
+			// the OK button is hidden while the server is asked for the bound email, and takes no tap
+			game.Tap(id.m_OKButton, "OnClick");
+			Assert.False(game.Shows("邮箱地址不能为空"));
+			Assert.True(game.RunUntil(() => bind.m_unBinded.activeSelf && id.m_OKButton.gameObject.activeSelf));
 			game.Type(bind.m_unBindEmail, "sunny@mail.example");
-			game.Tap(id, "OKButtonClick");
+			game.Tap(id.m_OKButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("绑定成功")));
 			Assert.Equal("sunny@mail.example", game.Sent<TaltaNex.Protocol.Request.UserInfo.Request.BindEmailReq>()[0].email);
+			// the password tab again: its panel, and the account it changes
+			game.Tap(id.m_tapModifyPassword, "OnClick");
+			Assert.True(modify.gameObject.activeSelf && !bind.gameObject.activeSelf && game.Shows("账号:  sunny01"));
 		}
 	}
 
@@ -263,7 +296,7 @@ public class LoginJobsTests
 				  { "joyId": 8, "appToken": "game-8-token2" }, { "joyId": 7, "appToken": "game-7-token2" } ]
 				""");
 			PlayerHead head = OpenPlayerHead(game);
-			game.Tap(head, "ChangeIDButton");
+			game.Tap(head.m_changeIDBtn, "OnClick");
 			Assert.True(game.Shows("确定切换账号?"));
 			game.TapDialog();
 			InitGame init = null;

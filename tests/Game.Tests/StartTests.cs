@@ -73,6 +73,27 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AFailedResourceUpdateOffersAnExitThatLeavesTheGame()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Answer(new JR_GetUpdatePlantResResp { errorCode = 5, errorMessage = "busy" });
+			game.Answer(new JR_GetUpdatePlantResResp { errorCode = 5, errorMessage = "busy" });
+			game.Start();
+			UIResourceUpdateLayer layer = game.Find<UIResourceUpdateLayer>();
+			Assert.True(game.RunUntil(() => layer.m_exit.gameObject.activeSelf));
+			// while a retry runs, the exit is hidden and takes no tap
+			game.Tap(layer.m_retry, "OnClick");
+			game.Tap(layer.m_exit, "OnClick");
+			Assert.False(Application.quitRequested);
+			Assert.True(game.RunUntil(() => layer.m_exit.gameObject.activeSelf));
+			game.Tap(layer.m_exit, "OnClick");
+			Assert.True(Application.quitRequested);
+			Assert.Equal(2, game.Sent<JR_GetUpdatePlantResReq>().Count);
+		}
+	}
+
+	[Fact]
 	public void ResourceUpdateStoresOnlyFilesWhoseMd5MatchesOrIsNotGiven()
 	{
 		using (GameRun game = new GameRun())
