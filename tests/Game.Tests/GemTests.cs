@@ -241,6 +241,9 @@ public class GemTests
 			Assert.True(game.Shows("0/20") && !game.Shows("夏日活动蛋") && !game.Shows("7月14日至7月20日") && !game.Shows("30秒"));
 			// and its draw button takes no tap
 			Assert.False(Program.Tap(shop.uiActivityEgg.m_lotteryButton.gameObject, "OnClick"));
+			// nor the evolution button, hidden with the star plant
+			game.Tap(shop.m_uiPetExchangeDetailInfo.m_evolutionButton, "OnClick");
+			Assert.Empty(All<ManageEvolutionMap>());
 		}
 	}
 
@@ -260,6 +263,10 @@ public class GemTests
 			// 5 cards for 8
 			game.Tap(shop.uiPlantExchange.m_plantListGridParent.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("豌豆射手") && game.Shows("800"));
+			// the plant's evolution map
+			game.Tap(shop.m_uiPetExchangeDetailInfo.m_evolutionButton, "OnClick");
+			Assert.Equal(new[] { "[ffffff]豌豆射手[-]", "[ffffff]火焰射手[-]" }, Assert.Single(All<ManageEvolutionMap>()).mapGrid.GetComponentsInChildren<PlantBaseInfo>().Select(b => b.plantName.text));
+			game.Tap(game.Find<ManageEvolutionMap>(), "OnExit");
 			game.Tap(shop.uiPlantExchange, "ExchangePlant");
 			Assert.True(game.Shows("您的宠物卡余额不足，请参加竞技场争霸赛以获得更多宠物卡"));
 			Assert.Empty(game.Sent<ExchangePetReq>());

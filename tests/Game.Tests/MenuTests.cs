@@ -112,6 +112,11 @@ public class MenuTests
 			Assert.Equal(2, layer.currentDayNo);
 			NoviceAwardItem plant = layer.m_awardItemObj[6].GetComponent<NoviceAwardItem>();
 			Assert.True(plant.gameObject.activeInHierarchy && plant.m_manageModel.gameObject.activeInHierarchy && game.Shows("Sunflower"));
+			// a day's icon shows its award's detail; the plant of day 7 shows its model, not the icon
+			game.Tap(layer.m_awardItemObj[1].GetComponent<NoviceAwardItem>().m_icon, "OnClick");
+			Assert.True(layer.m_detail.gameObject.activeSelf && layer.m_detail.m_goodsName.text == "Seed bag");
+			game.Tap(plant.m_icon, "OnClick");
+			Assert.Equal("Seed bag", layer.m_detail.m_goodsName.text);
 
 			// the get button of a day to come is off; that of the day due claims it
 			UIButton[] get = layer.m_awardItemObj.Select(o => o.GetComponent<NoviceAwardItem>().m_stateButton).ToArray();

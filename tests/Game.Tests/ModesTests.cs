@@ -432,6 +432,11 @@ public class ModesTests
 			Assert.Equal(new[] { "x3[", "x2[", "x1[" }, Array.ConvertAll(speed, t => t.Substring(t.IndexOf("x"), 3)));
 			Assert.Equal(("产量将从100金币提升至200金币。\n升级需要:\n[08B9AD]【钻石】x2000[-]\n", "升级需要玩家[08B9AD]等级21[-]", "金矿达到最大等级"), (upgrade[0], upgrade[1], upgrade[2]));
 			Assert.Empty(game.Sent<UpgradeGoldAltarReq>());
+			// the title bar's exit first closes the open ore panel, then leaves for the main menu
+			game.Tap(gold.m_wallAndCloseAndTitle.m_exit, "OnClick");
+			Assert.True(game.Find<UIGoldLayer>() != null && !gold.m_goldUpgradOrSpeedCD.gameObject.activeSelf);
+			game.Tap(gold.m_wallAndCloseAndTitle.m_exit, "OnClick");
+			Assert.True(game.RunUntil(() => game.Find<MainMenu>() != null && game.Find<UIGoldLayer>() == null));
 		}
 	}
 

@@ -147,6 +147,10 @@ public class ShopTests
 			Assert.True(game.Shows("领  取") && !game.Shows("进行中") && !game.Shows("未完成") && !game.Shows("已领取"));
 			game.Tap(game.Find<AwardItem>(), "OnClick");
 			Assert.True(game.Shows("Seven days in a row"));
+			// the detail's close takes its description and dates with it
+			AwardLayer award = layer.m_awardLayer.GetComponent<AwardLayer>();
+			game.Tap(award, "OnDetailCloseButtonClick");
+			Assert.False(game.Shows("Seven days in a row") || award.m_ActivityDate.gameObject.activeInHierarchy);
 			game.Tap(game.Find<AwardItem>().m_notGet.transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Gold×500")));
 			Assert.Equal((5, 1), (game.Sent<ReceivePrizeReq>()[0].bizId, (int)game.Sent<ReceivePrizeReq>()[0].bizType));
@@ -165,6 +169,9 @@ public class ShopTests
 			game.Tap(code.m_awardBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Sent<ExchangeInvitationReq>().Count == 1));
 			Assert.Equal("FRIEND42", game.Sent<ExchangeInvitationReq>()[0].invitationCode);
+			// the title bar's exit goes back to the main menu
+			game.Tap(layer.m_title.m_exit, "OnClick");
+			Assert.True(game.RunUntil(() => game.Find<MainMenu>() != null && game.Find<ActivityLayer>() == null));
 			NoErrors();
 		}
 	}
@@ -187,7 +194,7 @@ public class ShopTests
 			Assert.True(game.RunUntil(() => lottery.m_tenLotteryButtonLabel.text == "300"));
 			game.Tap(lottery.LotteryItemListParent.GetComponent<MenuGroup>().m_MenuGroup[5].transform, "OnClick");
 			Assert.Equal("Prize 6", lottery.m_lotterySelectItemName.text);
-			game.Tap(lottery, "OnLottery", lottery.gameObject);
+			game.Tap(lottery.m_lotteryButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
 			Assert.Equal(4, game.Sent<NewLotteryDailyPrizeReq>()[0].lotteryId);
 			Assert.Equal(2, lottery.m_lotteryPanelRotate.m_endPos);
@@ -195,12 +202,12 @@ public class ShopTests
 			Assert.True(game.RunUntil(() => game.Shows("幸运获得了\nPrize 3x3")));
 			game.Frames(20);
 			Assert.True(game.Shows("幸运获得了\nPrize 3x3"));
-			game.Tap(lottery, "OnTenLottery", lottery.gameObject);
+			game.Tap(lottery.m_tenLotteryButton, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<DialogMoreIcon>() != null));
 			game.Tap(game.Find<DialogMoreIcon>().UI_OK_Btn, "OnClick");
 			Assert.Equal(20u, UserData.GetInstance().GetPlayerInfo().diamond);
 			Assert.Equal(new[] { "Win 8", "Win 9", "Win 10" }, PersistenceUserData.GetInstance().GetLotteryHistory().Select(h => h.lottery_item_name));
-			game.Tap(lottery, "OnLottery", lottery.gameObject);
+			game.Tap(lottery.m_lotteryButton, "OnClick");
 			Assert.True(game.Shows("钻石不足"));
 			Assert.Single(game.Sent<NewLotteryDailyPrizeReq>());
 			NoErrors();
@@ -262,6 +269,10 @@ public class ShopTests
 			Assert.Equal(1, game.Sent<BuyCornucopiaReq>()[0].cornucopiaId);
 			Assert.Equal((2, 1), (ActivityData.getInstance().getTreasure().active, ActivityData.getInstance().getTreasure().purchasedCornucopia));
 			Assert.True(game.Shows("领取时间截止") && game.Shows("x200"));
+			// a day's goods show their detail
+			CornucopiaGoodItem goods = UnityEngine.Object.FindObjectsOfType(typeof(CornucopiaGoodItem)).Cast<CornucopiaGoodItem>().First(g => g.m_num.text == "x200");
+			game.Tap(goods, "OnClick");
+			Assert.True(game.Shows("Small pot gold"));
 			game.Tap(game.Find<BizDayGoodItem>().m_stateButton.transform, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<DialogIcon>() != null));
 			Assert.Equal((1, 1), (game.Sent<AwardCornucopiaPrizeReq>()[0].cornucopiaId, (int)game.Sent<AwardCornucopiaPrizeReq>()[0].awardDay));
@@ -444,6 +455,8 @@ public class ShopTests
 			foreach (string name in new[] { "Old 1", "Old 2", "Old 3", "Old 4" }) PersistenceUserData.GetInstance().AddLotteryHistoryItem(name, 1);
 			Tab(game, 1);
 			Assert.True(game.RunUntil(() => game.Shows("幸运获得了\nOld 4x1")));
+			// not the last lottery: no ten draws
+			Assert.False(game.Find<UILotteryDetailInfo>().m_tenLotteryButton.gameObject.activeInHierarchy);
 			game.Frames(20);
 			Assert.True(game.Shows("Old 4x1") && game.Shows("Old 2x1") && !game.Shows("Old 1x1"));
 		}
