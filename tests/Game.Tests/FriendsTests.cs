@@ -27,7 +27,7 @@ public class FriendsTests
 		game.Answer(friends);
 		Assert.True(game.EnterMainMenu());
 		Until(game, () => FriendData.getInstance().FriendList != null);
-		game.Tap(game.Find<MainMenuSceneManager>(), "onFriend");
+		game.Tap(game.Find<MainMenu>().UI_FriendBtn, "OnClick");
 		Until(game, () => game.Find<Friend>() != null);
 		game.Frames(2);
 		return game.Find<Friend>();
@@ -384,7 +384,7 @@ public class FriendsTests
 			MainMenu menu = Menu(game);
 			game.Answer(new GetChannelChargeListResp { chargeList = new List<ChannelChargeInfo> {
 				new ChannelChargeInfo { moneyRMB = 6, diamond = 60, discount = 10, Reserved1 = "p6" }, new ChannelChargeInfo { moneyRMB = 30, diamond = 330, discount = 9, Reserved1 = "p30" } } });
-			game.Tap(menu, "onRechargeClicked", menu.gameObject);
+			game.Tap(menu.m_chargeButton.transform, "OnClick");
 			ChargeScene charge = game.Find<ChargeScene>();
 			Until(game, () => game.Shows("330"));
 			Assert.True(game.Shows("[FDE205]￥30[-]") && game.Shows("350"));

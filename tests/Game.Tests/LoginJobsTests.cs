@@ -206,7 +206,7 @@ public class LoginJobsTests
 	static PlayerHead OpenPlayerHead(GameRun game)
 	{
 		Assert.True(game.EnterMainMenu() && game.RunUntil(() => !Waiting.IsInWaiting()));
-		game.Tap(game.Find<MainMenu>(), "onPlayerIconClicked", game.Find<MainMenu>().gameObject);
+		game.Tap(game.Find<MainMenu>().UI_PlayerBaseInfo.UI_PlayerIcon, "OnClick");
 		game.Frames(1);
 		return game.Find<PlayerHead>();
 	}
@@ -315,7 +315,7 @@ public class LoginJobsTests
 		{
 			PlayerHead head = OpenPlayerHead(game);
 			MainMenu menu = game.Find<MainMenu>();
-			game.Tap(menu, "onSoundClicked", menu.gameObject);
+			game.Tap(menu.UI_SoundBtn, "OnClick");
 			Assert.Equal((0, 0), (PlayerPrefs.GetInt("sound_bg_enable", 1), PlayerPrefs.GetInt("sound_se_enable", 1)));
 			Assert.Equal(("Mainmenu_Button_13_2", 0f), (menu.UI_SoundBtn.UI_SoundIcon.spriteName, NGUITools.soundVolume));
 			Assert.False(SoundPlayer.getInstance().BgMusicPlayer.isPlaying);

@@ -23,9 +23,11 @@ public class MenuTests
 			// no boss due: the world boss building stays hidden
 			Assert.Null(GameObject.Find("3DButton/worldboss"));
 			Assert.True(game.Shows("Sunny") && game.Shows("350") && game.Shows("48/60"));
-			Assert.False(Active(menu.UI_MailBtn.UI_NewMailIcon));
-			game.Tap(menu, "ShowSystemPanel", menu.gameObject);
-			Assert.True(Active(menu.m_systemPanel));
+			// no novice award left: its button is hidden; the mail and notice buttons wait in the settings panel
+			Assert.True(GameObject.Find("MainMenu/m_noviceAwardButton") == null && GameObject.Find("MainMenu/m_systemPanel/UI_MailBtn") == null);
+			Assert.False(Active(menu.UI_SystemSetting.UI_NewRequestIcon));
+			game.Tap(menu.UI_SystemSetting, "OnClick");
+			Assert.True(Active(menu.m_systemPanel) && !Active(menu.UI_MailBtn.UI_NewMailIcon));
 			game.Tap(menu, "OnHideSystemSettingPanel", menu.gameObject);
 			Assert.False(Active(menu.m_systemPanel));
 
@@ -33,7 +35,9 @@ public class MenuTests
 			Assert.True(game.RunUntil(() => game.Sent<GetMailListReq>().Count > 0 && game.Sent<PullScrollMsgReq>().Count > 0
 				&& game.Sent<GetNewEditionAnnouncementReq>().Count > 0 && game.Sent<TimingOperateReq>().Count > 1));
 			game.Frames(5);
-			Assert.True(Active(menu.UI_MailBtn.UI_NewMailIcon) && Active(menu.UI_SystemSetting.UI_NewRequestIcon));
+			Assert.True(Active(menu.UI_SystemSetting.UI_NewRequestIcon));
+			game.Tap(menu.UI_SystemSetting, "OnClick");
+			Assert.True(Active(menu.UI_MailBtn.UI_NewMailIcon));
 			Assert.Equal(55, UserData.GetInstance().GetPlayerInfo().physical);
 		}
 	}
@@ -106,7 +110,7 @@ public class MenuTests
 			Assert.True(menu.m_noviceAwardButton.activeSelf);
 			game.Tap(game.Find<NoviceAwardLayer>(), "OnExit");
 			game.Frames(1);
-			game.Tap(menu, "onNoviceAward");
+			game.Tap(menu.m_noviceAwardButton.transform, "OnClick");
 			game.Frames(1);
 			NoviceAwardLayer layer = game.Find<NoviceAwardLayer>();
 			Assert.Equal(2, layer.currentDayNo);
@@ -143,11 +147,12 @@ public class MenuTests
 			Assert.True(game.EnterMainMenu());
 			MainMenu menu = game.Find<MainMenu>();
 			Assert.True(game.RunUntil(() => MailData.GetInstance().GetDataStat() == DataConfig.DATA_STATE.REFRESH_FAILED));
+			game.Tap(menu.UI_SystemSetting, "OnClick");
 			Assert.False(Active(menu.UI_MailBtn.UI_NewMailIcon));
 			Assert.True(game.RunUntil(() => Active(menu.UI_MailBtn.UI_NewMailIcon)));
 			Assert.All(game.Sent<GetMailListReq>(), r => Assert.Equal(10001, r.id));
 
-			game.Tap(menu, "onMailClicked", menu.gameObject);
+			game.Tap(menu.UI_MailBtn, "OnClick");
 			game.Frames(1);
 			UIMailLayer layer = game.Find<UIMailLayer>();
 			Assert.Equal(StringInfo.STR_MAIL_UNREAD_NUM_1 + "2" + StringInfo.STR_MAIL_UNREAD_NUM_2, layer.m_mailInfo.m_unReadMailNum.text);
@@ -185,11 +190,12 @@ public class MenuTests
 			Assert.True(game.EnterMainMenu());
 			MainMenu menu = game.Find<MainMenu>();
 			Assert.True(game.RunUntil(() => AnnouncementData.getInstance().GetDataStat() == DataConfig.DATA_STATE.REFRESH_FAILED));
+			game.Tap(menu.UI_SystemSetting, "OnClick");
 			Assert.False(Active(menu.UI_AnnouncementBtn.UI_NewRequestIcon));
 			Assert.True(game.RunUntil(() => Active(menu.UI_AnnouncementBtn.UI_NewRequestIcon)));
 			Assert.True(AnnouncementData.getInstance().IsNeedTip());
 
-			game.Tap(menu, "onNoticeClicked", menu.gameObject);
+			game.Tap(menu.UI_AnnouncementBtn, "OnClick");
 			game.Frames(1);
 			AnnouncementLayer layer = game.Find<AnnouncementLayer>();
 			Assert.True(game.Shows("Double gold this week") && game.Shows("5.1-5.7") && !game.Shows("Version 1.2: gems"));

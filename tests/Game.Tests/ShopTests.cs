@@ -34,7 +34,7 @@ public class ShopTests
 				new ProductInfo { productId = 31, productName = "Potion", productPayType = 2, discountProductPrice = 50, productType = 3 } } });
 			game.Answer(new PurchaseProductResp { balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 2, balance = 250 } } });
 			MainMenu menu = Menu(game);
-			game.Tap(menu, "onPackageClicked", menu.gameObject);
+			game.Tap(menu.UI_WarehouseBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Lucky bag") && !Waiting.IsInWaiting()));
 			UIShopLayer shop = game.Find<UIShopLayer>();
 			game.Tap(shop, "Purchase", shop.gameObject);
@@ -68,7 +68,7 @@ public class ShopTests
 	static UIWarehouse Warehouse(GameRun game)
 	{
 		MainMenu menu = Menu(game);
-		game.Tap(menu, "onPackageClicked", menu.gameObject);
+		game.Tap(menu.UI_WarehouseBtn, "OnClick");
 		Assert.True(game.RunUntil(() => game.Shows("体力药水") && !Waiting.IsInWaiting()));
 		return game.Find<UIWarehouse>();
 	}
@@ -120,7 +120,7 @@ public class ShopTests
 		game.HostData("GetPlayerGameInitialInfoResp", "{excitingActivitiesList:[{excitingType:1,excitingName:'Events'},{excitingType:2,excitingName:'Lottery'},"
 			+ "{excitingType:3,excitingName:'Shake'},{excitingType:4,excitingName:'Gifts'},{excitingType:5,excitingName:'Cornucopia'},{excitingType:6,excitingName:'Charge return'}]}");
 		MainMenu menu = Menu(game);
-		game.Tap(menu, "onAcceptPrize", menu.gameObject);
+		game.Tap(menu.UI_ActivityBtn, "OnClick");
 		Assert.True(game.RunUntil(() => game.Find<UIListLayer>() != null));
 		return game.Find<ActivityLayer>();
 	}
@@ -304,7 +304,7 @@ public class ShopTests
 		{
 			game.Answer(new QuickPurchaseResp { currentPhysical = 60, physicalNum = 3, balanceInfo = new BalanceInfo { balanceType = 2, balance = 346 } });
 			MainMenu menu = Menu(game);
-			game.Tap(menu, "onPhysicsClicked", menu.gameObject);
+			game.Tap(menu.UI_PhysicsBar, "OnClick");
 			game.Frames(1);
 			HealthComplement buy = game.Find<HealthComplement>();
 			Assert.Equal("48[FFFFFF]/60[-]", buy.healthValue.text);
@@ -319,7 +319,7 @@ public class ShopTests
 			Assert.Equal((60, 346u), (UserData.GetInstance().GetPlayerInfo().physical, UserData.GetInstance().GetPlayerInfo().diamond));
 			game.Frames(1);
 			Assert.Null(game.Find<HealthComplement>());
-			game.Tap(menu, "onPhysicsClicked", menu.gameObject);
+			game.Tap(menu.UI_PhysicsBar, "OnClick");
 			game.Frames(1);
 			game.Tap(game.Find<HealthComplement>(), "OKButtonClicked");
 			Assert.True(game.Shows("您的体力值已满！"));
@@ -343,7 +343,7 @@ public class ShopTests
 			game.Answer(new SubmitTaskAwardResp { taskInfo = new List<TaskInfo> { Task(2, "Study a skill", 1), Task(3, "Buy stamina", 3) },
 				upgradeInfo = new PlayerUpgradeInfo { exp = 400 }, balanceInfo = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 12100 } } });
 			MainMenu menu = Menu(game);
-			game.Tap(menu, "onRequestClicked", menu.gameObject);
+			game.Tap(menu.UI_RequestBtn, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("Buy stamina") && !Waiting.IsInWaiting()));
 			Assert.True(game.Shows("Gold x100 ;  "));
 			TaskItem stamina = UnityEngine.Object.FindObjectsOfType(typeof(TaskItem)).Cast<TaskItem>().First(t => t.taskName.text == "Buy stamina");
@@ -370,7 +370,7 @@ public class ShopTests
 			MainMenu menu = Menu(game);
 			GameObject dot = menu.UI_RequestBtn.UI_NewRequestIcon.gameObject;
 			Assert.False(UserTaskData.GetInstance().CheckNeedFlag() || dot.activeSelf);
-			game.Tap(menu, "onPhysicsClicked", menu.gameObject);
+			game.Tap(menu.UI_PhysicsBar, "OnClick");
 			game.Frames(1);
 			game.Tap(game.Find<HealthComplement>(), "RighttButtonClicked");
 			game.Tap(game.Find<HealthComplement>(), "OKButtonClicked");
@@ -379,7 +379,7 @@ public class ShopTests
 			Assert.NotNull(GameObject.Find("TaskCompleteTip(Clone)"));
 			Assert.True(UserTaskData.GetInstance().checkCompleteToast());
 			Assert.False(UserTaskData.GetInstance().checkCompleteToast());
-			game.Tap(menu, "onRequestClicked", menu.gameObject);
+			game.Tap(menu.UI_RequestBtn, "OnClick");
 			Assert.True(game.RunUntil(() => !UserTaskData.GetInstance().CheckNeedFlag()));
 			Assert.False(dot.activeSelf);
 			NoErrors();
