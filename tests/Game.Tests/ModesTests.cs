@@ -90,7 +90,7 @@ public class ModesTests
 
 			game.Answer(new QuickChallengeCaveResp { passMaxStage = 12, detalNb = 500, livePlantLeveInfoList = Exp(), prizeInfo = new List<PrizeInfo>(),
 				playerPlantExpDeltaList = new List<PlayerPlantExpDelta> { new PlayerPlantExpDelta { playerPlantId = "p1", deltaExp = 90 } }, balanceInfoList = new List<BalanceInfo>() });
-			game.Tap(cave, "OnQuickChallenge", cave.gameObject);
+			game.Tap(cave.quickChallenge, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<SettleUI>() != null && game.Shows("+90"), 600));
 			Assert.True(game.Shows("金币 x500") && cave.stage_name[2].text == "13");
 
@@ -124,20 +124,23 @@ public class ModesTests
 			Assert.True(game.RunUntil(() => (boss = game.Find<UIWorldBossLayer>()) != null && game.Shows("距离Boss出现还剩")));
 			Assert.Equal(9001, game.Sent<GetWorldBossReq>()[0].bossId);
 			Assert.True(game.Shows("[ffd200]BOSS[-] 树妖") && game.Shows("轻伤") && game.Shows("1.50%") && game.Shows("1500") && game.Shows("Rosa") && game.Shows("20.00%"));
-			game.Tap(boss, "OnBattle", boss.gameObject);
+			game.Tap(boss.m_battle, "OnClick");
 			Assert.True(game.Shows("BOSS正在休息，不可挑战"));
-			game.Tap(boss, "BattleCry", boss.gameObject);
+			game.Tap(boss.m_uiBattleCry.m_cryBtn, "OnClick");
 			Assert.True(game.Shows("请耐心等待BOSS出现"));
 
 			Assert.True(game.RunUntil(() => game.Shows("距离Boss逃走时间还有"), 2000));
 			game.Answer(new BattleCryResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 340 } });
-			game.Tap(boss, "BattleCry", boss.gameObject);
+			game.Tap(boss.m_uiBattleCry.m_cryBtn, "OnClick");
 			game.TapDialog();
 			Assert.True(game.RunUntil(() => boss.m_uiBattleCry.m_select.gameObject.activeSelf, 300));
 			Assert.Equal(9001, game.Sent<BattleCryReq>()[0].bossId);
+			// one cry a boss: the button is off
+			game.Tap(boss.m_uiBattleCry.m_cryBtn, "OnClick");
+			Assert.Null(game.Find<DialogText>());
 
 			game.Answer(new PkWorldBossResp { pkInfo = Pk(0), balanceInfo = new BalanceInfo { balanceType = 2, balance = 320 } });
-			game.Tap(boss, "OnBattle", boss.gameObject);
+			game.Tap(boss.m_battle, "OnClick");
 			Assert.True(game.Shows("您确定用20钻石消除CD时间吗?"));
 			game.TapDialog();
 			detail.cd_time = 0; detail.selfDamage = 2500;
@@ -167,19 +170,19 @@ public class ModesTests
 			Assert.Equal((1800000L, "玩家等级20可开启"), (gold.m_goldItems[1].m_info.oreCdLeftTime, gold.m_goldItems[4].m_tipContent.text));
 			// an ore not yet opened shows no level; opened, its tip goes
 			Assert.Equal(2, game.Labels().FindAll(l => l == "LV.1").Count);
-			game.Tap(gold, "OnGoldMine4", gold.gameObject);
+			game.Tap(gold.m_goldItems[3], "OnClick");
 			Assert.True(game.RunUntil(() => game.Labels().FindAll(l => l == "LV.1").Count == 3 && !game.Labels().Contains("开启"), 300));
 			Assert.Equal(4, game.Sent<OpenGoldOreReq>()[0].oreId);
 
-			game.Tap(gold, "OnGoldMine3", gold.gameObject);
+			game.Tap(gold.m_goldItems[2], "OnClick");
 			Assert.True(game.Shows("金矿正在升级"));
 
 			game.Answer(new ExploitGoldOreResp { balanceInfo = new BalanceInfo { balanceType = 1, balance = 12100 } });
-			game.Tap(gold, "OnGoldMine1", gold.gameObject);
+			game.Tap(gold.m_goldItems[0], "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("金币+100"), 300));
 			Assert.Equal((1, 3, 12100u), (game.Sent<ExploitGoldOreReq>()[0].oreId, gold.m_goldItems[0].m_info.oreStatus, UserData.GetInstance().GetPlayerInfo().billingMoney));
 
-			game.Tap(gold, "OnGoldMine2", gold.gameObject);
+			game.Tap(gold.m_goldItems[1], "OnClick");
 			Assert.True(gold.m_goldUpgradOrSpeedCD.gameObject.activeSelf);
 			game.Tap(gold.m_buttonMessage[0], "OnClick");
 			Assert.True(game.Shows("您确定用[08B9AD]【钻石】x3[-],加速金矿吗？"));
@@ -188,7 +191,7 @@ public class ModesTests
 			Assert.True(game.RunUntil(() => gold.m_goldItems[1].m_info.oreStatus == 2, 300));
 			Assert.Equal((2, 1), (game.Sent<FinishCdReq>()[0].refId, (int)game.Sent<FinishCdReq>()[0].type));
 
-			game.Tap(gold, "OnGoldMine1", gold.gameObject);
+			game.Tap(gold.m_goldItems[0], "OnClick");
 			game.Tap(gold.m_buttonMessage[1], "OnClick");
 			Assert.True(game.Shows("产量将从100金币提升至200金币。") && game.Shows("【钻石】x2000"));
 			game.Answer(new UpgradeGoldAltarResp { balanceInfo = new List<BalanceInfo> { new BalanceInfo { balanceType = 2, balance = 997 } } });
@@ -207,7 +210,7 @@ public class ModesTests
 	}
 
 	[Fact]
-	public void ArenaRefusesAPaidFightWithoutDiamondsThenFightsARivalAndComesBackToTheList()
+	public void ArenaRefusesAPaidFightWithoutDiamondsThenFightsARivalComesBackToTheListAndLeaves()
 	{
 		using (GameRun game = new GameRun())
 		{
@@ -218,6 +221,9 @@ public class ModesTests
 			MatchLayer arena = game.Find<MatchLayer>();
 			Assert.True(game.RunUntil(() => game.Shows("Rosa") && game.Shows("当前排名 [ffff00]57[-]"), 300));
 			Assert.False(main.contentView.activeSelf);
+			game.Tap(main.exitButton.transform, "OnClick");
+			game.Frames(1);
+			Assert.Equal("MatchScene", Application.loadedLevelName);
 			game.Tap(arena.m_listParent.GetChild(0), "OnClick");
 			Assert.True(game.Shows("您今天免费挑战次数已用完，继续挑战将消耗【钻石】x20"));
 			game.TapDialog();
@@ -239,6 +245,10 @@ public class ModesTests
 			PKPvPReq sent = game.Sent<PKPvPReq>()[0];
 			Assert.Equal((55, 2), (sent.dstRank, sent.srcPalyerArrayInfoList.Count));
 			Assert.Equal(3, game.Sent<GetPvPListReq>().Count);
+			game.Tap(game.Find<MatchLayer>(), "Close");
+			game.Frames(1);
+			game.Tap(game.Find<MatchMainLayer>().exitButton.transform, "OnClick");
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene", 300));
 		}
 	}
 
@@ -253,21 +263,34 @@ public class ModesTests
 		using (GameRun game = new GameRun())
 		{
 			MatchMainLayer main = Open<MatchMainLayer>(game, "match", "MatchScene");
-			game.Answer(new GetMatchListResp { extractPkCostDiamond = 30, matchList = new List<MatchInfo> { Match("m1", "春季赛", 0, 0), Match("m2", "夏季赛", 0, 1) } });
+			game.Answer(new GetMatchListResp { extractPkCostDiamond = 30, matchList = new List<MatchInfo> { Match("m1", "春季赛", 0, 0), Match("m2", "夏季赛", 0, 1), Match("m3", "新人赛", 2, 1) } });
 			game.Tap(main, "OnEnrollMatch", main.gameObject);
 			UIEnrollMatchListLayer list = null;
 			Assert.True(game.RunUntil(() => (list = game.Find<UIEnrollMatchListLayer>()) != null && game.Shows("夏季赛"), 300));
 			game.Frames(1);
-			game.Tap(list, "Enroll", list.gameObject);
+			game.Tap(list.m_enroll, "OnClick");
 			Assert.True(game.Shows("报名已截止"));
+			// a closed match shows 已关闭 in place of its enrol button
+			game.Tap(list.m_parentMenuGroup.m_MenuGroup[2].GetComponent<MenuGroupItem>(), "OnClick");
+			game.Tap(list.m_enroll, "OnClick");
+			game.Tap(list.m_hasClosed, "OnClick");
+			Assert.True(game.Shows("比赛已关闭") && game.Find<UIEnrollLayer>() == null);
 			game.Tap(list.m_parentMenuGroup.m_MenuGroup[1].GetComponent<MenuGroupItem>(), "OnClick");
 			Assert.True(game.Shows("夏季赛说明"));
-			game.Answer(new GetPlayerMatchArrayResp { palyerArrayInfoList = new List<PlayerArrayInfo> { new PlayerArrayInfo { array_pos = 5, player_plant_id = "p3" } }, availablePlantIdList = new List<SimpleString> { new SimpleString("p1"), new SimpleString("p3") }, illegalPlantInfoList = new List<IllegalPlantInfo>() });
-			game.Tap(list, "Enroll", list.gameObject);
+			// with no plant that may play, the layer's enrol button is off
+			game.Answer(new GetPlayerMatchArrayResp { palyerArrayInfoList = new List<PlayerArrayInfo>(), availablePlantIdList = new List<SimpleString>(), illegalPlantInfoList = new List<IllegalPlantInfo>() });
+			game.Tap(list.m_enroll, "OnClick");
 			UIEnrollLayer enroll = null;
-			Assert.True(game.RunUntil(() => (enroll = game.Find<UIEnrollLayer>()) != null && game.Sent<GetPlayerMatchArrayReq>().Count == 1 && !Waiting.IsInWaiting(), 300));
-			Assert.Equal("m2", game.Sent<GetPlayerMatchArrayReq>()[0].matchId);
-			game.Tap(enroll, "SetPlantArray");
+			Assert.True(game.RunUntil(() => (enroll = game.Find<UIEnrollLayer>()) != null && game.Shows("没有可参加该竞技场的宠物") && !Waiting.IsInWaiting(), 300));
+			game.Tap(enroll.m_enroll, "OnClick");
+			Assert.Null(game.Find<DialogText>());
+			game.Tap(enroll, "Close", enroll.gameObject);
+			game.Frames(1);
+			game.Answer(new GetPlayerMatchArrayResp { palyerArrayInfoList = new List<PlayerArrayInfo> { new PlayerArrayInfo { array_pos = 5, player_plant_id = "p3" } }, availablePlantIdList = new List<SimpleString> { new SimpleString("p1"), new SimpleString("p3") }, illegalPlantInfoList = new List<IllegalPlantInfo>() });
+			game.Tap(list.m_enroll, "OnClick");
+			Assert.True(game.RunUntil(() => (enroll = game.Find<UIEnrollLayer>()) != null && game.Sent<GetPlayerMatchArrayReq>().Count == 2 && !Waiting.IsInWaiting(), 300));
+			Assert.Equal("m2", game.Sent<GetPlayerMatchArrayReq>()[1].matchId);
+			game.Tap(enroll.m_enroll, "OnClick");
 			Assert.True(game.Shows("同一个宠物不能同时参加单挑竞技场和综合竞技场，是否确认报名?"));
 			game.Answer(new EnrollMatchResp { balanceInfo = new BalanceInfo { balanceType = 1, balance = 11900 } });
 			game.TapDialog();
@@ -303,16 +326,17 @@ public class ModesTests
 			UIEnrollMatchListLayer list = null;
 			Assert.True(game.RunUntil(() => (list = game.Find<UIEnrollMatchListLayer>()) != null && game.Shows("夏季赛"), 300));
 			game.Frames(1);
-			game.Tap(list, "EnterGame", list.gameObject);
+			game.Tap(list.m_enterMatch, "OnClick");
 			Assert.True(game.Shows("比赛未开始"));
 
 			GetMatchRankListResp ranks = new GetMatchRankListResp { rank = 9, matchPlantName = "仙人掌", leftFreePkTimes = 2, pvpHistPkList = new List<PvpHistoryResult> {
 					new PvpHistoryResult { time = "10:05", active = 1, pkResult = 1, otherNickName = "Rosa", postRank = 8, deltaExp = 5 } },
 				pvpDailyAggregate = new PVPDailyAggregate { activePkRound = 3, winRound = 2, loseRound = 1, deltaExp = 15 },
-				playerMatchRankList = new List<PlayerMatchRank> { new PlayerMatchRank { playerInfoId = 7, nickName = "Rosa", iconType = 1, level = 14, rank = 8 } } };
+				playerMatchRankList = new List<PlayerMatchRank> { new PlayerMatchRank { playerInfoId = 6, nickName = "Ivy", plantName = "向日葵", iconId = 1001, level = 15, rank = 7 },
+					new PlayerMatchRank { playerInfoId = 7, nickName = "Rosa", iconType = 1, level = 14, rank = 8 } } };
 			game.Answer(ranks);
 			game.Tap(list.m_parentMenuGroup.m_MenuGroup[1].GetComponent<MenuGroupItem>(), "OnClick");
-			game.Tap(list, "EnterGame", list.gameObject);
+			game.Tap(list.m_enterMatch, "OnClick");
 			UIEnrollMatchPlayerListLayer players = null;
 			Assert.True(game.RunUntil(() => (players = game.Find<UIEnrollMatchPlayerListLayer>()) != null && game.Shows("Rosa") && !Waiting.IsInWaiting(), 300));
 			Assert.True(game.Shows("当前排名 [80e905]9[-] 名") && game.Shows("免费挑战次数 [80e905]2[-] 次"));
@@ -326,23 +350,24 @@ public class ModesTests
 				availablePlantIdList = new List<SimpleString> { new SimpleString("p3") }, illegalPlantInfoList = new List<IllegalPlantInfo>() });
 			game.Tap(players, "SetPlantArray", players.gameObject);
 			UIEnrollLayer team = null;
-			Assert.True(game.RunUntil(() => (team = game.Find<UIEnrollLayer>()) != null && game.Shows("更换宠物") && !Waiting.IsInWaiting(), 300));
+			Assert.True(game.RunUntil(() => (team = game.Find<UIEnrollLayer>()) != null && game.Shows("更换宠物") && game.Shows("设置你要参加比赛的宠物"), 300));
 			game.Frames(1);
 			Assert.DoesNotContain(Debug.Errors, e => e.Contains("Exception:"));
 			game.Answer(new SetPlayerMatchPropertyArrayResp { balanceInfo = new BalanceInfo { balanceType = 2, balance = 350 } });
-			game.Tap(team, "SetPlantArray");
+			game.Tap(team.m_enroll, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("阵型重置成功"), 300));
 			SetPlayerMatchPropertyArrayReq set = game.Sent<SetPlayerMatchPropertyArrayReq>()[0];
 			Assert.Equal(("m2", "p3", 5), (set.matchId, set.palyerArrayInfoList[0].player_plant_id, set.propertyArrayPlantList.Count));
 			game.Tap(team, "Close", team.gameObject);
 
-			game.Answer(new MatchPKResp { pkInfo = Pk(Me, 7) });
+			// Ivy stands as her plant, with her name under it
+			game.Answer(new MatchPKResp { pkInfo = Pk(Me, 6) });
 			game.Answer(ranks);
-			game.Tap(players.m_listParent.GetChild(0), "OnClick");
+			game.Tap(game.Find<UIEnrollMatchPlayerItem>().m_click, "OnClick");
 			FightAndBack(game, "EnrollMatchPlayerListScene");
 			Assert.True(game.RunUntil(() => game.Shows("Rosa"), 300));
 			MatchPKReq pk = game.Sent<MatchPKReq>()[0];
-			Assert.Equal(("m2", 8), (pk.matchId, pk.dstRank));
+			Assert.Equal(("m2", 7), (pk.matchId, pk.dstRank));
 			Assert.Equal(2, game.Sent<GetMatchRankListReq>().Count);
 		}
 	}
@@ -384,6 +409,8 @@ public class ModesTests
 			MysteryCave cave = Open<MysteryCave>(game, "mysterycave", "MysteryCaveScene");
 			Assert.True(game.RunUntil(() => cave.MaxStage.text == "5", 300));
 			Assert.True(game.Shows("挑  战") && !game.Shows("快速战斗"));
+			game.Tap(cave.quickChallenge, "OnClick");
+			Assert.True(game.Find<DialogText>() == null && game.Sent<QuickChallengeCaveReq>().Count == 0);
 		}
 	}
 
@@ -412,7 +439,7 @@ public class ModesTests
 	}
 
 	[Fact]
-	public void GoldOreUpgradeNeedsTheNextLevelRowThePlayerLevelStepAndDiamondsAndSpeedUpCostsPerStartedTenMinutes()
+	public void GoldOreUpgradeNeedsTheNextLevelRowThePlayerLevelStepAndDiamondsAndSpeedUpCostsPerStartedTenMinutesTillTheCdEnds()
 	{
 		using (GameRun game = new GameRun())
 		{
@@ -422,7 +449,7 @@ public class ModesTests
 			string[] speed = new string[3], upgrade = new string[3];
 			for (int i = 0; i < 3; i++)
 			{
-				game.Tap(gold, "OnGoldMine" + (i + 1), gold.gameObject);
+				game.Tap(gold.m_goldItems[i], "OnClick");
 				game.Tap(gold.m_buttonMessage[0], "OnClick");
 				speed[i] = CloseDialog(game);
 				game.Tap(gold.m_buttonMessage[1], "OnClick");
@@ -432,6 +459,11 @@ public class ModesTests
 			Assert.Equal(new[] { "x3[", "x2[", "x1[" }, Array.ConvertAll(speed, t => t.Substring(t.IndexOf("x"), 3)));
 			Assert.Equal(("产量将从100金币提升至200金币。\n升级需要:\n[08B9AD]【钻石】x2000[-]\n", "升级需要玩家[08B9AD]等级21[-]", "金矿达到最大等级"), (upgrade[0], upgrade[1], upgrade[2]));
 			Assert.Empty(game.Sent<UpgradeGoldAltarReq>());
+			// a tap in the frame that the third ore's last minute runs out, before the ore shows it ready: the speed-up is off
+			SynchroTimer.getInstance().setCurrectServerTime((SynchroTimer.getInstance().getCurrectServerTime() + 60) * 1000);
+			game.Tap(gold.m_goldItems[2], "OnClick");
+			game.Tap(gold.m_buttonMessage[0], "OnClick");
+			Assert.Null(game.Find<DialogText>());
 		}
 	}
 
