@@ -102,7 +102,7 @@ public class PlantTests
 			game.Answer(new PlantLockedResp());
 			for (int i = 1; i <= 2; i++)
 			{
-				game.Tap(scene.plantBaseInfoManager, "OnLock");
+				game.Tap(scene.plantBaseInfoManager.lockButton.transform, "OnClick");
 				Assert.True(game.Shows("是否需要锁定该宠物"));
 				game.TapDialog();
 				Assert.True(Answered<PlantLockedReq>(game, i));
@@ -122,7 +122,7 @@ public class PlantTests
 		{
 			PlantScene scene = OpenPlants(game, 0);
 			ManagePlantRename rename = scene.PlantRenameManager;
-			game.Tap(scene, "OnRename");
+			game.Tap(scene.plantBaseInfoManager.renameButton, "OnClick");
 			Assert.True(rename.gameObject.activeSelf);
 			game.Type(rename.plantNameInput, "Bo");
 			game.Tap(rename, "OnModifyPlantName");
@@ -189,7 +189,7 @@ public class PlantTests
 		{
 			PlantScene scene = OpenPlants(game, 1);
 			ManagePlantMix mix = scene.plantMixManager;
-			game.Tap(mix, "OnPlantAdd", mix.gameObject);
+			game.Tap(mix.plantCells[0], "OnClick");
 			SelectPlantMixItem[] items = All<SelectPlantMixItem>();
 			// the team plant is refused, the free one taken
 			foreach (SelectPlantMixItem item in items) game.Tap(item, "OnClick");
@@ -204,7 +204,7 @@ public class PlantTests
 			Assert.Equal(new[] { "p1", "p2", "p3" }, SpriteHouseData.GetInstance().GetPlantList().Select(p => p.plantInfo.playerPlantId));
 			Assert.Equal((10800u, "13"), (UserData.GetInstance().GetPlayerInfo().billingMoney, scene.plantBaseInfoManager.plantLv.text));
 			game.Tap(game.Find<UIListLayer>().m_group.m_MenuGroup[2].transform, "OnClick");
-			game.Tap(mix, "OnPlantAdd", mix.gameObject);
+			game.Tap(mix.plantCells[5], "OnClick");
 			Assert.True(game.Shows("等级已达上限，请先进化再融合"));
 		}
 	}
@@ -217,6 +217,9 @@ public class PlantTests
 			PlantScene scene = OpenPlants(game, 2, With(",\"materialInfoList\":[{\"materialNum\":1,\"materiallnfo\":{\"materialId\":101}}]"));
 			ManagePlantEvolution evo = scene.plantEvolutionManager;
 			Assert.Equal("[ff0000]2[-]/1", evo.materialNumLabel.text);
+			// the material's icon tells where it drops
+			game.Tap(evo.materialIcon, "OnClick");
+			Assert.True(game.Shows("闯关 1-2 掉落"));
 			game.Tap(evo, "OnStartEvolution");
 			Assert.True(game.Shows("进化材料不足，你愿意花费[11E700]10[-]钻石购买[11E700]1[-]个（进化石）进化宠物吗？"));
 			PlayerPlantDetailInfo evolved = Detail("p1", 1002, 12);
@@ -247,9 +250,12 @@ public class PlantTests
 			Assert.Equal(("100", "1阶"), (adv.advanceMoney.text, adv.m_advanceNum.text));
 			game.Tap(adv, "onAdvancedEvent", adv.gameObject);
 			Assert.True(game.Shows("请添加副宠"));
-			foreach (string slot in new[] { "OnMainPlantAdd", "OnDeputyPlantAdd" })
+			// a six-star plant's advance has no way back
+			game.Tap(adv.m_back, "OnClick");
+			Assert.True(adv.gameObject.activeSelf);
+			foreach (UIButton slot in new[] { adv.mainPlantButton, adv.deputyPlantButton })
 			{
-				game.Tap(adv, slot, adv.gameObject);
+				game.Tap(slot, "OnClick");
 				game.Tap(adv.selectListManager.listGrid.GetComponent<MenuGroup>().m_MenuGroup[0].transform, "OnClick");
 				game.Tap(adv.selectListManager, "OnOk");
 			}
@@ -320,13 +326,17 @@ public class PlantTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			ManagePlantProperty platforms = OpenTeam(game, With(Platforms)).m_managePlantProperty;
+			ManageArrayAndProperty team = OpenTeam(game, With(Platforms));
+			ManagePlantProperty platforms = team.m_managePlantProperty;
 			ManageUpdateProperty upgrade = platforms.m_manageUpdateProperty;
+			// on the platforms tab the upgrade button is off until a platform is chosen
+			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
+			Assert.False(Program.Tap(platforms.m_updatePropertyButton.gameObject, "OnClick"));
 			game.Tap(platforms.cellTransforms[0], "OnClick");
-			game.Tap(platforms, "OnUpdateProperty");
+			game.Tap(platforms.m_updatePropertyButton, "OnClick");
 			Assert.True(upgrade.gameObject.activeSelf);
 			Assert.Equal(("LV.1", "LV.2", "[FFFFFF]1 / [-][FF0000]0[-]"), (upgrade.m_currentPropertyLv.text, upgrade.m_nextPropertyLv.text, upgrade.m_materialProcess.text));
-			game.Tap(upgrade, "OnUpdate");
+			game.Tap(upgrade.m_updateButton, "OnClick");
 			Assert.True(game.Shows("你升级所需的阵魂不足，请到商城购买！"));
 			Assert.Empty(game.Sent<PlayerPropertyArrayUpgradeReq>());
 		}
@@ -334,9 +344,9 @@ public class PlantTests
 		{
 			ManagePlantProperty platforms = OpenTeam(game, With(Platforms + ",\"materialInfoList\":[{\"materialNum\":2,\"materiallnfo\":{\"materialId\":103}}]")).m_managePlantProperty;
 			game.Tap(platforms.cellTransforms[0], "OnClick");
-			game.Tap(platforms, "OnUpdateProperty");
+			game.Tap(platforms.m_updatePropertyButton, "OnClick");
 			game.Answer(new PlayerPropertyArrayUpgradeResp { balanceInfoList = new List<BalanceInfo> { Gold(11500) } });
-			game.Tap(platforms.m_manageUpdateProperty, "OnUpdate");
+			game.Tap(platforms.m_manageUpdateProperty.m_updateButton, "OnClick");
 			Assert.True(Answered<PlayerPropertyArrayUpgradeReq>(game));
 			PlayerPropertyArrayUpgradeReq req = game.Sent<PlayerPropertyArrayUpgradeReq>()[0];
 			Assert.Equal(((byte)1, (short)1, (byte)2), (req.arrayType, req.arrayLevel, req.costDiamondUpgrade));
@@ -363,19 +373,22 @@ public class PlantTests
 			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal(("风刃", "学  习"), (layer.m_studySkillDetailInfo.m_skillName.text, layer.m_studySkillDetailInfo.m_studyOrUpgrade.text));
 			game.Answer(new SkillStudyResp { balanceInfo = Gold(11900) });
-			game.Tap(layer, "Upgrade", layer.gameObject);
+			game.Tap(layer.m_studySkillDetailInfo.m_upgrade, "OnClick");
 			Assert.True(Answered<SkillStudyReq>(game));
 			Assert.Equal(102, game.Sent<SkillStudyReq>()[0].skillId);
 			Assert.True(game.Shows("技能学习成功.") && SkillManager.getInstance().IsSkillStudyed(102));
 			Assert.Equal(("升  级", 11900u), (layer.m_studySkillDetailInfo.m_studyOrUpgrade.text, UserData.GetInstance().GetPlayerInfo().billingMoney));
 			// level 2 takes two books: the one missing is bought for 500 gold
-			game.Tap(layer, "Upgrade", layer.gameObject);
+			game.Tap(layer.m_studySkillDetailInfo.m_upgrade, "OnClick");
 			Assert.True(game.Shows("技能材料不足，你愿意花费[11E700]500[-]金币购买[11E700]1[-]个(技能书)升级技能吗？"));
 			game.TapDialog();
 			Assert.True(Answered<PurchaseUpgradeSkillReq>(game));
 			PurchaseUpgradeSkillReq req = game.Sent<PurchaseUpgradeSkillReq>()[0];
 			Assert.Equal((102, (byte)1), (req.skillId, req.purType));
 			Assert.Equal(2, StudySkillData.getInstance().GetStudyedSkillInfoBySkillId(102).m_skillInfo.skillLevel);
+			// 风暴 can't be studied: its button is off
+			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[2].transform, "OnClick");
+			Assert.False(Program.Tap(layer.m_studySkillDetailInfo.m_upgrade.gameObject, "OnClick"));
 			// the fire family's tab
 			game.Tap(layer.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal("火球术", layer.m_studySkillDetailInfo.m_skillName.text);
