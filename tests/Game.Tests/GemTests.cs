@@ -62,25 +62,21 @@ public class GemTests
 		{
 			UICutGemLayer layer = OpenCutGems(game, "{}", Gem("g1", 1, 1));
 			Assert.True(game.Shows("今日免费:1次"));
-			// the host's cut answer (a blue gem g2), here leading to type 3 with 5000 gold left
-			game.HostData("CuttingOriginalGemResp", "{\"originalGemType\":3,\"balanceInfoList\":[{\"balanceType\":1,\"balance\":5000}]}", MergeArrayHandling.Replace);
+			// the host's cut answer: a blue gem g2 at type 2, the free cut used
 			game.Tap(layer, "NormalCut");
-			Assert.True(game.RunUntil(() => UserData.GetInstance().GetPlayerInfo().billingMoney == 5000));
+			Assert.True(game.RunUntil(() => All<UICutGemItem>().Length == 2));
 			CuttingOriginalGemReq req = Assert.Single(game.Sent<CuttingOriginalGemReq>());
 			Assert.Equal((2, 1), (req.originalGemType, req.cutting_type));
 			Assert.Equal(new[] { "g2", "g1" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId));
-			Assert.Equal(2, All<UICutGemItem>().Length);
-			Assert.True(game.Shows("3000"));
-			game.Answer(new QuickCuttingOriginalGemResp { originalGemType = 3, playerCuttingFreeTimes = new PlayerCuttingFreeTimes { cutting_type = 1 }, costMoneyTatol = 3000,
-				gemstoneInfoList = new List<GemstoneInfo> { new GemstoneInfo { gemId = 3, gemName = "绿宝石" }, new GemstoneInfo { gemId = 8, gemType = 8, gemName = "矿渣" } },
-				playerGemstoneDetailInfoList = new List<PlayerGemstoneDetailInfo> { new PlayerGemstoneDetailInfo { playerGemId = "g3", gemId = 3, gemType = 3, playerPlantId = "" }, new PlayerGemstoneDetailInfo { playerGemId = "x", gemType = 8 } },
-				balanceInfoList = new List<BalanceInfo> { new BalanceInfo { balanceType = 1, balance = 2000 } } });
+			Assert.True(game.Shows("2000"));
+			// the host's quick cut answer (a green gem g3 and a slag for 5000 gold, back to type 1), here leaving 500 gold
+			game.HostData("QuickCuttingOriginalGemResp", "{\"balanceInfoList\":[{\"balanceType\":1,\"balance\":500}]}", MergeArrayHandling.Replace);
 			game.Tap(layer, "QuickCut");
-			Assert.True(game.RunUntil(() => game.Shows("您消耗了3000金币，获得了：")));
-			Assert.Equal(3, game.Sent<QuickCuttingOriginalGemReq>()[0].originalGemType);
+			Assert.True(game.RunUntil(() => game.Shows("您消耗了5000金币，获得了：")));
+			Assert.Equal(2, game.Sent<QuickCuttingOriginalGemReq>()[0].originalGemType);
 			Assert.Equal(new[] { "g3", "g2", "g1" }, UICutGemDataManager.GetInstance().GetPlayerGemInfoList().Select(g => g.m_PlayerGemstoneDetailInfo.playerGemId));
-			Assert.Equal(2000u, UserData.GetInstance().GetPlayerInfo().billingMoney);
-			// no free cut left and 2000 gold for a 3000 cut: a toast, no request
+			Assert.Equal((500u, 1), (UserData.GetInstance().GetPlayerInfo().billingMoney, UICutGemDataManager.GetInstance().GetCurrentCutType()));
+			// no free cut left and 500 gold for a 1000 cut: a toast, no request
 			game.Tap(layer, "NormalCut");
 			Assert.True(game.Shows("您的金币不足。"));
 			Assert.Single(game.Sent<CuttingOriginalGemReq>());
@@ -138,7 +134,7 @@ public class GemTests
 			Func<string> slots = () => string.Join(",", layer.m_UIPlantGemSlotList.Select(sl => sl.isCanUsed ? sl.m_UserGemInfo?.m_PlayerGemstoneDetailInfo.playerGemId ?? "" : "x"));
 			Assert.Equal("g1,,,,,x", slots());
 			// the selected gem g2 (red, LV.2) replaces the red g1 (LV.1) at once
-			game.Tap(layer, "Equip");
+			game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick");
 			Assert.Equal("g2,,,,,x", slots());
 			game.Answer(new MosaictPlayerGemResp());
 			game.Tap(layer, "Save");
@@ -149,9 +145,12 @@ public class GemTests
 			Assert.Equal(("p1", ""), (UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[1].m_PlayerGemstoneDetailInfo.playerPlantId, UICutGemDataManager.GetInstance().GetPlayerGemInfoList()[0].m_PlayerGemstoneDetailInfo.playerPlantId));
 			// g1, g3 and 97 exp gems: no room to take g2 off
 			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[0].transform, "OnClick");
-			game.Tap(layer, "Equip");
+			game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick");
 			Assert.True(game.Shows("你的宝石背包已满，不可卸下宝石！"));
 			Assert.Equal("g2,,,,,x", slots());
+			// an empty slot: nothing to take off
+			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[1].transform, "OnClick");
+			Assert.False(Program.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip.gameObject, "OnClick"));
 			// slot 6 at level 12 opens with the one 开孔钻 the player holds
 			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[5].transform, "OnClick");
 			Assert.True(game.Shows("确认使用1个开孔钻开启?"));
@@ -357,18 +356,18 @@ public class GemTests
 			Func<string> slots = () => string.Join(",", layer.m_UIPlantGemSlotList.Take(2).Select(sl => sl.m_UserGemInfo.m_PlayerGemstoneDetailInfo.playerGemId));
 			// the list (quality, level, exp downward): g1, b2, r1; a weaker red asks first
 			game.Tap(gems.m_MenuGroup[2].transform, "OnClick");
-			game.Tap(layer, "Equip");
+			game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick");
 			Assert.True(game.Shows("你确定要将1级红宝石替换已装备的2级红宝石"));
 			Assert.Equal("r2,b1", slots());
 			game.TapDialog();
 			Assert.Equal("r1,b1", slots());
 			// a stronger blue replaces at once
 			game.Tap(gems.m_MenuGroup[1].transform, "OnClick");
-			game.Tap(layer, "Equip");
+			game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick");
 			Assert.Equal("r1,b2", slots());
 			// green: a type not worn, no free slot
 			game.Tap(gems.m_MenuGroup[0].transform, "OnClick");
-			game.Tap(layer, "Equip");
+			game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick");
 			Assert.True(game.Shows("宠物插槽已满，请先卸下宝石再装备。"));
 			Assert.Equal("r1,b2", slots());
 			// the change unsaved, a tap on another tab asks to save first and stays on the gems
