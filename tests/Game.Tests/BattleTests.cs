@@ -107,6 +107,23 @@ public class BattleTests
 			// a tap on the locked stage leaves the open one chosen
 			game.Tap(stages.m_stageList.m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("草原入口") && !game.Shows("向日葵王"));
+
+			// the arrows turn the stage map a page (five stages) and back; the first page has no left arrow
+			game.Tap(stages.m_leftBtn, "OnClick");
+			game.Frames(2);
+			Assert.Equal(0f, stages.m_panel.transform.localPosition.x);
+			game.Tap(stages.m_rightBtn, "OnClick");
+			game.Frames(2);
+			Assert.Equal(-620f, stages.m_panel.transform.localPosition.x);
+			Assert.True(stages.m_leftBtn.gameObject.activeSelf && !stages.m_rightBtn.gameObject.activeSelf);
+			game.Tap(stages.m_leftBtn, "OnClick");
+			game.Frames(2);
+			Assert.Equal(0f, stages.m_panel.transform.localPosition.x);
+			Assert.True(stages.m_rightBtn.gameObject.activeSelf && !stages.m_leftBtn.gameObject.activeSelf);
+
+			// the task flag opens the tasks
+			game.Tap(stages.m_TaskFlag, "OnClick");
+			Assert.True(game.RunUntil(() => game.Sent<GetTaskReq>().Count == 1 && game.Find<QuestTask>() != null && game.Shows("当前暂无任务信息")));
 		}
 	}
 
@@ -121,7 +138,10 @@ public class BattleTests
 			Assert.True(game.RunUntil(() => game.Shows("队伍不能为空"), 200));
 			Assert.Equal("InstanceScene", Application.loadedLevelName);
 
-			game.Answer(new PKNPCResp { pkInfo = Pk(), livePlantLeveInfoList = Exp() });
+			// three rounds (they hit 300 again in the second): a VIP may skip the fight from the third
+			PKInfo pk = Pk();
+			pk.roundInfoList.Insert(1, new RoundInfo { battleInfoList = new List<BattleInfo> { Hit(0, Me, 300) } });
+			game.Answer(new PKNPCResp { pkInfo = pk, livePlantLeveInfoList = Exp() });
 			game.Tap(stages, "onNormalBattleClicked");
 			Assert.True(game.RunUntil(() => game.Sent<PKNPCReq>().Count == 2, 200));
 			PKNPCReq sent = game.Sent<PKNPCReq>()[1];
@@ -129,8 +149,17 @@ public class BattleTests
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "BattleScene", 200));
 			Assert.True(UserInstanceData.GetInstance().IsStageCleared(1, 1, 1));
 
+			BattleUI battle = null;
+			Assert.True(game.RunUntil(() => (battle = game.Find<BattleUI>()) != null && BattleProcess.getInstance().getCurrectRoundIndex() == 0, 3000));
+			game.Tap(battle.UI_Skip_Btn, "OnClick");
+			game.Frames(1);
+			Assert.True(battle.gameObject.activeSelf);
+			Assert.True(game.RunUntil(() => battle.UI_Skip_Btn.gameObject.activeSelf, 3000));
+			Assert.Equal(2, BattleProcess.getInstance().getCurrectRoundIndex());
+			game.Tap(battle.UI_Skip_Btn, "OnClick");
+			game.Frames(1);
+			Assert.False(battle.gameObject.activeSelf);
 			SettleUI settle = WaitSettle(game);
-			Assert.Equal(1, BattleProcess.getInstance().getCurrectRoundIndex());
 			Assert.Equal("Battle_Win", settle.UI_SingleTitle.GetComponent<UISprite>().spriteName);
 			Assert.True(game.RunUntil(() => settle.UI_StarRoot.Stars[2].spriteName == "Battle_Star_2", 300));
 			Assert.True(game.Shows("金币 x120") && game.Labels().Contains("13") && game.Shows("+30"));
@@ -148,10 +177,13 @@ public class BattleTests
 		using (GameRun game = new GameRun())
 		{
 			StageMap stages = OpenInstance(game, EnterInstances(game, Progress(1, 1, 1, 1, 3)), 0);
+			// the next stage, not cleared, has no quick battle
 			Assert.False(game.Shows("快速战斗"));
+			game.Tap(stages.UI_QuickBattleBtn, "OnClick");
+			Assert.False(game.Shows("快速战斗次数"));
 			game.Tap(stages.m_stageList.m_MenuGroup[0].transform, "OnClick");
 			Assert.True(game.Shows("快速战斗"));
-			game.Tap(stages, "onQuickBattleClicked");
+			game.Tap(stages.UI_QuickBattleBtn, "OnClick");
 			QuickChallenge quick = game.Find<QuickChallenge>();
 			Assert.True(game.Shows("快速战斗次数： 1") && game.Shows("当前剩余体力： 48"));
 
@@ -159,7 +191,7 @@ public class BattleTests
 			game.Tap(quick, "OnStartChallenge");
 			Assert.True(game.RunUntil(() => game.Shows("背包已满"), 300));
 
-			game.Tap(stages, "onQuickBattleClicked");
+			game.Tap(stages.UI_QuickBattleBtn, "OnClick");
 			game.Tap(quick, "OnRightSlider", quick.gameObject);
 			game.Answer(new QuickPKNPCResp { winTimes = 2, attackerPlayerNBDelta = 240, livePlantLeveInfoList = Exp(),
 				playerPlantExpDeltaList = new List<PlayerPlantExpDelta> { new PlayerPlantExpDelta { playerPlantId = "p1", deltaExp = 60 } } });
@@ -178,15 +210,14 @@ public class BattleTests
 	{
 		using (GameRun game = new GameRun())
 		{
+			// the host's gold activity (a cleared instance, then one to fight, each with its drops) and a second of four instances
+			string gems = "";
+			for (int i = 1; i <= 4; i++)
+				gems += (i > 1 ? "," : "") + "{\"instancesId\":" + (102 + i) + ",\"instancesMode\":3,\"instancesStageId\":" + i + ",\"consumePhysical\":10,\"challengeNum\":3,"
+					+ "\"activityInstancesTabDropInfo\":[{\"goodsIcon\":101,\"goodsName\":\"进化石\",\"goodsDesc\":\"宠物进化所需的材料\"}]}";
+			game.HostData("GetActivityInstancesResp", "{\"activityInstancesTabInfoList\":[{\"tabId\":\"t2\",\"tabName\":\"宝石周\",\"instancesName\":\"宝石副本\",\"endTime\":\"12-31\","
+				+ "\"activityInstancesTabBasicInfoList\":[" + gems + "]}]}");
 			EnterInstances(game);
-			game.Answer(new GetActivityInstancesResp { activityInstancesTabInfoList = new List<ActivityInstancesTabInfo> { new ActivityInstancesTabInfo {
-				tabId = "t1", tabName = "周末狂欢", instancesName = "金币副本", endTime = "12-31",
-				activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
-					new ActivityInstancesTabBasicInfo { instancesId = 101, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 0, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() },
-					new ActivityInstancesTabBasicInfo { instancesId = 102, instancesMode = 3, instancesStageId = 2, consumePhysical = 10, challengeNum = 3,
-						activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo> { new ActivityInstancesTabDropInfo { goodsIcon = 101, goodsName = "金币袋", goodsDesc = "打开获得金币" } } } } },
-				new ActivityInstancesTabInfo { tabId = "t2", tabName = "宝石周", instancesName = "宝石副本", endTime = "12-31", activityInstancesTabBasicInfoList = new List<ActivityInstancesTabBasicInfo> {
-					new ActivityInstancesTabBasicInfo { instancesId = 103, instancesMode = 3, instancesStageId = 1, consumePhysical = 10, challengeNum = 3, activityInstancesTabDropInfo = new List<ActivityInstancesTabDropInfo>() } } } } });
 			game.Tap(game.Find<InstanceSceneManager>(), "showActivityInstance");
 			ActivityInstance activity = game.Find<ActivityInstance>();
 			Assert.True(game.RunUntil(() => game.Shows("金币副本"), 200));
@@ -201,8 +232,8 @@ public class BattleTests
 			Assert.Empty(game.Sent<PKActivityInstancesReq>());
 
 			game.Tap(items[1], "OnClick");
-			game.Tap(items[1].m_dropGoodsList[0], "OnClick");
-			Assert.True(game.Shows("金币袋") && game.Shows("打开获得金币"));
+			game.Tap(items[1].m_dropGoodsList[1], "OnClick");
+			Assert.True(game.Shows("体力药水") && game.Shows("使用后恢复20点体力"));
 			game.Answer(new PKActivityInstancesResp { pkInfo = Pk(), challengeNum = 2, physicalValue = 38, livePlantLeveInfoList = Exp() });
 			game.Tap(activity, "OnStartChallenge");
 			Assert.True(game.RunUntil(() => game.Sent<PKActivityInstancesReq>().Count == 1, 200));
@@ -211,11 +242,27 @@ public class BattleTests
 			game.Tap(WaitSettle(game), "onCloseClicked");
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Shows("金币副本"), 300));
 			Assert.Single(game.Sent<GetActivityInstancesReq>());
-			Assert.Equal("2", game.Find<ActivityInstance>().DragGrid.GetComponentsInChildren<ActivityInstanceItem>()[1].m_challengeNum.text);
+			activity = game.Find<ActivityInstance>();
+			Assert.Equal("2", activity.DragGrid.GetComponentsInChildren<ActivityInstanceItem>()[1].m_challengeNum.text);
 			Assert.Equal(38, UserData.GetInstance().GetPlayerInfo().physical);
-			// the second activity's tab shows its own instances
-			game.Tap(game.Find<ActivityInstance>().m_tabMenu.m_MenuGroup[1].transform, "OnClick");
+			game.Tap(activity.m_physicsBar, "OnClick");
+			Assert.True(game.RunUntil(() => game.Find<HealthComplement>() != null && game.Shows("38[FFFFFF]/60")));
+
+			// the second activity's tab shows its own instances, one page of three: the arrows scroll to the fourth and
+			// back, the left one hidden on the first page
+			game.Tap(activity.m_tabMenu.m_MenuGroup[1].transform, "OnClick");
+			game.Frames(1);
 			Assert.True(game.Shows("宝石副本") && !game.Shows("金币副本"));
+			game.Tap(activity.m_leftScrollBtn.transform, "OnClick");
+			game.Frames(2);
+			Assert.Equal(0f, activity.DragPanel.transform.localPosition.x);
+			game.Tap(activity.m_rightScrollBtn.transform, "OnClick");
+			game.Frames(2);
+			Assert.Equal(-205f, activity.DragPanel.transform.localPosition.x);
+			Assert.True(activity.m_leftScrollBtn.activeSelf && !activity.m_rightScrollBtn.activeSelf);
+			game.Tap(activity.m_leftScrollBtn.transform, "OnClick");
+			game.Frames(2);
+			Assert.Equal(0f, activity.DragPanel.transform.localPosition.x);
 		}
 	}
 
@@ -239,7 +286,7 @@ public class BattleTests
 			SettleUI settle = WaitSettle(game);
 			GuideManager guide = GuideManager.getInstance();
 			Assert.True(guide.IsGuidingState() && game.Shows("草原深处的向日葵王在等着你。"));
-			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Tap(game.Find<BattleDemoTalk>(), "OnClick");
 			game.Frames(1);
 			Assert.False(guide.IsGuidingState());
 			Assert.Equal(2, guide.GetGuideNewestId());
@@ -267,7 +314,7 @@ public class BattleTests
 			Assert.True(game.EnterMainMenu());
 			GuideManager guide = GuideManager.getInstance();
 			Assert.True(game.RunUntil(() => game.Shows("欢迎来到植物世界，跟我来看看吧。")));
-			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Tap(game.Find<BattleDemoTalk>(), "OnClick");
 			game.Frames(1);
 			UIGuideStepLayer step = game.Find<UIGuideStepLayer>();
 			Assert.True(step != null && game.Find<UIGuideSelectLayer>() != null && game.Find<BattleDemoTalk>() == null);

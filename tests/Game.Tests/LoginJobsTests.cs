@@ -114,11 +114,11 @@ public class LoginJobsTests
 			game.Tap(OpenServerChoice(game), "onStartGameClick");
 			Assert.True(game.RunUntil(() => game.Shows("僵尸来袭，快保护家园！"), 3000));
 			BattleDemoTalk talk = game.Find<BattleDemoTalk>();
-			game.Tap(talk, "onNextClicked");
+			game.Tap(talk, "OnClick");
 			Assert.True(game.Shows("交给我吧！") && game.Shows("Rosa"));
-			game.Tap(talk, "onNextClicked");
+			game.Tap(talk, "OnClick");
 			Assert.True(game.RunUntil(() => game.Shows("干得好，去挑选你的第一只宠物吧。"), 5000));
-			game.Tap(talk, "onNextClicked");
+			game.Tap(talk, "OnClick");
 			Assert.True(game.RunUntil(() => game.Find<UIChoosePlant>() != null, 100));
 			Assert.Equal(10003, game.Sent<GetBattleDemoReq>()[0].id);
 		}
@@ -130,7 +130,7 @@ public class LoginJobsTests
 		UIChoosePlant choose = null;
 		while (game.RunUntil(() => (choose = game.Find<UIChoosePlant>()) != null || game.Find<BattleDemoTalk>() is BattleDemoTalk t && t.gameObject.activeInHierarchy && t.UI_TalkContent.text != "", 5000) && choose == null)
 		{
-			game.Tap(game.Find<BattleDemoTalk>(), "onNextClicked");
+			game.Tap(game.Find<BattleDemoTalk>(), "OnClick");
 			game.Frames(1);
 		}
 		return choose;
