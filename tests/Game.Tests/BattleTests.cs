@@ -332,6 +332,12 @@ public class BattleTests
 			game.Frames(2);
 			Assert.NotNull(game.Find<UIGuideModelItem>());
 			Assert.Equal("instance", Assert.Single(GameObject.Find("3DButton").GetComponentsInChildren<MainMenuItemInfo>()).m_itemInfo);
+			// the guide turned the main menu's buttons and the chat strip off: their taps are refused
+			game.Tap(game.Find<MainMenu>().UI_PhysicsBar, "OnClick");
+			game.Tap(game.Find<MainMenu>().UI_FriendBtn, "OnClick");
+			game.Tap(game.Find<UIChatRoomJustShowLayer>().m_Expand.transform, "OnClick");
+			game.Frames(5);
+			Assert.True(game.Find<HealthComplement>() == null && game.Sent<GetFriendReq>().Count == 1 && game.Find<UIChatRoomLayer>() == null);
 			game.TouchBuilding("instance");
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "InstanceScene" && game.Find<WorldMapUI>() != null));
 			game.Frames(2);
