@@ -226,6 +226,8 @@ namespace UnityEngine
 			// "Class.Script ~": the editor put no Script on the object, so GetComponent on the placeholder gives none
 			if (f == null && value == "~" && FindType(path[^1]) is Type none && (owner as GameObject ?? (owner as Component)?.gameObject) is GameObject on) { on.lacks.Add(none); return; }
 			if (f == null) { Debug.LogWarning("scene map: no field " + string.Join(".", path)); return; }
+			// "=Root/child": an object under another root of the scene, taken once the scene's roots are all made
+			if (value.StartsWith("=") && value.Contains('/') && sceneLinks != null) { sceneLinks.Add(() => Wire(mb, path, value, levels, more, from)); return; }
 			if (!f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))
 			{
 				// "Class.field ^Other": the nearest object upward with an Other script (or that script);
@@ -273,8 +275,6 @@ namespace UnityEngine
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			List<object> items = new List<object>();
-			// "=Root/child": an object under another root of the scene, taken once the scene's roots are all made
-			if (value.StartsWith("=") && value.Contains('/') && sceneLinks != null) { sceneLinks.Add(() => Wire(mb, path, value, levels, more, from)); return; }
 			// "N+A+B", "=a,b+A": each element carries the scripts A and B
 			string[] carried = value.Split('+');
 			value = carried[0];
