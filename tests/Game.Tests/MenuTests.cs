@@ -342,13 +342,22 @@ public class MenuTests
 			game.Server.Push("EnterChatRoomNotify");
 			Assert.True(game.RunUntil(() => game.Shows("hi all") && FriendData.getInstance().FriendList[0].isOnline == 1));
 
+			// the private channel opened by its tab names no one: a line first asks for the nickname in the input dialog
+			UIPrivateChatPanel talk = room.m_UIPrivateChatPanel;
+			game.Tap(room.m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_PRIVATE].transform, "OnClick");
+			game.Type(talk.m_input, "hi");
+			game.Tap(talk, "Send", talk.gameObject);
+			InputDialogText ask = game.Find<InputDialogText>();
+			game.Type(ask.m_input, "Ivy");
+			game.Tap(ask.UI_TwoBtn_Left, "OnClick");
+			Assert.Contains("Ivy", talk.m_nickName.text);
+			game.Tap(room.m_parent.m_MenuGroup[UIChatRoomLayer.CHAT_CHANNEL_WORLD].transform, "OnClick");
 			// Rose's line, tapped: private talk with her
 			UIChatRoomChatListItem rose = UnityEngine.Object.FindObjectsOfType(typeof(UIChatRoomChatListItem)).Cast<UIChatRoomChatListItem>()
 				.First(i => i.m_content.text.Contains("hi all") && i.transform.parent == world.m_worldChatListParent);
 			Assert.False(world.m_UIPrivateTipPanel.gameObject.activeSelf);
 			game.Tap(rose, "OnClick");
 			game.Tap(world.m_UIPrivateTipPanel, "PrivateTalk", world.gameObject);
-			UIPrivateChatPanel talk = room.m_UIPrivateChatPanel;
 			Assert.Contains("Rose", talk.m_nickName.text);
 			Assert.False(talk.m_UIPrivateTipPanel.gameObject.activeSelf);
 			Later();
