@@ -150,7 +150,7 @@ public class GemTests
 			Assert.Equal("g2,,,,,x", slots());
 			// an empty slot: nothing to take off
 			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[1].transform, "OnClick");
-			Assert.False(Program.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip.gameObject, "OnClick"));
+			Assert.False(game.Tap(layer.m_UIPlantEquipGemGemInfo.m_Equip, "OnClick"));
 			// slot 6 at level 12 opens with the one 开孔钻 the player holds
 			game.Tap(layer.m_SlotMenuGroup.m_MenuGroup[5].transform, "OnClick");
 			Assert.True(game.Shows("确认使用1个开孔钻开启?"));
@@ -239,7 +239,7 @@ public class GemTests
 			game.Frames(3000);
 			Assert.True(game.Shows("0/20") && !game.Shows("夏日活动蛋") && !game.Shows("7月14日至7月20日") && !game.Shows("30秒"));
 			// and its draw button takes no tap
-			Assert.False(Program.Tap(shop.uiActivityEgg.m_lotteryButton.gameObject, "OnClick"));
+			Assert.False(game.Tap(shop.uiActivityEgg.m_lotteryButton, "OnClick"));
 			// nor the evolution button, hidden with the star plant
 			game.Tap(shop.m_uiPetExchangeDetailInfo.m_evolutionButton, "OnClick");
 			Assert.Empty(All<ManageEvolutionMap>());

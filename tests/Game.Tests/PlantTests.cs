@@ -331,7 +331,7 @@ public class PlantTests
 			ManageUpdateProperty upgrade = platforms.m_manageUpdateProperty;
 			// on the platforms tab the upgrade button is off until a platform is chosen
 			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
-			Assert.False(Program.Tap(platforms.m_updatePropertyButton.gameObject, "OnClick"));
+			Assert.False(game.Tap(platforms.m_updatePropertyButton, "OnClick"));
 			game.Tap(platforms.cellTransforms[0], "OnClick");
 			game.Tap(platforms.m_updatePropertyButton, "OnClick");
 			Assert.True(upgrade.gameObject.activeSelf);
@@ -388,7 +388,7 @@ public class PlantTests
 			Assert.Equal(2, StudySkillData.getInstance().GetStudyedSkillInfoBySkillId(102).m_skillInfo.skillLevel);
 			// 风暴 can't be studied: its button is off
 			game.Tap(layer.m_parent.GetComponent<MenuGroup>().m_MenuGroup[2].transform, "OnClick");
-			Assert.False(Program.Tap(layer.m_studySkillDetailInfo.m_upgrade.gameObject, "OnClick"));
+			Assert.False(game.Tap(layer.m_studySkillDetailInfo.m_upgrade, "OnClick"));
 			// the fire family's tab
 			game.Tap(layer.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.Equal("火球术", layer.m_studySkillDetailInfo.m_skillName.text);

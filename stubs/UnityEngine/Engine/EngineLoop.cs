@@ -154,7 +154,7 @@ namespace UnityEngine
 					bool wired = !f.IsDefined(typeof(HideInInspector), true) && (f.IsDefined(typeof(SerializeField), true)
 						|| (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)));
 					// a map line "Class.field ~": the editor left that field empty; "Class.field ^Other" or a single "=name": Wire sets it
-					if (!wired || f.GetValue(mb) != null || SceneMap.Entries.TryGetValue(t.Name + "." + f.Name, out string[] none) && (none[0] == "~" || none[0].StartsWith("^") || none[0].StartsWith("=") && !f.FieldType.IsArray && !typeof(IList).IsAssignableFrom(f.FieldType))) continue;
+					if (!wired || f.GetValue(mb) != null || SceneMap.Entries.TryGetValue(t.Name + "." + f.Name, out string[] none) && (none[0] == "~" || none[0].StartsWith("^") || none[0].StartsWith("=") && !typeof(IList).IsAssignableFrom(f.FieldType))) continue;
 					Type ft = f.FieldType;
 					object value = null;
 					if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
