@@ -109,9 +109,7 @@ public class BattleTests
 			Assert.True(game.Shows("草原入口") && !game.Shows("向日葵王"));
 
 			// the arrows turn the stage map a page (five stages) and back; the first page has no left arrow
-			game.Tap(stages.m_leftBtn, "OnClick");
-			game.Frames(2);
-			Assert.Equal(0f, stages.m_panel.transform.localPosition.x);
+			Assert.False(game.Tap(stages.m_leftBtn, "OnClick"));
 			game.Tap(stages.m_rightBtn, "OnClick");
 			game.Frames(2);
 			Assert.Equal(-620f, stages.m_panel.transform.localPosition.x);
@@ -149,11 +147,9 @@ public class BattleTests
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "BattleScene", 200));
 			Assert.True(UserInstanceData.GetInstance().IsStageCleared(1, 1, 1));
 
-			BattleUI battle = null;
-			Assert.True(game.RunUntil(() => (battle = game.Find<BattleUI>()) != null && BattleProcess.getInstance().getCurrectRoundIndex() == 0, 3000));
-			game.Tap(battle.UI_Skip_Btn, "OnClick");
-			game.Frames(1);
-			Assert.True(battle.gameObject.activeSelf);
+			// the scene has started before the next tap: the skip button is hidden until its round
+			BattleUI battle = game.Find<BattleUI>();
+			Assert.False(game.Tap(battle.UI_Skip_Btn, "OnClick"));
 			Assert.True(game.RunUntil(() => battle.UI_Skip_Btn.gameObject.activeSelf, 3000));
 			Assert.Equal(2, BattleProcess.getInstance().getCurrectRoundIndex());
 			game.Tap(battle.UI_Skip_Btn, "OnClick");
@@ -253,9 +249,7 @@ public class BattleTests
 			game.Tap(activity.m_tabMenu.m_MenuGroup[1].transform, "OnClick");
 			game.Frames(1);
 			Assert.True(game.Shows("宝石副本") && !game.Shows("金币副本"));
-			game.Tap(activity.m_leftScrollBtn.transform, "OnClick");
-			game.Frames(2);
-			Assert.Equal(0f, activity.DragPanel.transform.localPosition.x);
+			Assert.False(game.Tap(activity.m_leftScrollBtn.transform, "OnClick"));
 			game.Tap(activity.m_rightScrollBtn.transform, "OnClick");
 			game.Frames(2);
 			Assert.Equal(-205f, activity.DragPanel.transform.localPosition.x);

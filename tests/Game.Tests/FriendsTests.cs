@@ -234,6 +234,11 @@ public class FriendsTests
 			Until(game, () => game.Shows("您获得30金币"));
 			Assert.True(game.Shows("今日剩余免费赠送朵数量  2") && game.Shows("今日你向她赠送玫瑰："));
 			Assert.Equal("3", friend.m_friendDetail.GetComponent<FriendDetail>().m_exchangeRoseNum.text);
+			// the row given from takes a second tap: its dialog again, cancelled
+			game.Tap(friend.m_exchangeRoseGroup.m_MenuGroup[2].transform, "OnClick");
+			Assert.True(game.Shows("确定赠送玫瑰？"));
+			game.TapDialog(true);
+			game.Frames(1);
 
 			give(0);
 			Assert.True(game.Shows("您的免费赠送朵数不足，将花费7钻石支付剩余的玫瑰"));

@@ -195,9 +195,7 @@ public class LoginJobsTests
 			// four roles, three a page: on the first page only the right scroll button shows, on the last only the left one
 			Transform page = roles.m_dragPanel.transform;
 			Assert.True(game.RunUntil(() => roles.m_rightScrollBtn.activeSelf && !roles.m_leftScrollBtn.activeSelf, 5));
-			game.Tap(roles.m_leftScrollBtn.transform, "OnClick");
-			game.Frames(2);
-			Assert.Equal(0f, page.localPosition.x);
+			Assert.False(game.Tap(roles.m_leftScrollBtn.transform, "OnClick"));
 			game.Tap(roles.m_rightScrollBtn.transform, "OnClick");
 			Assert.True(game.RunUntil(() => roles.m_leftScrollBtn.activeSelf && !roles.m_rightScrollBtn.activeSelf, 5));
 			Assert.Equal(-225f, page.localPosition.x);

@@ -329,7 +329,8 @@ public class PlantTests
 			ManageArrayAndProperty team = OpenTeam(game, With(Platforms));
 			ManagePlantProperty platforms = team.m_managePlantProperty;
 			ManageUpdateProperty upgrade = platforms.m_manageUpdateProperty;
-			// on the platforms tab the upgrade button is off until a platform is chosen
+			// the team tab doesn't show the platforms; on the platforms tab the upgrade button is off until a platform is chosen
+			Assert.False(game.Tap(platforms.m_updatePropertyButton, "OnClick"));
 			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.False(game.Tap(platforms.m_updatePropertyButton, "OnClick"));
 			game.Tap(platforms.cellTransforms[0], "OnClick");
@@ -342,7 +343,9 @@ public class PlantTests
 		}
 		using (GameRun game = new GameRun())
 		{
-			ManagePlantProperty platforms = OpenTeam(game, With(Platforms + ",\"materialInfoList\":[{\"materialNum\":2,\"materiallnfo\":{\"materialId\":103}}]")).m_managePlantProperty;
+			ManageArrayAndProperty team = OpenTeam(game, With(Platforms + ",\"materialInfoList\":[{\"materialNum\":2,\"materiallnfo\":{\"materialId\":103}}]"));
+			ManagePlantProperty platforms = team.m_managePlantProperty;
+			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			game.Tap(platforms.cellTransforms[0], "OnClick");
 			game.Tap(platforms.m_updatePropertyButton, "OnClick");
 			game.Answer(new PlayerPropertyArrayUpgradeResp { balanceInfoList = new List<BalanceInfo> { Gold(11500) } });

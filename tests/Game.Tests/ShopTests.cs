@@ -145,6 +145,8 @@ public class ShopTests
 			ActivityLayer layer = Activities(game);
 			Assert.True(game.RunUntil(() => game.Shows("Log in 7 days")));
 			Assert.True(game.Shows("领  取") && !game.Shows("进行中") && !game.Shows("未完成") && !game.Shows("已领取"));
+			// the invitation code comes with the system gifts only
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(UIPrizeAwardItem)).Cast<UIPrizeAwardItem>(), i => i.m_input != null);
 			game.Tap(game.Find<AwardItem>(), "OnClick");
 			Assert.True(game.Shows("Seven days in a row"));
 			// the detail's close takes its description and dates with it

@@ -27,9 +27,7 @@ namespace UnityEngine
 		{
 			inFrame = true;
 			Time.Advance();
-			MonoBehaviour[] list = behaviours.ToArray();
-			foreach (MonoBehaviour mb in list)
-				if (Runs(mb) && !mb.started) { mb.started = true; mb.Call("Start", null, false); }
+			MonoBehaviour[] list = StartNew();
 			foreach (string step in new[] { "FixedUpdate", "Update" })
 				foreach (MonoBehaviour mb in list)
 					if (Runs(mb) && mb.started) mb.Call(step, null, false);
@@ -40,7 +38,17 @@ namespace UnityEngine
 			foreach (var d in destroys.ToArray())
 				if (Due(d.at)) { destroys.Remove(d); DestroyNow(d.obj); }
 			inFrame = false;
-			if (pendingLevel != null) LoadPending();
+			// a scene loaded at the frame's end starts before the next input, as in the game
+			if (pendingLevel != null) { LoadPending(); StartNew(); }
+		}
+
+		// Start for each live behaviour not yet started; returns the behaviours as they were before
+		static MonoBehaviour[] StartNew()
+		{
+			MonoBehaviour[] list = behaviours.ToArray();
+			foreach (MonoBehaviour mb in list)
+				if (Runs(mb) && !mb.started) { mb.started = true; mb.Call("Start", null, false); }
+			return list;
 		}
 
 		// time sums float steps, so allow for rounding
@@ -271,6 +279,8 @@ namespace UnityEngine
 				// "Class.field x,y": the field's object has that point in the editor's layout
 				else if (value.Contains(',') && Of(v) is Transform point) point.localPosition = Point(value);
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
+				// words after the value: each in turn, as a line of its own ("+BoxCollider <group")
+				foreach (string word in more ?? new string[0]) Wire(mb, path, word, levels, null, from);
 				return;
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -361,14 +371,18 @@ namespace UnityEngine
 				if (t == null) Debug.LogWarning("scene map: no script class " + cls);
 				else go.AddComponent(t);
 			}
-			// "Name>child A B": a child object of that root that carries the scripts A and B;
-			// a word "field=value" after them: what the editor set in that field of the child's scripts (as in Wire)
+			// "Name>child A B": a child object of that root that carries the scripts A and B ("Name>group/child": under
+			// the root's wired object group); a word "field=value" after them: what the editor set in that field of the
+			// child's scripts (as in Wire)
 			List<Component> wired = new List<Component>(go.components);
 			List<(GameObject child, string set)> values = new List<(GameObject, string)>();
+			List<(GameObject child, string group)> under = new List<(GameObject, string)>();
 			foreach (KeyValuePair<string, string[]> e in SceneMap.Entries)
 				if (e.Key.StartsWith(name + ">"))
 				{
-					GameObject child = NewBlank(e.Key.Substring(name.Length + 1), go.transform);
+					string path = e.Key.Substring(name.Length + 1);
+					GameObject child = NewBlank(path.Substring(path.LastIndexOf('/') + 1), go.transform);
+					if (path.Contains('/')) under.Add((child, path.Substring(0, path.LastIndexOf('/'))));
 					foreach (string cls in e.Value)
 						// "~": the child is no placeholder: GetComponent gives only the scripts named
 						if (cls == "~") child.blank = false;
@@ -377,6 +391,7 @@ namespace UnityEngine
 				}
 			foreach (Component c in wired)
 				if (c is MonoBehaviour mb) FillFields(mb, 4);
+			foreach ((GameObject child, string group) in under) child.transform.SetParentRaw(go.transform.Find(group));
 			foreach ((GameObject child, string set) in values)
 			{
 				string[] fieldValue = set.Split('=', 2);

@@ -49,9 +49,10 @@ public class UIEventListener : MonoBehaviour
 	public BoolDelegate onPress;
 	public VectorDelegate onDrag;
 
-	// a tap reaches an object unless its collider is off or the game destroyed it (the host's tap, touch and drag ask it too)
+	// a tap reaches an object unless it is hidden, its collider is off or the game destroyed it (the host's tap, touch and drag ask it too)
 	public static bool Reachable(GameObject go)
 	{
+		if (!go.activeInHierarchy) return false;
 		Collider c = go.GetComponent<Collider>();
 		return c != null ? c.enabled : !go.Lacks(typeof(Collider));
 	}
