@@ -127,7 +127,7 @@ public static class Program
 		return go;
 	}
 
-	/// a tap on an object: NGUI's ray reaches none whose collider is off
+	/// a tap on an object: NGUI's ray reaches none that is hidden or whose collider is off
 	public static bool Tap(GameObject target, string method, object arg = null)
 	{
 		if (!UIEventListener.Reachable(target)) return false;

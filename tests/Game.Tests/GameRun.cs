@@ -140,7 +140,7 @@ public sealed class GameRun : IDisposable
 		return UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
 	}
 
-	/// a tap, as the host's tap: SendMessage to the object the component sits on, unless its collider is off (then false)
+	/// a tap, as the host's tap: SendMessage to the object the component sits on, unless it is hidden or its collider is off (then false)
 	public bool Tap(Component on, string method, object arg = null) { return Program.Tap(on.gameObject, method, arg); }
 
 	/// a tap on the shown text dialog's button: the first (OK, the left of two) or the second (the right of two)

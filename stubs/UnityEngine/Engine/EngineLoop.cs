@@ -381,8 +381,9 @@ namespace UnityEngine
 				if (e.Key.StartsWith(name + ">"))
 				{
 					string path = e.Key.Substring(name.Length + 1);
-					GameObject child = NewBlank(path.Substring(path.LastIndexOf('/') + 1), go.transform);
-					if (path.Contains('/')) under.Add((child, path.Substring(0, path.LastIndexOf('/'))));
+					int slash = path.LastIndexOf('/');
+					GameObject child = NewBlank(path.Substring(slash + 1), go.transform);
+					if (slash > 0) under.Add((child, path.Substring(0, slash)));
 					foreach (string cls in e.Value)
 						// "~": the child is no placeholder: GetComponent gives only the scripts named
 						if (cls == "~") child.blank = false;
