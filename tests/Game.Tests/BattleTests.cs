@@ -319,7 +319,8 @@ public class BattleTests
 			Assert.Null(game.Find<UIGuideStepLayer>());
 			ManageArrayAndProperty team = game.Find<ManageArrayAndProperty>();
 			PlantTests.Drag(game, "p2", team.m_managePlantArrayEx.cellTransforms[5]);
-			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
+			// the save on the team tab: the team layer's confirm (the platforms' save is the other tab's)
+			game.Tap(game.Find<Team>(), "OnConfirmArrayClicked");
 			Assert.True(game.RunUntil(() => game.Sent<ResetFightProArrayReq>().Count == 1 && !Waiting.IsInWaiting()));
 			Assert.Null(game.Find<UIGuideModelItem>());
 			game.Tap(game.Find<Team>(), "OnExitClicked");

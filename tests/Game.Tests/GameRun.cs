@@ -154,7 +154,7 @@ public sealed class GameRun : IDisposable
 	public void Type(Component on, string text) { Program.Type(on.gameObject, text); }
 
 	/// a drag on the object, as the host's drag
-	public void Drag(Component on, Vector2 delta) { Program.Drag(on.gameObject, delta); }
+	public bool Drag(Component on, Vector2 delta) { return Program.Drag(on.gameObject, delta); }
 
 	/// a key press, as the host's key
 	public void Key(KeyCode key) { Program.Key(key); }

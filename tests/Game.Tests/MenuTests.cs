@@ -17,8 +17,12 @@ public class MenuTests
 		{
 			game.Answer(new GetDailyWorldBossResp { errorCode = 7, errorMessage = "The boss sleeps" });
 			game.Data("TimingOperateResp", """{ "timingOperInfoList": [ { "OperType": 1, "num": 55 } ] }""");
-			Assert.True(game.EnterMainMenu());
+			game.Tap(game.OpenServerChoice().UI_UserInfo, "OnClick");
+			// through the loading screen: the menu's Start has hidden its settings panel before the next tap
+			Assert.True(game.RunUntil(() => Application.loadedLevelName == "MainMenuScene"));
 			MainMenu menu = game.Find<MainMenu>();
+			Assert.False(game.Tap(menu.UI_MailBtn, "OnClick"));
+			game.Frames(2);
 			Assert.True(game.RunUntil(() => game.Shows("The boss sleeps")));
 			// no boss due: the world boss building stays hidden
 			Assert.Null(GameObject.Find("3DButton/worldboss"));

@@ -286,16 +286,23 @@ public class PlantTests
 		using (GameRun game = new GameRun())
 		{
 			ManageArrayAndProperty team = OpenTeam(game, With(Platforms), "{\"playerInfo\":{\"level\":3}}");
+			// each tab shows only its own plants: p3 on the hp platform takes no drag on the team tab, a team plant none on the platforms tab
+			Assert.False(game.Drag(team.m_managePlantProperty.plantPropertyList[0].transform, Vector2.zero));
 			Drag(game, "p4", team.m_managePlantArrayEx.cellTransforms[9]);
 			Assert.True(game.Shows("哎呀,你当前等级只能出战2个宠物"));
 			Assert.Equal(2, team.m_managePlantArrayEx.getPlantArrayInfo().Count);
 			// on the platforms tab it lands on the open platform it is dropped on (1-3), never on the closed 4
-			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
+			MenuGroup tabs = team.transform.Find("Tab").GetComponent<MenuGroup>();
+			game.Tap(tabs.m_MenuGroup[1].transform, "OnClick");
+			Assert.False(game.Drag(team.m_managePlantArrayEx.plantArrayList[0].transform, Vector2.zero));
 			Drag(game, "p4", team.m_managePlantProperty.cellTransforms[3]);
 			Drag(game, "p4", team.m_managePlantProperty.cellTransforms[2]);
+			ManagePlantCell placed = team.m_managePlantProperty.GetComponentsInChildren<ManagePlantCell>().First(c => c.GetPlantInfo().plantInfo.playerPlantId == "p4");
 			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			Assert.Equal("1:p3,2:,3:p4,4:,5:", string.Join(",", game.Sent<ResetFightProArrayReq>()[0].propertyArrayPlantList.Select(a => a.arrayType + ":" + a.playerPlantId)));
+			game.Tap(tabs.m_MenuGroup[0].transform, "OnClick");
+			Assert.False(game.Drag(placed, Vector2.zero));
 		}
 		using (GameRun game = new GameRun())
 		{
@@ -310,7 +317,9 @@ public class PlantTests
 			Drag(game, "p2", team.m_managePlantArrayEx.cellTransforms[8], team.m_managePlantArrayEx);
 			// p1 dropped on the owned plants' page leaves the team
 			Drag(game, "p1", game.Find<OwnedPlantPage>().celltransforms[0], team.m_managePlantArrayEx);
-			game.Tap(team.m_managePlantProperty, "OnSaveProperty");
+			// the team tab saves through the exit's question: 保存
+			game.Tap(layer, "OnExitClicked");
+			game.TapDialog();
 			Assert.True(Answered<ResetFightProArrayReq>(game));
 			ResetFightProArrayReq req = game.Sent<ResetFightProArrayReq>()[0];
 			Assert.Equal("p2@8,p4@4", string.Join(",", req.palyerArrayInfoList.Select(a => a.player_plant_id + "@" + a.array_pos)));
@@ -329,8 +338,10 @@ public class PlantTests
 			ManageArrayAndProperty team = OpenTeam(game, With(Platforms));
 			ManagePlantProperty platforms = team.m_managePlantProperty;
 			ManageUpdateProperty upgrade = platforms.m_manageUpdateProperty;
-			// the team tab doesn't show the platforms; on the platforms tab the upgrade button is off until a platform is chosen
+			// the team tab doesn't show the platforms; on the platforms tab the upgrade button is off until a platform is
+			// chosen, a team drag before it or not
 			Assert.False(game.Tap(platforms.m_updatePropertyButton, "OnClick"));
+			Drag(game, "p4", team.m_managePlantArrayEx.cellTransforms[9]);
 			game.Tap(team.transform.Find("Tab").GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.False(game.Tap(platforms.m_updatePropertyButton, "OnClick"));
 			game.Tap(platforms.cellTransforms[0], "OnClick");

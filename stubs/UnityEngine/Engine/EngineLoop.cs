@@ -37,9 +37,10 @@ namespace UnityEngine
 				if (Runs(mb) && mb.started) mb.Call("LateUpdate", null, false);
 			foreach (var d in destroys.ToArray())
 				if (Due(d.at)) { destroys.Remove(d); DestroyNow(d.obj); }
+			// a scene loaded at the frame's end starts before the next input, as in the game; so does one that its Start
+			// asks for (the loading screen's), loaded in turn
+			while (pendingLevel != null) { LoadPending(); StartNew(); }
 			inFrame = false;
-			// a scene loaded at the frame's end starts before the next input, as in the game
-			if (pendingLevel != null) { LoadPending(); StartNew(); }
 		}
 
 		// Start for each live behaviour not yet started; returns the behaviours as they were before
@@ -279,8 +280,6 @@ namespace UnityEngine
 				// "Class.field x,y": the field's object has that point in the editor's layout
 				else if (value.Contains(',') && Of(v) is Transform point) point.localPosition = Point(value);
 				else f.SetValue(owner, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType));
-				// words after the value: each in turn, as a line of its own ("+BoxCollider <group")
-				foreach (string word in more ?? new string[0]) Wire(mb, path, word, levels, null, from);
 				return;
 			}
 			Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
