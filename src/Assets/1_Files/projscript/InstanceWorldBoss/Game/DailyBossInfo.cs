@@ -51,6 +51,7 @@ public class DailyBossInfo
     public void SetBossShowTime(List<WorldBossBasicInfo> bossBasicInfoList)
     { 
         this.m_bossBasicInfoList = bossBasicInfoList;
+        isDailyBossInfoGeted = false;
         if (m_dialyBossInfoRecv != null)
         {
             m_dialyBossInfoRecv ();
@@ -136,6 +137,7 @@ public class DailyBossInfo
             if (basicInfoList.Count == 0)
             {
                 Debug.LogError("GetCurrentOrNextBossId basicInfoList == 0");
+                isDailyBossInfoGeted = false;
                 return 0;
             }
             if (currectTime < basicInfoList[0].appearTime)
