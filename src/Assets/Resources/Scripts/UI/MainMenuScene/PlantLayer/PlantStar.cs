@@ -7,7 +7,7 @@ public class PlantStar : MonoBehaviour
 
 	public void ShowPlantStar(int starNum, int starTotalNum)
 	{
-		for(int i = 1; i < starNum; i++)
+		for(int i = 0; i < starNum; i++)
 		{
 			GameObject obj = CommonFunc.CreateGameObject(starGrid.gameObject, starPrefab);
 			obj.transform.localScale = starPrefab.transform.localScale;
