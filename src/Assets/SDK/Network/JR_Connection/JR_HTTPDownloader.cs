@@ -134,7 +134,7 @@ namespace TaltaNex.Network
 						if (existFileSize > 0) {
 							
 							if (existFileSize < totolSize) {
-								httpConnction.AddRange ((int)existFileSize);
+								// resume from existFileSize on the next request
 							} else if (existFileSize > totolSize) {
 								File.Delete (m_SavePath);
 								existFileSize = 0;
@@ -148,6 +148,13 @@ namespace TaltaNex.Network
 					}
 				}
 				
+				httpConnction = (HttpWebRequest)WebRequest.Create (m_Url);
+				httpConnction.Timeout = 30000;
+				httpConnction.ReadWriteTimeout = 15000;
+				if (existFileSize > 0) {
+					httpConnction.AddRange ((int)existFileSize);
+				}
+				
 				using (HttpWebResponse httpResponse = (HttpWebResponse)httpConnction.GetResponse()) {
 					if ((httpResponse.StatusCode == HttpStatusCode.OK) ||
 					    (httpResponse.StatusCode == HttpStatusCode.PartialContent)) {
@@ -155,6 +162,7 @@ namespace TaltaNex.Network
 						
 						using (Stream responseStream = httpResponse.GetResponseStream()) {
 							using (FileStream fileStream = System.IO.File.Open (m_SavePath, FileMode.OpenOrCreate)) {
+								fileStream.SetLength (existFileSize);
 								fileStream.Seek (existFileSize, SeekOrigin.Current);
 								
 								long recvBytes = existFileSize;
