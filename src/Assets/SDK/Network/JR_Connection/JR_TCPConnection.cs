@@ -95,7 +95,9 @@ namespace TaltaNex.Network
 					if (m_AutoReconnect && reconnectCount < JR_NetContants.JR_CONNECT_MAX_RETRY) {
 						reconnectCount++;
 						printLog ("auto reconnect sever " + m_ServerAddress + ":" + m_ServerPort + ",count " + reconnectCount);
-						__connectServer (m_ServerAddress, m_ServerPort, out m_SocketHandle);
+						if (__connectServer (m_ServerAddress, m_ServerPort, out m_SocketHandle)) {
+							reconnectCount = 0;
+						}
 						
 						continue;
 					}
