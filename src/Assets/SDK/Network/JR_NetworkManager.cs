@@ -51,7 +51,7 @@ namespace TaltaNex.Network
 			JRLogger.getInstance ().printLog ("JR_NetworkManager inited, devbuild " + JR_NativeHelper.getInstance ().isDevBuild ());		
 		}
 		
-		void OnDestory ()
+		void OnDestroy ()
 		{
 			JRLogger.getInstance ().printLog ("OnDestory");
 			
