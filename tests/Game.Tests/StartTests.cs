@@ -154,6 +154,7 @@ public class StartTests
 			PersistenceUserData.GetInstance().SetRecentServer(new user_server { third_part_id = "7", zone_id = 1 });
 			Login(game, game.OpenLogin(), "sunny01", "secret01");
 			Assert.True(game.RunUntil(() => game.Shows("Zone 1 is resting")));
+			Assert.False(Waiting.IsInWaiting());
 			Assert.Empty(game.Sent<ExchangeAppTokenReq>());
 
 			UIChooseServer choose = game.Find<UIChooseServer>();

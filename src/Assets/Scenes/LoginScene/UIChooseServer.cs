@@ -380,6 +380,7 @@ public class UIChooseServer : MonoBehaviour {
 					m_serverList = response.zoneServerList;
 					m_maintainDesc = response.maintainDesc;//维护描述信息
 					MergeZoneData.getInstance().MergeZoneList = response.mergeZoneList;	// 存储合服信息
+					Waiting.HideWaiting ();
 					ShowServerList();
 					JNIHelper.getInstance().LogEvent(UMengEventConfig.EVENT_GET_THIRD_SERVER_LIST_END,"" + m_serverList.Count);
 				} else {
