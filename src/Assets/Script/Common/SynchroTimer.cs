@@ -15,7 +15,7 @@ public class SynchroTimer : MonoBehaviour
     {
         m_Instance = this;
         resetTimerToSystemTime();
-        m_TempTimer = 0;
+        m_TempTimer = Time.realtimeSinceStartup;
     }
 
     void OnDestroy()
