@@ -554,7 +554,9 @@ public class ActivityInstance : BackDeal
 
         float maxY = 0;
         Vector3 target = new Vector3(Mathf.Min(tempx, maxY), DragPanel.gameObject.transform.localPosition.y, DragPanel.gameObject.transform.localPosition.z);
-        springPanelScript = DragPanel.gameObject.AddComponent<SpringPanel>();
+        if (springPanelScript == null)
+            springPanelScript = DragPanel.gameObject.AddComponent<SpringPanel>();
+        springPanelScript.enabled = true;
 
         springPanelScript.onFinished = TweenFinished;
         springPanelScript.target = target;
@@ -567,7 +569,9 @@ public class ActivityInstance : BackDeal
 
         float minY = -(m_instanceObjList.Count - instanceNumPerPage) * instanceItemWidth;
         Vector3 target = new Vector3(Mathf.Max(tempx, minY), DragPanel.gameObject.transform.localPosition.y, DragPanel.gameObject.transform.localPosition.z);
-        springPanelScript = DragPanel.gameObject.AddComponent<SpringPanel>();
+        if (springPanelScript == null)
+            springPanelScript = DragPanel.gameObject.AddComponent<SpringPanel>();
+        springPanelScript.enabled = true;
 
         springPanelScript.onFinished = TweenFinished;
         springPanelScript.target = target;

@@ -118,7 +118,9 @@ public class ChooseRoleLayer : MonoBehaviour
         float targetX = m_dragPanel.gameObject.transform.localPosition.x + instanceItemWidth*instanceNumPerPage;
         float MaxX = 0;
         Vector3 targetPos = new Vector3(Mathf.Min (targetX, MaxX), m_dragPanel.gameObject.transform.localPosition.y, m_dragPanel.gameObject.transform.localPosition.z);
-        springPanelScript = m_dragPanel.gameObject.AddComponent<SpringPanel>();
+        if (springPanelScript == null)
+            springPanelScript = m_dragPanel.gameObject.AddComponent<SpringPanel>();
+        springPanelScript.enabled = true;
         springPanelScript.onFinished = new SpringPanel.OnFinished(TweenFinished);
         springPanelScript.target = targetPos;
         springPanelScript.strength = 13.0f;
@@ -129,7 +131,9 @@ public class ChooseRoleLayer : MonoBehaviour
         float targetX = m_dragPanel.gameObject.transform.localPosition.x - instanceItemWidth*instanceNumPerPage;
         float MinX = -(m_group.m_MenuGroup.Count-instanceNumPerPage)*instanceItemWidth;
         Vector3 targetPos = new Vector3(Mathf.Max (targetX, MinX), m_dragPanel.gameObject.transform.localPosition.y, m_dragPanel.gameObject.transform.localPosition.z);
-        springPanelScript = m_dragPanel.gameObject.AddComponent<SpringPanel>();
+        if (springPanelScript == null)
+            springPanelScript = m_dragPanel.gameObject.AddComponent<SpringPanel>();
+        springPanelScript.enabled = true;
         springPanelScript.onFinished = new SpringPanel.OnFinished(TweenFinished);
         springPanelScript.target = targetPos;
         springPanelScript.strength = 13.0f;
