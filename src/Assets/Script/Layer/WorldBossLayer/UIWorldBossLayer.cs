@@ -552,6 +552,8 @@ public class UIWorldBossLayer : BackDeal {
 
     WorldBossDetailInfo worldBossDetailInfo = WorldBossData.getInstance().GetBossDetailInfo();
 
+    CommonFunc.DestroyAllChild(m_parent.transform);
+
     for (int i = 0; i < rankList.Count; i++) {
       GameObject rank = CommonFunc.CreateGameObjectByPath("Prefab/WorldBoss/WorldBossRank",
 
