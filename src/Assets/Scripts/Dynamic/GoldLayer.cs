@@ -125,7 +125,7 @@ public class UIGoldLayer : BackDeal
 
             DialogBtnDefine dialogBtn2 = new DialogBtnDefine();
             dialogBtn2.BtnText = StringInfo.getString(StringInfo.STR_CANCEL);
-			dialogBtn.closeDialog = true;
+			dialogBtn2.closeDialog = true;
             DialogManager.showTwoBtnTextCommonDialog(str, dialogBtn, dialogBtn2);
         }
 		else if (updateInfo.resultCode == 2)
@@ -227,7 +227,7 @@ public class UIGoldLayer : BackDeal
 
 		DialogBtnDefine dialogBtn2 = new DialogBtnDefine();
 		dialogBtn2.BtnText = StringInfo.getString(StringInfo.STR_CANCEL);
-		dialogBtn.closeDialog = true;
+		dialogBtn2.closeDialog = true;
 
 		DialogManager.showTwoBtnTextCommonDialog(tip, dialogBtn, dialogBtn2);
 	}
