@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,9 @@ public class LoginJobsTests
 			game.Type(login.eMailInput, "sunny@");
 			game.Tap(login, "OnFindPwConfirm");
 			Assert.True(game.Shows("请输入正确的邮箱地址"));
+			// a long name with no at-sign is refused at once
+			game.Type(login.eMailInput, "sunnysunnysunnysunnysunny");
+			Assert.True(Task.Run(() => game.Tap(login, "OnFindPwConfirm")).Wait(10000));
 			game.Type(login.eMailInput, "sunny@mail.example");
 			game.Tap(login, "OnFindPwConfirm");
 			Assert.True(game.RunUntil(() => game.Shows("邮件已发送")));

@@ -896,7 +896,7 @@ public class CommonFunc : MonoBehaviour {
     public static bool CheckEmailInputText(string email)
     {
 		
-        Regex email_regex = new Regex(@"^([a-z0-9A-Z]+[_-|\.]?)+[a-z0-9A-Z]@([a-z0-9A-Z]+(-[a-z0-9A-Z]+)?\.)+[a-zA-Z]{2,}$");
+        Regex email_regex = new Regex(@"^[a-z0-9A-Z]([_\-|\.]?[a-z0-9A-Z])+@([a-z0-9A-Z]+(-[a-z0-9A-Z]+)?\.)+[a-zA-Z]{2,}$");
 		
 		if (email == string.Empty)
 		{
