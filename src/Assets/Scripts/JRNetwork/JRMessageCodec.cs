@@ -364,7 +364,15 @@ namespace TaltaNex.Network
                     for (Int32 j = 0; j < size; ++j)
                     {
                         System.Object sobj;
-                        offset = deserializeObject(array, offset, genericTypes[0], out sobj);
+                        if (genericTypes[0] == typeof(Int32))
+                        {
+                            sobj = System.BitConverter.ToInt32(array, offset);
+                            offset += sizeof(Int32);
+                        }
+                        else
+                        {
+                            offset = deserializeObject(array, offset, genericTypes[0], out sobj);
+                        }
                         lo.Add(sobj);
                     }
                     tf.fieldInfo.SetValue(obj, lo);
