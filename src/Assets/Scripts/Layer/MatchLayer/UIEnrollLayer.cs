@@ -300,6 +300,7 @@ public class UIEnrollLayer :BackDeal
 							}
 						}
 					}
+					m_playerArrayInfoList = new List<PlayerArrayInfo>(m_manageArrayAndProperty.m_managePlantArrayEx.getPlantArrayInfo());
 					List<PlayerPropertyArray> playerPropertyArrayList = new List<PlayerPropertyArray>(5);
 					for(int i = 0;i < 5;i++)
 					{
