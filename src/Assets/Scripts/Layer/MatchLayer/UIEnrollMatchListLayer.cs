@@ -72,6 +72,9 @@ public class UIEnrollMatchListLayer :BackDeal
 					{
 						m_matchInfoList = enrollMatchListTask.GetMatchListResp();
 						enrollMatchListTask.ClearMatchListResp();
+						ShowMatchList(m_matchInfoList);
+						if(m_parentMenuGroup.GetSelectItem() >= m_matchInfoList.Count)
+							m_parentMenuGroup.SetNewSelectItem(0);
 						if(m_isShowHistory)
 						{
 							return;
