@@ -110,7 +110,7 @@ public class MainMenu : MonoBehaviour {
         UserData.GetInstance().RemoveNotify(refreshPhysicsBar);
         UserData.GetInstance().RemoveNotify(refreshSkillStudyFlag);
 
-        ActivityData.getInstance().addRefreshMainMenuFlagNotify(refreshActivityBtnStatus);
+        ActivityData.getInstance().removeRefreshMainMenuFlagNotify(refreshActivityBtnStatus);
         NoviceAwardData.getInstance().removeNotify(refreshNoviceAwardIcon);
 
         FriendData.getInstance().removeMainMenuShowFriendFlagNotify(refreshFriendBtnStatus);
