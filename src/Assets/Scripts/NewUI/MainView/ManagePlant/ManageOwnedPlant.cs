@@ -84,7 +84,7 @@ public class ManageOwnedPlant : MonoBehaviour
 			managePlantCell.SetButtonMsgTarget (this.gameObject);
 			managePlantCell.SetInOwnedPlantListPos (i);
 
-			if (!isFirstAvailableItem) {
+			if (!isFirstAvailableItem && i < availablePlantCount) {
 				firstAvailablePlantInfo = plantInfo;
 			}
 			
