@@ -34,6 +34,7 @@ public class ManagePlantEvolution : MonoBehaviour {
     public void initPlantEvolution(user_plant plant, int index)
     {
         m_lackMaterialInfo = null;
+        materialCost = null;
         isEvolutionValid = true;
         m_isEvolutionValidOnlyMaterialNotEnough = true;
         currentPlantIndex = index;
@@ -339,9 +340,10 @@ public class ManagePlantEvolution : MonoBehaviour {
                         .ChangeUserBalance(resp.nbBbalanceInfo);
                 UserData.GetInstance()
                         .ChangeUserBalance(resp.diamondBalanceInfo);
-                WarehouseMaterialData.GetInstance().
-                    RemovePlayerMaterial(
-                        materialCost.consume_ref_id, materialCost.consume_num);
+                if (materialCost != null)
+                    WarehouseMaterialData.GetInstance().
+                        RemovePlayerMaterial(
+                            materialCost.consume_ref_id, materialCost.consume_num);
                 user_plant userPlant =
                     new user_plant(resp.playerPlantInfo,
                                    currentPlantInfo.m_gemGridNum);
