@@ -534,6 +534,7 @@ public class MysteryCave : BackDeal
 		else if(msg.head.code == 121303){
 			RequestProgress.hide();
 		}else{
+			isRequestCaveInfo = false;
 			Waiting.HideWaiting();
 		}
 	}
