@@ -79,7 +79,11 @@ public class UIShopLayer : MonoBehaviour
             req.productType = (int)Globe.PRODUCT_TYPE.PRODUCT_TYPE_PACKAGE;
         }
 
-        NetWorkManager.getInstance().sendRequest(20, req, onNetworkResponse);
+        NetWorkManager.getInstance().sendRequest(20, req, (errorType, msg) =>
+        {
+            if (type == m_type)
+                onNetworkResponse(errorType, msg);
+        });
 
         if (showWaiting)
             Waiting.ShowWaiting();
@@ -534,6 +538,8 @@ public class UIShopLayer : MonoBehaviour
                     break;
                 }
                 case 121117:
+                case 121167:
+                case 121168:
                 {
                     Waiting.HideWaiting();
                     break;
