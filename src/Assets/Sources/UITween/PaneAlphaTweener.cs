@@ -26,6 +26,7 @@ public class PaneAlphaTweener : UITweener {
 	static public PaneAlphaTweener Begin (GameObject go, float duration, float from, float to)
 	{
 		PaneAlphaTweener comp = UITweener.Begin<PaneAlphaTweener>(go, duration);
+		if (comp.m_panel == null) comp.m_panel = go.GetComponent<UIPanel>();
 		comp.fromAlpha = from;
 		comp.toAlpha = to;
 		
