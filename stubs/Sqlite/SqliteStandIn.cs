@@ -111,6 +111,7 @@ namespace SqliteStandIn
 		public int GetOrdinal(string name) { return r.GetOrdinal(name); }
 		public object GetValue(int i) { return r.IsDBNull(i) ? null : r.GetValue(i); }
 		public int GetInt32(int i) { return System.Convert.ToInt32(GetValue(i)); }
+		public long GetInt64(int i) { return System.Convert.ToInt64(GetValue(i)); }
 		public float GetFloat(int i) { return System.Convert.ToSingle(GetValue(i)); }
 		public double GetDouble(int i) { return System.Convert.ToDouble(GetValue(i)); }
 		public string GetString(int i) { return r.IsDBNull(i) ? null : System.Convert.ToString(r.GetValue(i)); }

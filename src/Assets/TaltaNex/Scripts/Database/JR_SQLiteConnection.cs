@@ -150,7 +150,7 @@ namespace TaltaNex.Database
                     {
                         if (field.FieldType == typeof(int) || field.FieldType == typeof(long) || field.FieldType == typeof(short) || field.FieldType == typeof(byte))
                         {
-                            int value = reader.GetInt32(reader.GetOrdinal(field.Name));
+                            long value = reader.GetInt64(reader.GetOrdinal(field.Name));
                             field.SetValue(t, Convert.ChangeType(value, field.FieldType));
                         }
                         else if (field.FieldType == typeof(float))
