@@ -62,7 +62,7 @@ public class PKActivityInstancesResp : ResponseGameHead
 [JR_Message(messageCode = 122003, encrypt = true, autoRetry = false, waitResponse = true)]
 public class PKNPCReq : RequestHead
 {
-    [JR_Field(fieldIndex = 22)]
+    [JR_Field(fieldIndex = 21)]
     public List<PlayerArrayInfo> palyerArrayInfoList;
     [JR_Field(fieldIndex = 22)]
     public InstancesStageInfo instancesStageInfo;   
