@@ -19,6 +19,7 @@ public class UIPetExchangeLayer : MonoBehaviour
         GetPetProductReq req = new GetPetProductReq();
         req.id = UserData.GetInstance().GetPlayerInfo().playerInfoId;
         req.token = UserData.GetInstance().GetPlayerInfoToken();
+        currentPage = curPage;
         req.pageNo = curPage;
         req.pageSize = (byte)Globe.SHOP_ITEMS_GET;
         //请求服务器进行推送
@@ -57,6 +58,7 @@ public class UIPetExchangeLayer : MonoBehaviour
                         {
                             m_petProductInfoList.Add(resp.petProductInfoList[i]);
                         }
+                        CreatePetProductList(0);
                     }
 
                     if (currentPage < resp.totalPage)
