@@ -164,6 +164,11 @@ public class ContinueLoginLayer : MonoBehaviour {
         else
         {
         	//Net work  error .
+            Waiting.HideWaiting();
+            if(m_isFirstLoad)
+            {
+                Close();
+            }
         }
     }
 
