@@ -18,7 +18,7 @@ public class ShopItem : MonoBehaviour
 		if(info.productDiscount < 1)
 		{
 			int discountNum = Mathf.RoundToInt(info.productDiscount * 100);
-			int discountDecade = (int)(info.productDiscount * 10);
+			int discountDecade = discountNum / 10;
 			if(discountNum % 10 == 0)
 			{
 				m_discountContent.text = string.Empty + discountDecade + StringInfo.getString(StringInfo.STR_DISCOUNT);
