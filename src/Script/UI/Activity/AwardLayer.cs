@@ -127,8 +127,7 @@ public class AwardLayer : BackDeal {
     int m_activityItemHeight = 100;
     Vector3 m_activityItemPos = new Vector3(0, 5, -1);
 
-    void Enable() {
-        BackDealManager.getInstance().Add(this);
+    void OnEnable() {
         InitUIText();
         m_ActivityDetail.SetActive(false);
         m_takeReal.SetActive(false);
