@@ -19,6 +19,7 @@ public class UIEnrollMatchPlayerListLayer:MonoBehaviour
 	
 	private List<GameObject> m_playerList = new List<GameObject>();
 	private List<ModelLoadInfo> m_modelLoadInfoList = new List<ModelLoadInfo>();
+	private List<GameObject> m_plantModelList = new List<GameObject>();
 	
 	private string m_matchId = null;
 	
@@ -53,6 +54,11 @@ public class UIEnrollMatchPlayerListLayer:MonoBehaviour
 		}
 		
 		m_playerList.Clear();
+		for(int i = 0;i < m_plantModelList.Count;i++)
+		{
+			GameObject.DestroyImmediate(m_plantModelList[i]);
+		}
+		m_plantModelList.Clear();
 		m_modelLoadInfoList.Clear();
 	
 		for(int i = 0; i < Mathf.Min(5, playerMatchRankList.Count);i++)
@@ -104,6 +110,7 @@ public class UIEnrollMatchPlayerListLayer:MonoBehaviour
 			
 			yield return StartCoroutine(loader.createGameObject());
 			loader.getGameObject().transform.parent = m_playerListParent[i];
+			m_plantModelList.Add(loader.getGameObject());
 			loader.getGameObject().transform.localPosition = new Vector3(0, 0, 0);
 			loader.getGameObject().transform.localScale = new Vector3(1, 1, 1);
 			loader.getGameObject().transform.Rotate(new Vector3(0,1,0), 180);
