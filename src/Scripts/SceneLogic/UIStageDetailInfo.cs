@@ -45,7 +45,7 @@ public class UIStageDetailInfo : MonoBehaviour {
 
         CommonFunc.DestroyAllChild(m_dropout.transform);
 
-        string[] li = instanceStage.dropout_list.Split(new char[] { ',' });
+        string[] li = instanceStage.dropout_list.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < li.Length; i++) {
             string[] dropItem = li[i].Split(new char[] { '~' });
             var go = CommonFunc.CreateGameObjectByPath("Prefab/InstanceScene/Instance/UIDropListItem",
