@@ -372,15 +372,21 @@ public class UIWarehouse : MonoBehaviour
     private void ReflashTempList(List<TempGoodsInfo> goodsList)
     {
         int childCount = m_listGroup.transform.childCount;
-        for (int i = childCount; i < childCount + goodsList.Count; i++)
+        int startIdx = m_TempList.Count - goodsList.Count;
+        for (int i = childCount - 1; i >= startIdx; i--)
+        {
+            GameObject.DestroyImmediate(m_listGroup.transform.GetChild(i).gameObject);
+            m_listGroup.m_MenuGroup.RemoveAt(i);
+        }
+        for (int i = startIdx; i < startIdx + goodsList.Count; i++)
         {
             GameObject item = CommonFunc.CreateGameObjectByPath("Prefab/WarehouseLayer/WarehouseItem", m_listGroup.transform, new Vector3(0.0f, 0.0f, WarehouseItemDepth));
             WarehouseItem wItem = item.GetComponent<WarehouseItem>();
 
-            wItem.SetInfo(goodsList[i-childCount].tempGoodsIconId, goodsList[i - childCount].tempGoodsNum, goodsList[i - childCount].tempGoodsName, false);
+            wItem.SetInfo(goodsList[i - startIdx].tempGoodsIconId, goodsList[i - startIdx].tempGoodsNum, goodsList[i - startIdx].tempGoodsName, false);
             m_listGroup.AddMenuGroupItemByIdx(item, i);
         }
-        CreateTempIdle(m_listGroup.transform, childCount + goodsList.Count);
+        CreateTempIdle(m_listGroup.transform, startIdx + goodsList.Count);
 
         UIGrid uiGrid = m_listGroup.GetComponent<UIGrid>();
         uiGrid.Reposition();
@@ -695,7 +701,8 @@ public class UIWarehouse : MonoBehaviour
             }
 
             if ((m_MagicList[mSelectIdx - mPlayerPackageInfoList.Count].magicInfo.magicNum == num)
-                && mSelectIdx == m_MagicList.Count)
+                && mSelectIdx == mPlayerPackageInfoList.Count + m_MagicList.Count - 1
+                && mSelectIdx > mPlayerPackageInfoList.Count)
             {
                 ifLastMagicNull = true;
             }

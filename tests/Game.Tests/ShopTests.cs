@@ -81,7 +81,10 @@ public class ShopTests
 			game.Answer(new QuickTradeResp { updateModuleInfo = "3", balanceInfo = new BalanceInfo { balanceType = 1, balance = 12020 } });
 			game.Answer(new GetRepositoryMagicResp { unlockGridsNum = 20, magicInfoList = new List<PlayerMagicInfo> {
 				new PlayerMagicInfo { magicNum = 1, magicInfo = new MagicInfo { magicId = 201, magicIconId = 201, magicType = 1, magicSellPrice = 10 } } } });
-			game.Answer(new GetTempRepositoryResp { totalPage = 1, goodsList = Enumerable.Range(1, 12).Select(i =>
+			// two pages: the second fills the empty places the first left
+			game.Answer(new GetTempRepositoryResp { totalPage = 2, goodsList = Enumerable.Range(1, 5).Select(i =>
+				new TempGoodsInfo { tempGoodsId = "t" + i, tempGoodsName = "Seed " + i, tempGoodsNum = 1 }).ToList() });
+			game.Answer(new GetTempRepositoryResp { totalPage = 2, goodsList = Enumerable.Range(6, 7).Select(i =>
 				new TempGoodsInfo { tempGoodsId = "t" + i, tempGoodsName = "Seed " + i, tempGoodsNum = 1 }).ToList() });
 			UIWarehouse wh = Warehouse(game);
 			// the sell slider of the 3 potions has three steps (0, 1/2, 1): it opens on the middle one, 2
