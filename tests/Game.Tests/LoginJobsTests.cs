@@ -354,6 +354,8 @@ public class LoginJobsTests
 			Assert.Equal((0, 0), (PlayerPrefs.GetInt("sound_bg_enable", 1), PlayerPrefs.GetInt("sound_se_enable", 1)));
 			Assert.Equal(("Mainmenu_Button_13_2", 0f), (menu.UI_SoundBtn.UI_SoundIcon.spriteName, NGUITools.soundVolume));
 			Assert.False(SoundPlayer.getInstance().BgMusicPlayer.isPlaying);
+			game.Tap(menu.UI_SoundBtn, "OnClick");
+			Assert.True(SoundPlayer.getInstance().BgMusicPlayer.isPlaying);
 
 			BackKey(game);
 			Assert.Null(game.Find<PlayerHead>());

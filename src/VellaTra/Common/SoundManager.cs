@@ -67,6 +67,7 @@ public class SoundPlayer : MonoBehaviour
         }
         if (!bgMusicEnable)
         {
+            currentBgMusicId = soundId;
             return;
         }
 
@@ -149,12 +150,16 @@ public class SoundPlayer : MonoBehaviour
         {
             if (currentBgMusicId != 0)
             {
-                playBgMusicById(currentBgMusicId);
+                int bgMusicId = currentBgMusicId;
+                currentBgMusicId = 0;
+                playBgMusicById(bgMusicId);
             }
         }
         else
         {
+            int lastBgMusicId = currentBgMusicId;
             stopBgMusic();
+            currentBgMusicId = lastBgMusicId;
         }
     }
 
