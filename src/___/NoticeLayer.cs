@@ -15,6 +15,7 @@ public class NoticeLayer : BackDeal {
 		CommonFunc.DestroyAllChild (m_noticeParent);
 
 		if (m_noticeList.Count > idx) {
+			m_noticeParent.localPosition = new Vector3 (-idx * 600, m_noticeParent.localPosition.y, m_noticeParent.localPosition.z);
 			for (int i = 0; i < m_noticeList.Count; i++) {
 				Vector3 pos = new Vector3 (i * 600, 0, -1);
 				GameObject obj = CommonFunc.CreateGameObjectByPath ("Prefab/MainMenuScene/NoticeLayer/NoticeItem", m_noticeParent, pos);
