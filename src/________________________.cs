@@ -81,7 +81,7 @@ public class Dialog3Text : MonoBehaviour
         {
             if (m_CancelBtnDefine != null && m_CancelBtnDefine.ClickBtnListener != null)
             {
-                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_OneBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
+                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_CancelBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
             }
         }
         catch (Exception ex)
@@ -198,8 +198,11 @@ public class DialogIcon : MonoBehaviour
     {
         return m_camera;
     }
+    private bool m_isCommon = false;
+
     private void Start()
     {
+        m_isCommon = isCommon;
         if (!isCommon)
         {
             LayerManager.getInstance().addTopLayer(gameObject);
@@ -212,7 +215,7 @@ public class DialogIcon : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (!isCommon)
+        if (!m_isCommon)
         {
             LayerManager.removeTopLayer(gameObject);
         }
@@ -420,7 +423,7 @@ public class DialogManager
 
     public static DialogIcon showIconListDialog(string context, DialogBtnDefine okBtn, List<DialogIconDefine> iconIdList)
     {
-        DialogText.isCommon = false;
+        DialogIcon.isCommon = false;
 
         GameObject dialogObj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Common/Dialog/Dialog_Icon"));
         DialogIcon iconDialog = dialogObj.GetComponent<DialogIcon>();
@@ -429,7 +432,7 @@ public class DialogManager
     }
     public static DialogMoreIcon showMoreIconListDialog(string context, DialogBtnDefine okBtn, List<DialogIconDefine> iconIdList)
     {
-        DialogText.isCommon = false;
+        DialogMoreIcon.isCommon = false;
 
         GameObject dialogObj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Common/Dialog/Dialog_MoreIcon"));
         DialogMoreIcon iconDialog = dialogObj.GetComponent<DialogMoreIcon>();
@@ -439,7 +442,7 @@ public class DialogManager
     public static DialogMoreIcon showMoreIconListDialog(string context, DialogBtnDefine okBtn, DialogBtnDefine cancelBtn,
         List<DialogIconDefine> iconIdList)
     {
-        DialogText.isCommon = false;
+        DialogMoreIcon.isCommon = false;
 
         GameObject dialogObj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Common/Dialog/Dialog_MoreIcon"));
         DialogMoreIcon iconDialog = dialogObj.GetComponent<DialogMoreIcon>();
@@ -449,8 +452,9 @@ public class DialogManager
     public static DialogMoreIcon showCommonMoreIconListDialog(string context, DialogBtnDefine okBtn, DialogBtnDefine cancelBtn,
         List<DialogIconDefine> iconIdList)
     {
-        DialogIcon.isCommon = true;
-        return showMoreIconListDialog(context, okBtn, cancelBtn, iconIdList);
+        DialogMoreIcon iconDialog = showMoreIconListDialog(context, okBtn, cancelBtn, iconIdList);
+        DialogMoreIcon.isCommon = true;
+        return iconDialog;
     }
     public static DialogIcon showCommonIconListDialog(string context, DialogBtnDefine okBtn, DialogBtnDefine cancelBtn, List<DialogIconDefine> iconIdList)
     {
@@ -504,8 +508,11 @@ public class DialogMoreIcon : MonoBehaviour
     {
         return m_camera;
     }
+    private bool m_isCommon = false;
+
     private void Start()
     {
+        m_isCommon = isCommon;
         if (!isCommon)
         {
             LayerManager.getInstance().addTopLayer(gameObject);
@@ -518,7 +525,7 @@ public class DialogMoreIcon : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (!isCommon)
+        if (!m_isCommon)
         {
             LayerManager.removeTopLayer(gameObject);
         }
@@ -624,9 +631,12 @@ public class DialogText : BackDeal
         UI_TwoBtn_Right.showBtn(StringInfo.getString(StringInfo.STR_CANCEL));
     }
 
+    private bool m_isCommon = false;
+
     private void Start()
     {
         BackDealManager.getInstance().Add(this);
+        m_isCommon = isCommon;
         if (!isCommon)
         {
             LayerManager.getInstance().addTopLayer(gameObject);
@@ -640,7 +650,7 @@ public class DialogText : BackDeal
 
     private void OnDestroy()
     {
-        if (!isCommon)
+        if (!m_isCommon)
         {
             LayerManager.removeTopLayer(gameObject);
         }
@@ -691,7 +701,7 @@ public class DialogText : BackDeal
         {
             if (m_CancelBtnDefine != null && m_CancelBtnDefine.ClickBtnListener != null)
             {
-                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_OneBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
+                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_CancelBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
             }
         }
         catch (Exception ex)
@@ -841,7 +851,7 @@ public class InputDialogText : BackDeal
         {
             if (m_CancelBtnDefine != null && m_CancelBtnDefine.ClickBtnListener != null)
             {
-                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_OneBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
+                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_CancelBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
             }
         }
         catch (Exception ex)
