@@ -33,7 +33,7 @@ public class UISell : MonoBehaviour {
         OnSliderChange(m_slider.sliderValue);
     }
     private int GetSellNum() {
-        return Mathf.RoundToInt(m_slider.numberOfSteps*m_slider.sliderValue);
+        return 1 + Mathf.RoundToInt((m_slider.numberOfSteps - 1)*m_slider.sliderValue);
     }
     private void OnSliderChange(float sliderValue) {
         int num = GetSellNum();
