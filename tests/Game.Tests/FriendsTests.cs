@@ -56,6 +56,10 @@ public class FriendsTests
 			Assert.Equal(new[] { "Bud", "Lily" }, friend.m_friendList.Take(2).Select(f => f.nickName));
 			Assert.True(game.Shows("28/30") && game.Shows("♂  Bud") && game.Shows("在线"));
 
+			game.Answer(new RecommendFriendResp { errorCode = 1, errorMessage = "Try later" });
+			game.Tap(friend.m_addFriendBtnTip, "OnClick");
+			Until(game, () => game.Shows("Try later"));
+			Assert.False(Waiting.IsInWaiting());
 			game.Answer(new RecommendFriendResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(11, "Ivy") } });
 			game.Answer(new FriendRequestListResp { strangePlayerInfoList = new List<StrangePlayerInfo> { Stranger(12, "Oak"), Stranger(15, "Elm") } });
 			game.Tap(friend.m_addFriendBtnTip, "OnClick");
@@ -111,7 +115,7 @@ public class FriendsTests
 			Assert.True(friend.m_addFriendBtnTip.UI_NewRequestIcon.gameObject.activeSelf);
 			game.Tap(friend.m_addFriendBtnTip, "OnClick");
 			Assert.True(game.Shows("好友已达上限！"));
-			Assert.Equal(2, game.Sent<RecommendFriendReq>().Count);
+			Assert.Equal(3, game.Sent<RecommendFriendReq>().Count);
 
 			game.Tap(friend.m_friendListGroup.m_MenuGroup[1].transform, "OnClick");
 			game.Tap(friend.m_delFriendBtn, "OnClick");

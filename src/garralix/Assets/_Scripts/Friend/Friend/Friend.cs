@@ -724,6 +724,7 @@ public class Friend : BackDeal {
             RecommendFriendResp resp=(RecommendFriendResp)recvData.message;
             if (resp.errorCode != 0)
             {
+                Waiting.HideWaiting();
                 Toast.showToast(resp.errorMessage, ToastConfig.ToastShowLength.minddleLen);
             }
             else
@@ -734,6 +735,7 @@ public class Friend : BackDeal {
         }
         else
         {
+            Waiting.HideWaiting();
             Debug.LogError("RecommendFriend Error");
             Toast.showToast("连接失败", ToastConfig.ToastShowLength.minddleLen);
         }
