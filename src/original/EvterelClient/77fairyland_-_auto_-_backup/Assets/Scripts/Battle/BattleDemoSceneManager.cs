@@ -17,10 +17,13 @@ public class BattleDemoSceneManager : BackDeal{
 	
 	private List<GameObject> m_plantList;
 	
+	private float m_defaultFixedDeltaTime;
+	
 	public UISkillDescLayer m_UISkillDescLayer;
 	// Use this for initialization
 	void Awake () {
 		BackDealManager.getInstance().Add(this);
+		m_defaultFixedDeltaTime = Time.fixedDeltaTime;
 		//初始化阵容
 		m_plantList = new List<GameObject>();
 	}
@@ -41,7 +44,7 @@ public class BattleDemoSceneManager : BackDeal{
 			Battle_Camera.fieldOfView = 38;
 		}
 		Time.timeScale = 1.5f;
-		Time.fixedDeltaTime = 1.5f;
+		Time.fixedDeltaTime = m_defaultFixedDeltaTime;
 		UI_Battle.gameObject.SetActive(true);
 		UI_Talk.gameObject.SetActive(false);
 		UI_Battle.setSkipBtnVisible(false);
@@ -56,7 +59,7 @@ public class BattleDemoSceneManager : BackDeal{
 	
 	void OnDestroy(){
 		Time.timeScale = 1f;
-		Time.fixedDeltaTime = 1f;
+		Time.fixedDeltaTime = m_defaultFixedDeltaTime;
 		BackDealManager.getInstance().Del(this);
 		foreach(GameObject plant in m_plantList){
 			Destroy(plant);
