@@ -51,7 +51,7 @@ public class UIChatRoomChatListEmotionItem : MonoBehaviour {
 			bc = this.gameObject.AddComponent<BoxCollider>();
 			Bounds bd = NGUIMath.CalculateRelativeWidgetBounds(this.transform);
 			bc.center =bd.center;
-			bc.size = bd.extents;
+			bc.size = bd.size;
 		}
 		UIButtonMessage ubm = this.gameObject.GetComponent<UIButtonMessage>();
 		if(ubm == null)
