@@ -1,4 +1,4 @@
-// Jobs D1-D4 and D10 (issue 11): world and stage maps, a stage fight replayed from the PKInfo the server sends,
+// World and stage maps, a stage fight replayed from the PKInfo the server sends,
 // quick challenge, activity instances, the guide; then the rules they rest on.
 using System;
 using System.Collections.Generic;

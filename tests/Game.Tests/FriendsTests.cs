@@ -1,4 +1,4 @@
-// Issue 7: friends, roses, rank lists, VIP, recharge (B9 to B13), and the rules under them.
+// Friends, roses, rank lists, VIP, recharge, and the rules under them.
 using System;
 using System.Collections.Generic;
 using System.IO;

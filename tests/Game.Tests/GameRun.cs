@@ -184,7 +184,7 @@ public sealed class GameRun : IDisposable
 		return Labels().Exists(l => l.Contains(text));
 	}
 
-	/// plays from the start to the main menu through the game's code: login (A2), first zone (A5), enter the game (A10),
+	/// plays from the start to the main menu through the game's code: login, first zone, enter the game,
 	/// on the host's data set (host/data: answers and files/) where the test wrote no file of the same name before;
 	/// true once MainMenuScene is up
 	/// from the start screen to the account login layer (the start button tapped)

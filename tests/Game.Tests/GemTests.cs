@@ -1,4 +1,4 @@
-// Issue 10: gems and the pet shop: cut, upgrade and equip gems, lucky eggs, activity egg, pet exchange, partner list (C12 to C18).
+// Gems and the pet shop: cut, upgrade and equip gems, lucky eggs, activity egg, pet exchange, partner list.
 using System;
 using System.Collections.Generic;
 using System.IO;

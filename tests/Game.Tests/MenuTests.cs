@@ -1,4 +1,4 @@
-// Issue 6: main menu, continue-login and novice awards, mail, announcements, scroll messages, trumpet, chat (B1 to B8).
+// Main menu, continue-login and novice awards, mail, announcements, scroll messages, trumpet, chat.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 12: mystery cave, world boss, gold mine, arena and matches (D5 to D9); then the rules they rest on.
+// Mystery cave, world boss, gold mine, arena and matches; then the rules they rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 9: plants (C1 to C11): owned list, lock, rename, detail, skills, strengthen, evolve, advance, team and property platforms,
+// Plants: owned list, lock, rename, detail, skills, strengthen, evolve, advance, team and property platforms,
 // skill study; then the rules they rest on (total attributes and fight value, strengthen estimate, team size, platform income, study checks).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Issue 8: shop, warehouse, activities, lotteries, cornucopia, charge return, stamina, tasks, handbook (B14 to B23).
+// Shop, warehouse, activities, lotteries, cornucopia, charge return, stamina, tasks, handbook.
 using System;
 using System.Collections.Generic;
 using System.IO;

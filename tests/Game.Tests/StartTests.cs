@@ -1,4 +1,4 @@
-// Issue 4: start, login, choose server, enter the game (A1, A2, A5, A10), and the network and resource rules under them.
+// Start, login, choose server, enter the game, and the network and resource rules under them.
 using System;
 using System.Collections.Generic;
 using System.IO;
