@@ -68,8 +68,8 @@ namespace TaltaNex.Network
 			try {
 				System.Array.Clear (buff, 0, buff.Length);
 				httpConnction = (HttpWebRequest)WebRequest.Create (m_Url);
-				httpConnction.Timeout = 30000;
-				httpConnction.ReadWriteTimeout = 15000;
+				httpConnction.Timeout = JR_NetContants.JR_CONNECT_TIMEOUT;
+				httpConnction.ReadWriteTimeout = JR_NetContants.JR_HTTP_SENDRECV_TIMEOUT;
 				
 				using (HttpWebResponse httpResponse = (HttpWebResponse)httpConnction.GetResponse()) {
 					if ((httpResponse.StatusCode == HttpStatusCode.OK) ||
@@ -119,8 +119,8 @@ namespace TaltaNex.Network
 			try {
 				System.Array.Clear (buff, 0, buff.Length);
 				httpConnction = (HttpWebRequest)WebRequest.Create (m_Url);
-				httpConnction.Timeout = 30000;
-				httpConnction.ReadWriteTimeout = 15000;
+				httpConnction.Timeout = JR_NetContants.JR_CONNECT_TIMEOUT;
+				httpConnction.ReadWriteTimeout = JR_NetContants.JR_HTTP_SENDRECV_TIMEOUT;
 				
 				long existFileSize = 0;
 				if (!m_Overwrite) {
@@ -149,8 +149,8 @@ namespace TaltaNex.Network
 				}
 				
 				httpConnction = (HttpWebRequest)WebRequest.Create (m_Url);
-				httpConnction.Timeout = 30000;
-				httpConnction.ReadWriteTimeout = 15000;
+				httpConnction.Timeout = JR_NetContants.JR_CONNECT_TIMEOUT;
+				httpConnction.ReadWriteTimeout = JR_NetContants.JR_HTTP_SENDRECV_TIMEOUT;
 				if (existFileSize > 0) {
 					httpConnction.AddRange ((int)existFileSize);
 				}
