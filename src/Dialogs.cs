@@ -52,8 +52,10 @@ public class Dialog3Text : MonoBehaviour
         m_CancelBtnDefine = cancelBtn;
         m_OneBtnDefine = leftBtn;
         m_TwoBtnDefine = rightBtn;
-       
-        UI_ThreeBtn_Group.gameObject.SetActive(false);
+        UI_ThirdBtn_Left.showBtn(leftBtn.BtnText);
+        UI_ThirdBtn_Mid.showBtn(rightBtn.BtnText);
+        UI_ThirdBtn_Right.gameObject.SetActive(false);
+        UI_ThreeBtn_Group.gameObject.SetActive(true);
         UI_Context.gameObject.SetActive(true);
     }
 

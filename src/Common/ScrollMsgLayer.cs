@@ -36,8 +36,8 @@ public class ScrollMsgLayer : MonoBehaviour {
             else {
                 for (int i = 0; i < m_AnnouncementIndex; i++) {
                     m_AnnouncementList.RemoveAt(0);
-                    m_AnnouncementIndex = 0;
                 }
+                m_AnnouncementIndex = 0;
             }
         }
 

@@ -432,7 +432,10 @@ public class BattleTests
 	{
 		using (GameRun game = new GameRun())
 		{
-			WorldMapUI map = EnterInstances(game, Progress(2, 3, 1, 1, 3, 1, 2, 3, 2, 3, 2), "{\"playerInfo\":{\"level\":1}}");
+			// the second instance's stars of its other mode don't count for its perfect flag
+			string otherMode = ",{\"instancesStageInfo\":{\"instancesInfo\":{\"instancesId\":2,\"instancesMode\":2},\"stageId\":3},\"starLevel\":3}"
+				+ ",{\"instancesStageInfo\":{\"instancesInfo\":{\"instancesId\":2,\"instancesMode\":2},\"stageId\":4},\"starLevel\":1}";
+			WorldMapUI map = EnterInstances(game, Progress(2, 3, 1, 1, 3, 1, 2, 3, 2, 3, 2).Replace("]}", otherMode + "]}"), "{\"playerInfo\":{\"level\":1}}");
 			StageStarNum first = map.UI_InstanceBtns[0].m_starList[0], second = map.UI_InstanceBtns[0].m_starList[1];
 			Assert.True(first.m_finish.gameObject.activeSelf && first.m_perfect.gameObject.activeSelf);
 			Assert.True(second.m_fighting.gameObject.activeSelf && !second.m_perfect.gameObject.activeSelf);

@@ -93,6 +93,8 @@ public class GemTests
 			game.Tap(cut, "UpgradeGem");
 			Assert.True(game.Shows("经验宝石无法升级!"));
 			Assert.Null(game.Find<UIUpgradeGemLayer>());
+			float toastY = game.Find<Toast>().transform.localPosition.y;
+			Assert.True(game.RunUntil(() => game.Find<Toast>() == null));
 			game.Tap(cut.m_parentGrid.GetComponent<MenuGroup>().m_MenuGroup[1].transform, "OnClick");
 			Assert.True(game.Shows("LV.1 绿宝石"));
 			game.Tap(cut, "UpgradeGem");
@@ -104,9 +106,19 @@ public class GemTests
 			game.Tap(items.First(i => i.m_LVAndName.text == "红宝石 LV.1"), "OnClick");
 			UILabel slotLevel = layer.m_UIUpgradeGemSlotManager.m_UIUpgradeGemSlotList[0].m_GemLevel;
 			Assert.True(game.Shows("获得经验  10") && slotLevel.text == "LV.1" && slotLevel.gameObject.activeInHierarchy);
+			// the game server out of reach: the failed request takes the waiting screen away
+			TaltaNex.Network.JR_NetworkManager net = TaltaNex.Network.JR_NetworkManager.getInstance();
+			net.addServer(20, "127.0.0.1", 9030, false, TaltaNex.Network.JR_NetContants.ConnectionType.HTTP, CommonFunc.OnNetworkErr);
+			net.connectServer(20);
+			game.Tap(layer, "OnUpgradeGem");
+			Assert.True(game.RunUntil(() => !Waiting.IsInWaiting()));
+			net.addServer(20, "127.0.0.1", 9020, false, TaltaNex.Network.JR_NetContants.ConnectionType.HTTP, CommonFunc.OnNetworkErr);
+			net.connectServer(20);
 			game.Answer(new UpgradePlayerGemResp { playerGemstoneDetailInfo = new PlayerGemstoneDetailInfo { playerGemId = "g1", gemId = 3, gemType = 3, gemLevel = 2, playerPlantId = "" } });
 			game.Tap(layer, "OnUpgradeGem");
 			Assert.True(game.RunUntil(() => game.Shows("升级成功")));
+			// a toast shown after the others are gone stands where the first stood
+			Assert.Equal(toastY, game.Find<Toast>().transform.localPosition.y);
 			// the emptied slot hides its gem's labels
 			Assert.False(slotLevel.gameObject.activeInHierarchy);
 			UpgradePlayerGemReq req = Assert.Single(game.Sent<UpgradePlayerGemReq>());

@@ -250,6 +250,13 @@ public class MenuTests
 			game.Tap(game.Find<MainMenu>(), "onPetClicked", game.Find<MainMenu>().gameObject);
 			Assert.True(game.RunUntil(() => Application.loadedLevelName == "PlantScene" && game.Shows("[Rank]Rose is first"), 3000));
 			Assert.True(game.RunUntil(() => game.Find<ScrollMsgLayer>() == null, 3000));
+			// six messages, then one more while they run: each runs once, in turn, and the new one follows them
+			game.Answer(new PullScrollMsgResp { scrollMsgList = new List<ScrollMsgInfo> { Scroll("A", "one"), Scroll("A", "two"), Scroll("A", "three"), Scroll("A", "four"), Scroll("A", "five"), Scroll("A", "six") } });
+			game.Answer(new PullScrollMsgResp { scrollMsgList = new List<ScrollMsgInfo> { Scroll("B", "seven") } });
+			Assert.True(game.RunUntil(() => game.Shows("[A]three"), 3000));
+			Assert.True(game.RunUntil(() => game.Shows("[A]four"), 360));
+			Assert.True(game.RunUntil(() => game.Shows("[B]seven") || game.Shows("[A]three"), 3000));
+			Assert.True(game.Shows("[B]seven"));
 		}
 	}
 

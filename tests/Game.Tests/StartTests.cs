@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using TaltaNex.Beans;
 using TaltaNex.Network;
@@ -247,6 +248,16 @@ public class StartTests
 			game.Server.Push("ChatNotify");
 			Assert.True(game.RunUntil(() => seen.Contains("hello")));
 			Assert.Contains("LoseConnection 12", seen);
+			// three notifies of 200 lines each, sent at once, more than the connection's buffer holds: each arrives whole
+			string[] notifies = new string[3];
+			for (int n = 0; n < 3; n++)
+			{
+				notifies[n] = "{ \"chatMsgList\": [" + string.Join(",", Enumerable.Repeat("{ \"chatMsgContent\": \"line " + n + new string('.', 150) + "\" }", 200)) + "] }";
+			}
+			game.Data("ChatNotify", "[" + string.Join(",", notifies) + "]");
+			for (int n = 0; n < 3; n++) game.Server.Push("ChatNotify");
+			Assert.True(game.RunUntil(() => seen.Contains("line 2" + new string('.', 150))));
+			Assert.Contains("line 1" + new string('.', 150), seen);
 		}
 	}
 }

@@ -39,6 +39,9 @@ public class ToastManager
 				m_toastList[i].MoveUp();
 			}
 		}
+		if(m_toastList.Count == 0){
+			mIdx = 0;
+		}
 	}
 
 	public void AddToast(Toast toast){

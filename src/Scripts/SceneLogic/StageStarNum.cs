@@ -78,7 +78,7 @@ public class StageStarNum : MonoBehaviour {
         List<InstancesStageGrade> li1 = UserInstanceData.GetInstance().GetInstancesStageGradeList();
         foreach (var cur in li) {
             foreach(var cur1 in li1) {
-                if (cur.instance_id == cur1.instancesStageInfo.instancesInfo.instancesId  && cur.stage_id == cur1.instancesStageInfo.stageId) {
+                if (cur.instance_id == cur1.instancesStageInfo.instancesInfo.instancesId  && cur.stage_id == cur1.instancesStageInfo.stageId && cur.mode == cur1.instancesStageInfo.instancesInfo.instancesMode) {
                     num1 += cur1.starLevel;
                 }
             }

@@ -203,9 +203,9 @@ public class UIUpgradeGemLayer : BackDeal
 
     private void onNetworkResponse(JR_NetContants.MessageError errorType, JR_Message msg)
     {
+        Waiting.HideWaiting();
         if (errorType == JR_NetContants.MessageError.SC_Success)
         {
-            Waiting.HideWaiting();
             switch (msg.head.code)
             {
                 case 221152:

@@ -157,7 +157,7 @@ namespace TaltaNex.Network
 				
 				//receive message
 				try {
-					int realRecv = __socketRecvData (m_SocketHandle, ref buffer);
+					int realRecv = __socketRecvData (m_SocketHandle, ref buffer, sendBuff.available ());
 					if (realRecv < 0) {
 						throw new Exception ("recv length <0 ,disconnet");
 					}
@@ -313,11 +313,11 @@ namespace TaltaNex.Network
 				return 0;
 			}
 		}
-		protected int __socketRecvData (Socket socket, ref byte[] buff)
+		protected int __socketRecvData (Socket socket, ref byte[] buff, int length)
 		{
 			if (socket.Poll (JR_NetContants.JR_SELECT_TIMEOUT, SelectMode.SelectRead)) {
 
-				int realRecv = socket.Receive (buff);
+				int realRecv = socket.Receive (buff, 0, length, SocketFlags.None);
 
 				return realRecv;
 			}
